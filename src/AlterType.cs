@@ -1,0 +1,5 @@
+public enum AlterType
+{
+    OK,
+    Ok_Cancel,
+}

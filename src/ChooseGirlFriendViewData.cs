@@ -1,0 +1,4 @@
+public class ChooseGirlFriendViewData
+{
+    public bool showExit;
+}

@@ -1,0 +1,5 @@
+public enum ConveyerBeltMoveType
+{
+    Down = 0,
+    Center = 1,
+}

@@ -1,0 +1,4 @@
+public struct DoubleEarningsData
+{
+    public long videoNum;
+}

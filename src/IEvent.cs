@@ -1,0 +1,6 @@
+public interface IEvent
+{
+    void AddEventListener();
+
+    void RemoveEventListener();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares NetCore with no members, so it carries no state or behavior.
+/// </summary>
+public class NetCore
+{
+}

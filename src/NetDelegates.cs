@@ -1,0 +1,5 @@
+using System;
+
+public delegate void SocketConnected();
+
+public delegate void LoadFinish(Action evt = null);

@@ -1,0 +1,142 @@
+using Sproto;
+
+namespace SprotoType
+{
+    //设置活动倒计时
+    public class req_set_frd_curent_times_data
+    {
+        /*
+            对应C2S协议 req_set_frd_curent_times_data.
+        */
+        public class request : SprotoTypeBase
+        {
+            private static int max_field_count = 1;
+            public request() : base(max_field_count) { }
+            public request(byte[] buffer) : base(max_field_count, buffer) { decode(); }
+            protected override void decode()
+            {
+                int tag = -1;
+                while (-1 != (tag = base.deserialize.read_tag()))
+                {
+                    switch (tag)
+                    {
+                        case 0:
+                            //current_times
+                            this.current_times = base.deserialize.read_integer();
+                            break;
+                        default:
+                            base.deserialize.read_unknow_data(); //释放当前未知字段
+                            break;
+                    }
+                }
+
+                return;
+            }
+
+            public override int encode(SprotoStream stream)
+            {
+                base.serialize.open(stream);
+                if (this.has_field.has_field(0))
+                {
+                    base.serialize.write_integer(this.current_times, 0);
+                }
+
+                return base.serialize.close(); ;
+            }
+            long _current_times;
+            public long current_times
+            {
+                get { return _current_times; }
+
+                set
+                {
+
+                    this.has_field.set_field(0, true);
+
+                    _current_times = value;
+
+                }
+            }
+            public bool HasCurrent_times { get { return this.has_field.has_field(0); } }
+        }
+
+        /*
+            对应S2C协议 req_set_frd_curent_times_data.
+        */
+        public class response : SprotoTypeBase
+        {
+            private static int max_field_count = 2;
+            public response() : base(max_field_count) { }
+            public response(byte[] buffer) : base(max_field_count, buffer) { decode(); }
+            protected override void decode()
+            {
+                int tag = -1;
+                while (-1 != (tag = base.deserialize.read_tag()))
+                {
+                    switch (tag)
+                    {
+                        case 0:
+                            //error_code
+                            this.error_code = base.deserialize.read_integer();
+                            break;
+                        case 1:
+                            //current_times
+                            this.current_times = base.deserialize.read_integer();
+                            break;
+                        default:
+                            base.deserialize.read_unknow_data(); //释放当前未知字段
+                            break;
+                    }
+                }
+
+                return;
+            }
+
+            public override int encode(SprotoStream stream)
+            {
+                base.serialize.open(stream);
+                if (this.has_field.has_field(0))
+                {
+                    base.serialize.write_integer(this.error_code, 0);
+                }
+
+                if (this.has_field.has_field(1))
+                {
+                    base.serialize.write_integer(this.current_times, 1);
+                }
+
+                return base.serialize.close(); ;
+            }
+            long _error_code;
+            public long error_code
+            {
+                get { return _error_code; }
+
+                set
+                {
+
+                    this.has_field.set_field(0, true);
+
+                    _error_code = value;
+
+                }
+            }
+            public bool HasError_code { get { return this.has_field.has_field(0); } }
+            long _current_times;
+            public long current_times
+            {
+                get { return _current_times; }
+
+                set
+                {
+
+                    this.has_field.set_field(1, true);
+
+                    _current_times = value;
+
+                }
+            }
+            public bool HasCurrent_times { get { return this.has_field.has_field(1); } }
+        }
+    }
+}

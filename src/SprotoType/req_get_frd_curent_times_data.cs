@@ -1,0 +1,118 @@
+using Sproto;
+
+namespace SprotoType
+{
+	public class req_get_frd_curent_times_data
+	{
+		public req_get_frd_curent_times_data ()
+		{
+		}
+
+        public class request : SprotoTypeBase
+        {
+            static int max_field_count = 0;
+            
+            public request() : base(max_field_count) {
+            }
+
+           
+            public request(byte[] buffer) : base(max_field_count, buffer) {
+                this.decode();
+            }
+
+            protected override void decode() {
+                int tag = -1;
+                while (-1 != (tag = this.deserialize.read_tag())) {
+                    switch (tag) {
+                    default :
+                        deserialize.read_unknow_data();
+                        break;
+                    }
+                }
+            }
+
+            public override int encode(SprotoStream stream)
+            {
+                this.serialize.open(stream);
+                return this.serialize.close();
+            }
+
+        }
+
+        public class response : SprotoTypeBase
+        {
+            static int max_field_count = 2;
+            public response() : base(max_field_count) {
+            }
+
+           
+            public response(byte[] buffer) : base(max_field_count, buffer) {
+                this.decode();
+            }
+
+            private long _error_code;
+            public long error_code {
+                get {
+                    return this._error_code;
+                }
+                set {
+                    this.has_field.set_field(0,true);
+                    this._error_code = value;
+                }
+            }
+            public bool HasError_code {
+                get {
+                    return this.has_field.has_field(0);
+                }
+            }
+
+            private long _current_times;
+            public long current_times {
+                get {
+                    return this._current_times;
+                }
+                set {
+                    this.has_field.set_field(1,true);
+                    this._current_times = value;
+                }
+            }
+            public bool HasCurrent_times {
+                get {
+                    return this.has_field.has_field(1);
+                }
+            }
+
+            
+            protected override void decode() {
+                int tag = -1;
+                while (-1 != (tag = this.deserialize.read_tag())) {
+                    switch (tag) {
+                        case 0 :
+                            this.error_code = this.deserialize.read_integer();
+                            break;
+                        case 1 :
+                            this.current_times = this.deserialize.read_integer();
+                            break;
+                    default :
+                        deserialize.read_unknow_data();
+                        break;
+                    }
+                }
+            }
+            
+            
+            public override int encode(SprotoStream stream)
+            {
+                this.serialize.open(stream);
+                if (this.has_field.has_field(0)) {
+                    this.serialize.write_integer(this.error_code,0);
+                }
+                if (this.has_field.has_field(1)) {
+                    this.serialize.write_integer(this.current_times,1);
+                }
+                return this.serialize.close();
+            }
+
+        }
+	}
+}

@@ -1,0 +1,142 @@
+using Sproto;
+using System.Collections.Generic;
+
+namespace SprotoType
+{
+	public class req_get_girl_frd_data
+	{
+		public req_get_girl_frd_data ()
+		{
+		}
+
+        public class request : SprotoTypeBase
+        {
+            static int max_field_count = 1;
+            public request() : base(max_field_count) {
+            }
+
+           
+            public request(byte[] buffer) : base(max_field_count, buffer) {
+                this.decode();
+            }
+
+            private long _type;
+            public long type {
+                get {
+                    return this._type;
+                }
+                set {
+                    this.has_field.set_field(0,true);
+                    this._type = value;
+                }
+            }
+            public bool HasType {
+                get {
+                    return this.has_field.has_field(0);
+                }
+            }
+
+            
+            protected override void decode() {
+                int tag = -1;
+                while (-1 != (tag = this.deserialize.read_tag())) {
+                    switch (tag) {
+                        case 0 :
+                            this.type = this.deserialize.read_integer();
+                            break;
+                    default :
+                        deserialize.read_unknow_data();
+                        break;
+                    }
+                }
+            }
+            
+            
+            public override int encode(SprotoStream stream)
+            {
+                this.serialize.open(stream);
+                if (this.has_field.has_field(0)) {
+                    this.serialize.write_integer(this.type,0);
+                }
+                return this.serialize.close();
+            }
+
+        }
+
+        public class response : SprotoTypeBase
+        {
+            static int max_field_count = 2;
+            public response() : base(max_field_count) {
+            }
+
+           
+            public response(byte[] buffer) : base(max_field_count, buffer) {
+                this.decode();
+            }
+
+            private long _error_code;
+            public long error_code {
+                get {
+                    return this._error_code;
+                }
+                set {
+                    this.has_field.set_field(0,true);
+                    this._error_code = value;
+                }
+            }
+            public bool HasError_code {
+                get {
+                    return this.has_field.has_field(0);
+                }
+            }
+
+            private List<girl_frd_data> _frd_data;
+            public List<girl_frd_data> frd_data {
+                get {
+                    return this._frd_data;
+                }
+                set {
+                    this.has_field.set_field(1,true);
+                    this._frd_data = value;
+                }
+            }
+            public bool HasFrd_data {
+                get {
+                    return this.has_field.has_field(1);
+                }
+            }
+
+            
+            protected override void decode() {
+                int tag = -1;
+                while (-1 != (tag = this.deserialize.read_tag())) {
+                    switch (tag) {
+                        case 0 :
+                            this.error_code = this.deserialize.read_integer();
+                            break;
+                        case 1 :
+                            this.frd_data = this.deserialize.read_obj_list<girl_frd_data>();
+                            break;
+                    default :
+                        deserialize.read_unknow_data();
+                        break;
+                    }
+                }
+            }
+            
+            
+            public override int encode(SprotoStream stream)
+            {
+                this.serialize.open(stream);
+                if (this.has_field.has_field(0)) {
+                    this.serialize.write_integer(this.error_code,0);
+                }
+                if (this.has_field.has_field(1)) {
+                    this.serialize.write_obj(frd_data,1);
+                }
+                return this.serialize.close();
+            }
+
+        }
+	}
+}

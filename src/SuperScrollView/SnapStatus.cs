@@ -1,0 +1,10 @@
+namespace SuperScrollView
+{
+    public enum SnapStatus
+    {
+        NoTargetSet,
+        TargetHasSet,
+        SnapMoving,
+        SnapMoveFinish
+    }
+}

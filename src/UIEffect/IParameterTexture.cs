@@ -1,0 +1,9 @@
+namespace UIEffect
+{
+    public interface IParameterTexture
+    {
+        int ParameterIndex { get; set; }
+
+        ParameterTexture ParamTex { get; }
+    }
+}
