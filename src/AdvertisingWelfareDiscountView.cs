@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityTimer;
 
-public class AdvertisingWelfareDiscountView : UIFramework.UIWindow
+public class AdvertisingWelfareDiscountView : UIWindow
 {
     public GameObject getBtn;
     public GameObject closeBtn;

@@ -1,4 +1,3 @@
-using C2SProtocol;
 using GameNetwork;
 using SprotoType;
 using Sproto;
@@ -117,7 +116,7 @@ public class BagHandler : ATcpHandler
             return;
         }
 
-        MsgRegister.GetHandle<PlayerHandler>().ReqAddFrdExp(playerModel.GetGfId(), addExp);
+        MsgRegister.GetHandle<PlayerHandler>().ReqAddFrdExp(playerModel.GetGfId(), addExp, 0);
     }
     #endregion
 }

@@ -28,7 +28,7 @@ public class ChatChoseItem : MonoBehaviour {
         {
             var experienceNeed = ModelRegister.GetModel<PlayerModel>().GetNeedExp();
             var addExp = Mathf.Min(_chatData.GetHeartRate * 10,experienceNeed);
-            MsgRegister.GetHandle<PlayerHandler>().ReqAddFrdExp(frdId,addExp);
+            MsgRegister.GetHandle<PlayerHandler>().ReqAddFrdExp(frdId,addExp, 0);
         }
     }
 }

@@ -1,5 +1,6 @@
 using HotUpdateScripts;
 using TMPro;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Debuger;
 using HotUpdateScripts;
 using HotUpdateScripts.GameTimer;
 using SprotoType;

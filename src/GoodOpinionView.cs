@@ -156,7 +156,7 @@ public class GoodOpinionView : UIWindow
         lastSureTime = Time.realtimeSinceStartup;
        MsgRegister.GetHandle<PlayerHandler>().ReqUpGoodOpinion(betNum,costNum);
         var  position = TxPosition.GetComponent<RectTransform>();
-        this.AttachEffect(EffectType.effect, "E2D_biankuang01_lq",parent:position,timeout:2);
+        this.AttachEffect(EffectType.effect, "E2D_biankuang01_lq",parent:position,duration:2);
         UpDataLvBefore = _playerModel.GetLikabilityLvl();
     }
 

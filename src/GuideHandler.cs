@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using C2SProtocol;
 using GameNetwork;
 using SprotoType;
 using Sproto;

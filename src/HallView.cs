@@ -9,7 +9,6 @@ using Main;
 using SprotoType;
 using HotUpdateScripts;
 using UnityEngine.Events;
-using Debuger;
 using ParticleEffect;
 using Spine.Unity;
 using UnityEngine.Video;
@@ -165,15 +164,15 @@ public class HallView : UIWindow
 
         UIUtility.BindButtonClick(startLoveBtn, OnStartLoveClick, "bgm_tongyongdianji",true);
 
-        SecretaryAddCoinTimer = AttachTimer(1f, AutoAddSecretaryCoin, null, true, false);
+        SecretaryAddCoinTimer = this.AttachTimer(1f, AutoAddSecretaryCoin, null, true, false);
 
-        OpenAutoClickTimer = AttachTimer(1f, AutoMakeMoneyAddCoin, null, true, false);
+        OpenAutoClickTimer = this.AttachTimer(1f, AutoMakeMoneyAddCoin, null, true, false);
 
-        TextChangeofHallView = AttachTimer(1.6f, DotweenChange, null, true, false);
+        TextChangeofHallView = this.AttachTimer(1.6f, DotweenChange, null, true, false);
 
-        MakeMoneytips = AttachTimer(1.3f, MakeMoneyTween, null, true, false);
+        MakeMoneytips = this.AttachTimer(1.3f, MakeMoneyTween, null, true, false);
 
-        tiShenifShowTimer = AttachTimer(1f, tiShenifShow, null, true, false);
+        tiShenifShowTimer = this.AttachTimer(1f, tiShenifShow, null, true, false);
 
         SoundMgr.Instance.PlayAudioAsync("bgm_beijing", SoundType.BGM, loop: true);
 
@@ -278,7 +277,7 @@ public class HallView : UIWindow
             return;
         }
 
-        LoveGodGiftTimer = AttachTimer(130f, ImagePositonChange, null, true, false);
+        LoveGodGiftTimer = this.AttachTimer(130f, ImagePositonChange, null, true, false);
     }
     #endregion
 
@@ -348,9 +347,9 @@ public class HallView : UIWindow
         base.OnRefresh();
 
         //2. 自动收集的组件都统一在这里调用ShowWidget显示
-        this.ShowWidget(hallViewTL.gameObject, true);
-        this.ShowWidget(hallViewTR.gameObject, true);
-        this.ShowWidget(hallSystemOpen.gameObject, true);
+        this.ShowWidget<HallViewTL>(hallViewTL.gameObject, true);
+        this.ShowWidget<HallViewTR>(hallViewTR.gameObject, true);
+        this.ShowWidget<HallViewSysOpen>(hallSystemOpen.gameObject, true);
 
         lastDefaultIndex = 0;
 
@@ -646,7 +645,7 @@ public class HallView : UIWindow
         
         if(needTimer)
         {
-            AddTipsTimer = AttachTimer(3f, () =>
+            AddTipsTimer = this.AttachTimer(3f, () =>
             {
                 ClickAddTips.SetActive(true);
             }, null, false, false);
@@ -684,7 +683,7 @@ public class HallView : UIWindow
             return;
         }
 
-        AutoAddExpTimer = AttachTimer(speed, AutoAddFrdExp, null, true, false);
+        AutoAddExpTimer = this.AttachTimer(speed, AutoAddFrdExp, null, true, false);
     }
 
     private void StopAutoAddFrdExp()
@@ -933,7 +932,7 @@ public class HallView : UIWindow
         isInLoveVideo = true;
         PrefabLoadExtensions.AttachEffect(this, EffectType.effect, "E2D_love_ScreenMask", startLoveBtn.transform, 1.2f);
 
-        AttachTimer(1f, ShowPlayVideo, null, false, false);
+        this.AttachTimer(1f, ShowPlayVideo, null, false, false);
     }
 
     private void StartLoveVideo()

@@ -1,4 +1,3 @@
-using C2SProtocol;
 using GameNetwork;
 using SprotoType;
 using Sproto;

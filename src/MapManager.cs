@@ -3,6 +3,7 @@
  * scene through YooAsset in single mode, replacing the scenes already open.
  */
 using Cysharp.Threading.Tasks;
+using Main;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using YooAsset;

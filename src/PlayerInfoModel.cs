@@ -18,7 +18,7 @@ public class PlayerInfoModel : AModelBase
         info.Clear();
         info.Add("occupation", career);
         info.Add("birthday", birthday);
-        info.Add("hObby", hobby);
+        info.Add("hobby", hobby);
         info.Add("heightandweight", hw);
         info.Add("BWH", measurements);
     }
@@ -27,7 +27,7 @@ public class PlayerInfoModel : AModelBase
     {
         info["occupation"] = career;
         info["birthday"] = birthday;
-        info["hObby"] = hobby;
+        info["hobby"] = hobby;
         info["heightandweight"] = hw;
         info["BWH"] = measurements;
     }

@@ -16,6 +16,6 @@ public class PrefabLoadComponent : MonoBehaviour
         {
             return;
         }
-        this.AttachEffect(effectType, effName, transform, needUIParticle:needUIParticle);
+        this.AttachEffect(effectType, effName, transform, setUILayer:needUIParticle);
     }
 }

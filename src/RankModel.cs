@@ -177,7 +177,7 @@ public class RankModel : AModelBase
         this.MyRank = user_rank;
     }
 
-    public (string,long) GetMyRankInfo()
+    public (string score, long rank) GetMyRankInfo()
     {
         return (this.MyScore, this.MyRank);
     }

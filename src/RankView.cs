@@ -77,7 +77,7 @@ public class RankView : UIWindow
     protected override void OnRefresh()
     {
         base.OnRefresh();
-        _ = NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(0);
+        NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(0);
     }
     public void OncloseBtn()
     {
@@ -87,13 +87,13 @@ public class RankView : UIWindow
     {
         SetRankButtonState(true);
         Ranktype = 0;
-        _ = NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(0);
+        NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(0);
     }
     public void OnMonthRankUnChoseBtn()
     {
         SetRankButtonState(false);
         Ranktype = 1;
-        _ = NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(1);
+        NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(1);
     }
 
     /// <summary>
@@ -147,7 +147,7 @@ public class RankView : UIWindow
     }
     public void Reqinfo()
     {
-        _ = NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(Ranktype);
+        NetMgr.GetHandler<RankHandler>().Req_get_girl_frd_data(Ranktype);
     }
     public void ShowGirlInfo()
     {
@@ -240,7 +240,7 @@ public class RankView : UIWindow
         PlayerType = type;
         PlayerRank = rank;
         Debuger.Log("rankType:: " + type.ToString() + " rank: " + rank);
-        _ = NetMgr.GetHandler<RankHandler>().Req_rank_info(type);
+        NetMgr.GetHandler<RankHandler>().Req_rank_info(type);
         SetSelectedRank(rank);
     }
 

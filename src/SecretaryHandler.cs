@@ -7,7 +7,6 @@
  */
 using SprotoType;
 using Sproto;
-using C2SProtocol;
 using GameNetwork;
 using UnityEngine;
 [TcpMsgHandle]

@@ -94,7 +94,7 @@ public class SecretaryView : UIWindow
         _playerModel = ModelRegister.GetModel<PlayerModel>();
         this.mqLEVEL.text = _playerModel.Getsecretary_mq_lvl().ToString();
         this.MqLevel= _playerModel.Getsecretary_mq_lvl();
-        NetMgr.GetHandler<SecretaryHandler>().Req_SecretayLevel();
+        NetMgr.GetHandler<SecretaryHandler>().Req_SecretayLevel(0);
 
         ChangeMQinfo();
     }

@@ -6,7 +6,6 @@
  */
 using SprotoType;
 using Sproto;
-using C2SProtocol;
 using GameNetwork;
 using UnityEngine;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@
  * Requests task data from the server; the reply handler only runs the error code check and stores
  * nothing.
  */
-using C2SProtocol;
 using GameNetwork;
 using SprotoType;
 using UnityEngine;

@@ -41,4 +41,5 @@ public enum UILayer : sbyte
     /// 顶层界面 如恢复体力
     /// </summary>
     Top=7,
+    ChatTask = 8, // 聊天任务提示层；值接在末尾，已有层级的数值不变
 };

@@ -1,0 +1,156 @@
+// The host: does Unity's part for the game's scripts. It makes the boot object with GameMain, runs the
+// frame loop in real time and turns typed lines into pointer actions:
+//   screen | click PATH | type PATH TEXT | wait SECONDS | quit
+// PATH is an object's hierarchy path as `screen` prints it, e.g. UIRoot/Window/HallView/addHeartBtn.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+    const float FrameSeconds = 1f / 30f;
+
+    public static void Main()
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        var lines = new BlockingCollection<string>();
+        var reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) lines.Add(line);
+            lines.CompleteAdding();
+        }) { IsBackground = true };
+        reader.Start();
+
+        EngineLoop.Init();
+        new GameObject("GameMain").AddComponent<Main.GameMain>();
+        while (true)
+        {
+            Frame();
+            if (!lines.TryTake(out var line))
+            {
+                if (lines.IsCompleted) break;
+                continue;
+            }
+            if (!Run(line.Trim())) break;
+        }
+    }
+
+    // One frame, paced to real time so that the server's replies arrive as they would.
+    static void Frame()
+    {
+        var watch = Stopwatch.StartNew();
+        EngineLoop.Tick(FrameSeconds);
+        var rest = (int)(FrameSeconds * 1000 - watch.ElapsedMilliseconds);
+        if (rest > 0) Thread.Sleep(rest);
+    }
+
+    static bool Run(string line)
+    {
+        if (line.Length == 0 || line.StartsWith("#")) return true;
+        Console.WriteLine("> " + line);
+        var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        switch (parts[0])
+        {
+            case "quit":
+                return false;
+            case "screen":
+                Screen();
+                break;
+            case "wait":
+                var end = Time.time + float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                while (Time.time < end) Frame();
+                break;
+            case "click":
+                Act(parts.Length > 1 ? line.Substring(6).Trim() : "", Click);
+                break;
+            case "type":
+                Act(parts.Length > 1 ? parts[1] : "", go => Type(go, parts.Length > 2 ? parts[2] : ""));
+                break;
+            default:
+                Console.WriteLine("? commands: screen, click PATH, type PATH TEXT, wait SECONDS, quit");
+                break;
+        }
+        return true;
+    }
+
+    static void Act(string path, Func<GameObject, bool> action)
+    {
+        var go = Find(path);
+        if (go == null || !go.activeInHierarchy) Console.WriteLine("no active object at " + path);
+        else if (!action(go)) Console.WriteLine("nothing to act on at " + path);
+    }
+
+    static GameObject Find(string path)
+    {
+        var names = path.Split('/');
+        var root = EngineLoop.Roots.FirstOrDefault(r => r != null && r.name == names[0]);
+        if (root == null) return null;
+        var t = root.transform;
+        for (int i = 1; i < names.Length && t != null; i++)
+        {
+            Transform next = null;
+            for (int c = 0; c < t.childCount; c++)
+            {
+                var child = t.GetChild(c);
+                if (child.name == names[i] && (next == null || child.gameObject.activeSelf)) next = child;
+            }
+            t = next;
+        }
+        return t == null ? null : t.gameObject;
+    }
+
+    // As the pointer would: down, up and click reach the nearest handler on the object or above it.
+    static bool Click(GameObject go)
+    {
+        return SimulatedPointer.Click(go);
+    }
+
+    static bool Type(GameObject go, string text)
+    {
+        var input = Get<TMP_InputField>(go);
+        return input != null && input.EnterText(text);
+    }
+
+    // Looks a component up without the placeholder's habit of adding what is asked for.
+    static T Get<T>(GameObject go) where T : class
+    {
+        return go.GetComponents<Component>().OfType<T>().FirstOrDefault();
+    }
+
+    // Prints the open views, top layer last, as an indented tree of active objects with their texts.
+    static void Screen()
+    {
+        var roots = EngineLoop.Roots.Where(r => r != null && r.activeSelf).ToList();
+        var uiRoot = roots.Find(r => r.name == "UIRoot");
+        foreach (var root in uiRoot != null ? new System.Collections.Generic.List<GameObject> { uiRoot } : roots) Print(root.transform, 0);
+    }
+
+    static void Print(Transform t, int depth)
+    {
+        var sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
+        var text = Get<TMP_Text>(t.gameObject);
+        if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append("  \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+        var input = Get<TMP_InputField>(t.gameObject);
+        if (input != null) sb.Append("  [input \"").Append(input.text).Append("\"]");
+        var button = Get<Button>(t.gameObject);
+        if (button != null) sb.Append(button.interactable ? "  [button]" : "  [button, disabled]");
+        var toggle = Get<Toggle>(t.gameObject);
+        if (toggle != null) sb.Append(toggle.isOn ? "  [toggle on]" : "  [toggle off]");
+        var slider = Get<Slider>(t.gameObject);
+        if (slider != null) sb.Append("  [slider ").Append(slider.value).Append(']');
+        Console.WriteLine(sb.ToString());
+        for (int i = 0; i < t.childCount; i++)
+        {
+            var child = t.GetChild(i);
+            if (child.gameObject.activeSelf) Print(child, depth + 1);
+        }
+    }
+}

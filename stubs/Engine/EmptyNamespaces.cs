@@ -1,0 +1,22 @@
+// Stand-in for namespaces that src only names in `using` directives and nothing else fills: each needs one type
+// to exist, so each holds an empty internal class.
+namespace UnityEngine.U2D { internal static class NamespaceAnchor { } }
+namespace UnityEngine.SocialPlatforms { internal static class NamespaceAnchor { } }
+namespace UnityEngine.Rendering { internal static class NamespaceAnchor { } }
+namespace UnityWebSocket { internal static class NamespaceAnchor { } }
+namespace Sirenix.Utilities { internal static class NamespaceAnchor { } }
+namespace CatJson { internal static class NamespaceAnchor { } }
+namespace DuloGames.UI { internal static class NamespaceAnchor { } }
+namespace Laya { internal static class NamespaceAnchor { } }
+namespace Template.Json { internal static class NamespaceAnchor { } }
+namespace Framework { internal static class NamespaceAnchor { } }
+namespace TableTool { internal static class NamespaceAnchor { } }
+namespace FensaVia { internal static class NamespaceAnchor { } }
+namespace EventKit { internal static class NamespaceAnchor { } }
+namespace DebugSystem { internal static class NamespaceAnchor { } }
+namespace DataScetions { internal static class NamespaceAnchor { } }
+namespace ResData { internal static class NamespaceAnchor { } }
+namespace ParticleEffect { internal static class NamespaceAnchor { } }
+namespace IState { internal static class NamespaceAnchor { } }
+namespace HotUpdateScripts.GameTimer { internal static class NamespaceAnchor { } }
+namespace EventDispatcher { internal static class NamespaceAnchor { } }

@@ -1,0 +1,212 @@
+// Stand-in for Cysharp's UniTask: an awaitable struct over System.Threading.Tasks.Task. Continuations resume
+// through the SynchronizationContext that EngineLoop.Init installs; delays and frame waits are checked once a
+// frame in EngineTick against UnityEngine.Time (engine time, not wall-clock).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+
+namespace Cysharp.Threading.Tasks
+{
+    [AsyncMethodBuilder(typeof(AsyncUniTaskMethodBuilder))]
+    public readonly struct UniTask
+    {
+        private readonly Task _task;
+
+        internal UniTask(Task task)
+        {
+            _task = task;
+        }
+
+        public static UniTask CompletedTask => default;
+
+        public Task AsTask() => _task ?? Task.CompletedTask;
+
+        public Awaiter GetAwaiter() => new Awaiter(AsTask());
+
+        /// <summary>Completes with true instead of throwing when the task was cancelled.</summary>
+        public UniTask<bool> SuppressCancellationThrow()
+        {
+            return new UniTask<bool>(AsTask().ContinueWith(t =>
+            {
+                if (t.IsCanceled)
+                {
+                    return true;
+                }
+                t.GetAwaiter().GetResult();
+                return false;
+            }, TaskContinuationOptions.ExecuteSynchronously));
+        }
+
+        public readonly struct Awaiter : ICriticalNotifyCompletion
+        {
+            private readonly Task _task;
+
+            internal Awaiter(Task task)
+            {
+                _task = task;
+            }
+
+            public bool IsCompleted => _task.IsCompleted;
+
+            public void GetResult() => _task.GetAwaiter().GetResult();
+
+            public void OnCompleted(Action continuation) => _task.GetAwaiter().OnCompleted(continuation);
+
+            public void UnsafeOnCompleted(Action continuation) => _task.GetAwaiter().UnsafeOnCompleted(continuation);
+        }
+
+        #region Factories
+
+        public static UniTask<T> FromResult<T>(T value) => new UniTask<T>(Task.FromResult(value));
+
+        public static UniTask FromException(Exception exception) => new UniTask(Task.FromException(exception));
+
+        public static UniTask FromCanceled(CancellationToken cancellationToken = default) =>
+            new UniTask(Task.FromCanceled(cancellationToken.IsCancellationRequested ? cancellationToken : new CancellationToken(true)));
+
+        public static UniTask WhenAll(params UniTask[] tasks) => WhenAll((IEnumerable<UniTask>)tasks);
+
+        public static UniTask WhenAll(IEnumerable<UniTask> tasks) =>
+            new UniTask(Task.WhenAll(tasks.Select(t => t.AsTask()).ToArray()));
+
+        public static UniTask<T[]> WhenAll<T>(params UniTask<T>[] tasks) => WhenAll((IEnumerable<UniTask<T>>)tasks);
+
+        public static UniTask<T[]> WhenAll<T>(IEnumerable<UniTask<T>> tasks) =>
+            new UniTask<T[]>(Task.WhenAll(tasks.Select(t => t.AsTask()).ToArray()));
+
+        /// <summary>Completes with the index of the first task that finished.</summary>
+        public static UniTask<int> WhenAny(params UniTask[] tasks)
+        {
+            Task[] inner = tasks.Select(t => t.AsTask()).ToArray();
+            return new UniTask<int>(Task.WhenAny(inner).ContinueWith(t => Array.IndexOf(inner, t.Result),
+                TaskContinuationOptions.ExecuteSynchronously));
+        }
+
+        #endregion
+
+        #region Engine-time waits
+
+        public static UniTask Delay(int millisecondsDelay, bool ignoreTimeScale = false,
+            PlayerLoopTiming delayTiming = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
+        {
+            return Delay(TimeSpan.FromMilliseconds(millisecondsDelay), ignoreTimeScale, delayTiming, cancellationToken);
+        }
+
+        public static UniTask Delay(TimeSpan delayTimeSpan, bool ignoreTimeScale = false,
+            PlayerLoopTiming delayTiming = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
+        {
+            float seconds = (float)delayTimeSpan.TotalSeconds;
+            float start = ignoreTimeScale ? Time.unscaledTime : Time.time;
+            return Wait(() => (ignoreTimeScale ? Time.unscaledTime : Time.time) - start >= seconds, cancellationToken);
+        }
+
+        public static UniTask DelayFrame(int delayFrameCount, PlayerLoopTiming delayTiming = PlayerLoopTiming.Update,
+            CancellationToken cancellationToken = default)
+        {
+            int target = Time.frameCount + delayFrameCount;
+            return Wait(() => Time.frameCount >= target, cancellationToken);
+        }
+
+        /// <summary>Resumes at the next engine tick (possibly later in the same frame).</summary>
+        public static UniTask Yield(PlayerLoopTiming timing = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
+        {
+            return Wait(() => true, cancellationToken);
+        }
+
+        public static UniTask Yield(CancellationToken cancellationToken) => Yield(PlayerLoopTiming.Update, cancellationToken);
+
+        /// <summary>Resumes in a later frame.</summary>
+        public static UniTask NextFrame(PlayerLoopTiming timing = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
+        {
+            return DelayFrame(1, timing, cancellationToken);
+        }
+
+        public static UniTask NextFrame(CancellationToken cancellationToken) => NextFrame(PlayerLoopTiming.Update, cancellationToken);
+
+        public static UniTask WaitUntil(Func<bool> predicate, PlayerLoopTiming timing = PlayerLoopTiming.Update,
+            CancellationToken cancellationToken = default)
+        {
+            return Wait(predicate, cancellationToken);
+        }
+
+        public static UniTask WaitWhile(Func<bool> predicate, PlayerLoopTiming timing = PlayerLoopTiming.Update,
+            CancellationToken cancellationToken = default)
+        {
+            return Wait(() => !predicate(), cancellationToken);
+        }
+
+        private sealed class PendingWait
+        {
+            public Func<bool> Ready;
+            public CancellationToken Token;
+            public TaskCompletionSource<bool> Source;
+            public Action Then;
+        }
+
+        private static List<PendingWait> _waits = new List<PendingWait>();
+        private static List<PendingWait> _checking = new List<PendingWait>();
+
+        private static UniTask Wait(Func<bool> ready, CancellationToken cancellationToken)
+        {
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return FromCanceled(cancellationToken);
+            }
+            var source = new TaskCompletionSource<bool>();
+            _waits.Add(new PendingWait { Ready = ready, Token = cancellationToken, Source = source });
+            return new UniTask(source.Task);
+        }
+
+        /// <summary>Runs the action on the main thread at the first engine tick of a later frame.</summary>
+        internal static void RunNextFrame(Action action)
+        {
+            int frame = Time.frameCount;
+            _waits.Add(new PendingWait { Ready = () => Time.frameCount > frame, Then = action });
+        }
+
+        /// <summary>Called once a frame by EngineLoop.Tick: finishes every wait whose condition now holds.</summary>
+        public static void EngineTick()
+        {
+            if (_waits.Count == 0)
+            {
+                return;
+            }
+            // Waits added while this runs (by resumed code) are checked on the next tick.
+            List<PendingWait> current = _waits;
+            _waits = _checking;
+            _checking = current;
+            foreach (PendingWait wait in current)
+            {
+                if (wait.Token.IsCancellationRequested)
+                {
+                    wait.Source?.TrySetCanceled(wait.Token);
+                    continue;
+                }
+                try
+                {
+                    if (!wait.Ready())
+                    {
+                        _waits.Add(wait);
+                        continue;
+                    }
+                    wait.Source?.TrySetResult(true);
+                    wait.Then?.Invoke();
+                }
+                catch (Exception e)
+                {
+                    if (wait.Source == null || !wait.Source.TrySetException(e))
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+            }
+            current.Clear();
+        }
+
+        #endregion
+    }
+}

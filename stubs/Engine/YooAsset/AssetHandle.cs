@@ -1,0 +1,70 @@
+// Stand-in for YooAsset's AssetHandle: holds the loaded object (a settings ScriptableObject read from JSON or a
+// blank placeholder) and instantiates GameObject templates.
+using System;
+using UnityEngine;
+
+namespace YooAsset
+{
+    public sealed class AssetHandle : HandleBase
+    {
+        private readonly string _location;
+        private readonly Type _type;
+        private UnityEngine.Object _asset;
+        private Action<AssetHandle> _completed;
+
+        internal AssetHandle(string location, Type type)
+        {
+            _location = location;
+            _type = type;
+        }
+
+        /// <summary>Null once the handle is released or when the load failed.</summary>
+        public UnityEngine.Object AssetObject => IsValid ? _asset : null;
+
+        public event Action<AssetHandle> Completed
+        {
+            add
+            {
+                if (IsDone)
+                {
+                    value(this);
+                }
+                else
+                {
+                    _completed += value;
+                }
+            }
+            remove
+            {
+                _completed -= value;
+            }
+        }
+
+        public TAsset GetAssetObject<TAsset>() where TAsset : UnityEngine.Object => AssetObject as TAsset;
+
+        public GameObject InstantiateSync() => InstantiateSync(null, false);
+
+        public GameObject InstantiateSync(Transform parent, bool worldPositionStays = false)
+        {
+            GameObject template = AssetObject as GameObject;
+            if (template == null)
+            {
+                return null;
+            }
+            return parent == null
+                ? UnityEngine.Object.Instantiate(template) as GameObject
+                : UnityEngine.Object.Instantiate(template, parent, worldPositionStays) as GameObject;
+        }
+
+        internal override void Load()
+        {
+            _asset = YooAssets.CreateAsset(_location, _type);
+        }
+
+        internal override void OnFinished()
+        {
+            _completed?.Invoke(this);
+            _completed = null;
+        }
+    }
+}
