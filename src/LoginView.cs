@@ -1,6 +1,6 @@
 /*
- * The login window: the login button sends the login request. An account saved by an earlier
- * login ("SaveAccountInfo") logs in at once, as the fast login of LoginHandler.ReqLogin.
+ * The login window: the login button sends the login request (LoginHandler.ReqLogin, which reuses
+ * the account saved by an earlier login for the fast login).
  */
 using UnityEngine;
 
@@ -12,15 +12,6 @@ public class LoginView : UIWindow
     {
         base.OnCreate();
         UIUtility.BindButtonClick(btn_login, OnLoginBtnClick, "bgm_tongyongdianji", true);
-    }
-
-    protected override void OnRefresh()
-    {
-        base.OnRefresh();
-        if (LocalDataMgr.HasKey("SaveAccountInfo"))
-        {
-            OnLoginBtnClick();
-        }
     }
 
     private void OnLoginBtnClick()

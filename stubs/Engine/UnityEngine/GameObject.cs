@@ -17,6 +17,8 @@ namespace UnityEngine
 
         // Stand-in only: made by CreatePlaceholder/CreatePlaceholderPrefab; Find/GetChild/GetComponent make what is missing.
         public bool IsPlaceholder { get; internal set; }
+        // A placeholder filled in for a Transform field: a prefab's container, which holds one blank item.
+        internal bool _container;
 
         public GameObject(string name) : this(name, true) { }
 

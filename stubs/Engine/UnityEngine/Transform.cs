@@ -31,7 +31,18 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => _children.Count;
+        public int childCount
+        {
+            get
+            {
+                // The template item a container would hold in its prefab, made on first look.
+                if (_children.Count == 0 && gameObject._container)
+                {
+                    GameObject.MakePlaceholder("item", this, gameObject._live, false);
+                }
+                return _children.Count;
+            }
+        }
 
         public virtual Vector3 localPosition
         {

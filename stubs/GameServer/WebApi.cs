@@ -1,0 +1,183 @@
+// Stand-in for the game's web API: the two paths the views call (CommunityView's QR code and
+// FeedbackComplaintView's feedback), answered over HttpListener on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Unicode;
+using System.Threading.Tasks;
+
+namespace GameServerStandIn
+{
+    public class WebApi
+    {
+        private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.Create(UnicodeRanges.All) };
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly ServerConfig _config;
+        private int _port;
+
+        /// <summary> Feedback bodies received (FeedBackJsonData as posted), oldest first. </summary>
+        public readonly List<string> Feedback = new List<string>();
+
+        public WebApi(ServerConfig config)
+        {
+            _config = config;
+        }
+
+        public void Start(int port)
+        {
+            _port = port;
+            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            _listener.Start();
+            Task.Run(Loop);
+        }
+
+        public void Stop()
+        {
+            if (_listener.IsListening)
+            {
+                _listener.Stop();
+            }
+            _listener.Close();
+        }
+
+        private async Task Loop()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try
+                {
+                    ctx = await _listener.GetContextAsync();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                try
+                {
+                    Answer(ctx);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine($"[web] {ctx.Request.Url?.AbsolutePath} failed: {e.Message}");
+                    ctx.Response.StatusCode = 500;
+                    ctx.Response.Close();
+                }
+            }
+        }
+
+        private void Answer(HttpListenerContext ctx)
+        {
+            string path = ctx.Request.Url.AbsolutePath;
+            string method = ctx.Request.HttpMethod;
+            object body;
+            if (method == "GET" && path == "/api/game/getWechatGroupQrcode")
+            {
+                string url = string.IsNullOrEmpty(_config.QrcodeUrl) ? $"http://127.0.0.1:{_port}/api/game/qrcode.png" : _config.QrcodeUrl;
+                body = new Dictionary<string, object> { ["code"] = 200, ["msg"] = "ok", ["data"] = new Dictionary<string, object> { ["qrcode"] = url } };
+            }
+            else if (method == "POST" && path == "/api/game/feedback")
+            {
+                string text = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                using JsonDocument doc = JsonDocument.Parse(text);
+                bool hasText = doc.RootElement.TryGetProperty("content", out JsonElement content) && !string.IsNullOrWhiteSpace(content.GetString());
+                lock (Feedback)
+                {
+                    if (hasText)
+                    {
+                        Feedback.Add(text);
+                    }
+                }
+                body = hasText
+                    ? new Dictionary<string, object> { ["code"] = 200, ["msg"] = "感谢您的反馈" }
+                    : new Dictionary<string, object> { ["code"] = 400, ["msg"] = "反馈内容为空" };
+            }
+            else if (method == "GET" && path == "/api/game/qrcode.png")
+            {
+                Send(ctx, 200, "image/png", QrPng());
+                Console.WriteLine($"[web] {method} {path} -> 200");
+                return;
+            }
+            else
+            {
+                Send(ctx, 404, "application/json", Encoding.UTF8.GetBytes("{\"code\":404,\"msg\":\"not found\"}"));
+                Console.WriteLine($"[web] {method} {path} -> 404");
+                return;
+            }
+            Send(ctx, 200, "application/json", JsonSerializer.SerializeToUtf8Bytes(body, Json));
+            Console.WriteLine($"[web] {method} {path} -> {JsonSerializer.Serialize(body, Json)}");
+        }
+
+        private static void Send(HttpListenerContext ctx, int status, string type, byte[] bytes)
+        {
+            ctx.Response.StatusCode = status;
+            ctx.Response.ContentType = type;
+            ctx.Response.ContentLength64 = bytes.Length;
+            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            ctx.Response.Close();
+        }
+
+        #region The QR image: a small black and white PNG
+        private static byte[] QrPng()
+        {
+            const int size = 21;
+            var raw = new MemoryStream();
+            for (int y = 0; y < size; y++)
+            {
+                raw.WriteByte(0);    // filter: none
+                for (int x = 0; x < size; x++)
+                {
+                    // The three corner squares of a QR code, and a fixed scatter of dots between them.
+                    int lx = x < 7 ? x : x - (size - 7), ly = y < 7 ? y : y - (size - 7);
+                    bool corner = lx >= 0 && lx < 7 && ly >= 0 && ly < 7 && !(x >= 7 && y >= 7);
+                    bool dark = corner ? Math.Max(Math.Abs(lx - 3), Math.Abs(ly - 3)) != 2 : (x * 7 + y * 13) % 5 < 2;
+                    raw.WriteByte(dark ? (byte)0 : (byte)255);
+                }
+            }
+            var z = new MemoryStream();
+            using (var zs = new ZLibStream(z, CompressionLevel.Optimal, true))
+            {
+                raw.Position = 0;
+                raw.CopyTo(zs);
+            }
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            Chunk(png, "IHDR", new byte[] { 0, 0, 0, size, 0, 0, 0, size, 8, 0, 0, 0, 0 });    // 8-bit grey
+            Chunk(png, "IDAT", z.ToArray());
+            Chunk(png, "IEND", Array.Empty<byte>());
+            return png.ToArray();
+        }
+
+        private static void Chunk(Stream s, string type, byte[] data)
+        {
+            byte[] head = Encoding.ASCII.GetBytes(type);
+            WriteBE(s, (uint)data.Length);
+            s.Write(head);
+            s.Write(data);
+            uint crc = 0xFFFFFFFF;
+            byte[] all = new byte[head.Length + data.Length];
+            head.CopyTo(all, 0);
+            data.CopyTo(all, head.Length);
+            foreach (byte b in all)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++)
+                {
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+                }
+            }
+            WriteBE(s, ~crc);
+        }
+
+        private static void WriteBE(Stream s, uint v)
+        {
+            s.Write(new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v });
+        }
+        #endregion
+    }
+}
