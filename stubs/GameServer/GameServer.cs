@@ -120,6 +120,10 @@ namespace GameServerStandIn
             catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is SocketException)
             {
             }
+            catch (Exception e)
+            {
+                Console.WriteLine($"[server] bad message from {s.Remote}: {e.Message}");
+            }
             lock (Logic)
             {
                 Logic.Logout(s);

@@ -845,8 +845,8 @@ namespace GameServerStandIn
             On<req_recive_time_task_reward.request>(C2SProtocol.req_recive_time_task_reward.Tag, (s, q) =>
             {
                 TTimelimitedTaskData row = Tables.TimeTask.Find(r => r.Id == q.task_id);
-                Check(row != null && s.Account.TimeTasks.TryGetValue(q.task_id, out TimeTask t), ERROR_CODE.PARAM_ERROR);
-                t = s.Account.TimeTasks[q.task_id];
+                s.Account.TimeTasks.TryGetValue(q.task_id, out TimeTask t);
+                Check(row != null && t != null, ERROR_CODE.PARAM_ERROR);
                 Check(t.Status != (long)time_task_status.claim, ERROR_CODE.REWARD_HAVE_RECEIVED);
                 Check(t.Status == (long)time_task_status.finish, ERROR_CODE.TASK_NOT_FINISHED);
                 t.Status = (long)time_task_status.claim;

@@ -1,0 +1,112 @@
+// The start (GameMain through the stages into LoginStage) and the framework pieces it rests on.
+using System.Collections.Generic;
+using HotUpdateScripts;
+using UIFramework;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class StartTests
+{
+    private readonly GameSession _game;
+
+    public StartTests(GameSession game)
+    {
+        _game = game;
+    }
+
+    [Fact]
+    public void StartReachesLoginStageWithEveryTableLoaded()
+    {
+        Assert.Equal(typeof(LoginStage), _game.StageAtLogin);
+        Assert.True(_game.TablesLoadedAtLogin);
+        Assert.Equal("f_login", _game.SceneAtLogin);
+        Assert.Equal(35, TableCount());
+        Assert.Equal("林小雨", Singleton<TGFInfoDataManager>.Instance.GetItem(200).Name);
+        Assert.NotNull(PanelSetting.Instance.GetPanelConfig(typeof(HallView)));
+    }
+
+    private static int TableCount()
+    {
+        int n = 0;
+        foreach (var t in typeof(TItemData).Assembly.GetTypes())
+        {
+            if (!t.IsAbstract && typeof(INinoManager).IsAssignableFrom(t)) n++;
+        }
+        return n;
+    }
+
+    private class First : AStateNode { public static List<string> Order = new(); protected override void Begin() { Order.Add("first"); IsComplete = true; } }
+    private class Second : AStateNode { protected override void Begin() { First.Order.Add("second"); IsComplete = true; } }
+    private class Third : AStateNode { protected override void Begin() { First.Order.Add("third"); } }
+
+    [Fact]
+    public void StateMachineRunsItsNodesInTheOrderAdded()
+    {
+        First.Order.Clear();
+        var machine = new StateMachine(this);
+        machine.AddNode<First>();
+        machine.AddNode<Second>();
+        machine.AddNode<Third>();
+        machine.Run<First>();
+        for (int i = 0; i < 5; i++) machine.SysUpdate();
+        Assert.Equal(new[] { "first", "second", "third" }, First.Order);
+        Assert.IsType<Third>(machine.CurrentNode);
+    }
+
+    [Fact]
+    public void EventMgrDispatchesToListenersUntilRemoved()
+    {
+        var got = new List<string>();
+        System.Action<int, string> two = (a, b) => got.Add(a + b);
+        System.Action none = () => got.Add("none");
+        EventMgr.AddEventListener("TestTwo", two);
+        EventMgr.AddEventListener("TestNone", none);
+        EventMgr.Dispatch("TestTwo", 1, "x");
+        EventMgr.Dispatch("TestNone");
+        EventMgr.RemoveEventListener("TestTwo", two);
+        EventMgr.Dispatch("TestTwo", 2, "y");
+        EventMgr.Dispatch("TestOther");
+        EventMgr.RemoveEventListener("TestNone", none);
+        EventMgr.Dispatch("TestNone");
+        Assert.Equal(new[] { "1x", "none" }, got);
+    }
+
+    [Fact]
+    public void TableLookupsFindRowsByKeyAndMissNothing()
+    {
+        var items = Singleton<TItemDataManager>.Instance;
+        Assert.Equal(items.GetAllItem().Length, items.GetItemCount());
+        Assert.Equal(1, items.GetItem(1).Id);
+        Assert.Null(items.GetItem(-12345));
+        foreach (var row in items.GetAllItem()) Assert.Same(row, items.GetItem(row.Id));
+    }
+
+    [Fact]
+    public void UIManagerShowsUnderItsLayerAndHidesInOrder()
+    {
+        var hooks = new List<string>();
+        System.Action<System.Type> created = t => hooks.Add("created " + t.Name);
+        System.Action<System.Type> closed = t => hooks.Add("closed " + t.Name);
+        EventMgr.AddEventListener("PanelCreated", created);
+        EventMgr.AddEventListener("PanelClosed", closed);
+        try
+        {
+            var task = UIManager.Instance.Show<StrategyView>();
+            Assert.True(_game.RunUntil(() => _game.View<StrategyView>() != null));
+            var view = _game.View<StrategyView>();
+            var layer = PanelSetting.Instance.GetPanelConfig(typeof(StrategyView)).uiLayer;
+            Assert.Same(UIRoot.Instance.GetLayer(layer), view.transform.parent);
+            Assert.Same(view, UIManager.Instance.CurrentPanel);
+            UIManager.Instance.Hide<StrategyView>();
+            _game.Run(0.1f);
+            Assert.Null(_game.View<StrategyView>());
+            Assert.Equal(new[] { "created StrategyView", "closed StrategyView" }, hooks);
+        }
+        finally
+        {
+            EventMgr.RemoveEventListener("PanelCreated", created);
+            EventMgr.RemoveEventListener("PanelClosed", closed);
+        }
+    }
+}
