@@ -33,6 +33,7 @@ public static class GameStageMachine
 
         CurrentStage?.End();
         CurrentStage = stage;
+        UnityEngine.Debug.Log("进入阶段：" + typeof(T).Name);
         stage.Begin();
     }
 

@@ -40,6 +40,7 @@ namespace UnityEngine.SceneManagement
                 if (!go._dontDestroyOnLoad) go.DestroyNow();
             }
             _active = new Scene(name);
+            Debug.Log("scene loaded: " + name);
         }
 
         internal static void ResetScene() => _active = new Scene(BootScene);
