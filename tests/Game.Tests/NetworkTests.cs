@@ -21,11 +21,10 @@ public class NetworkTests
         Assert.IsType<CityStage>(GameStageMachine.CurrentStage);
         Assert.Equal("r_city", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         var player = ModelRegister.GetModel<PlayerModel>();
-        Assert.Equal(200, player.GetGfId());
+        Assert.Equal(_game.Account().GirlFriend, player.GetGfId());
         Assert.NotNull(_game.View<VideoView>());
-        var account = _game.Account();
-        Assert.Equal(account.Gold, player.GetGold());
-        Assert.Equal(account.Gold.ToString(), hall.hallViewTL.goldNumText.text);
+        Assert.True(_game.RunUntil(() => _game.Account().Gold == player.GetGold()));
+        Assert.Equal(StringUtility.ToMoney(player.GetGold()), hall.hallViewTL.goldNumText.text);
     }
 
     private static T RoundTrip<T>(SprotoTypeBase msg) where T : SprotoTypeBase

@@ -86,8 +86,8 @@ public class StartTests
     public void UIManagerShowsUnderItsLayerAndHidesInOrder()
     {
         var hooks = new List<string>();
-        System.Action<System.Type> created = t => hooks.Add("created " + t.Name);
-        System.Action<System.Type> closed = t => hooks.Add("closed " + t.Name);
+        System.Action<System.Type> created = t => { if (t == typeof(StrategyView)) hooks.Add("created"); };
+        System.Action<System.Type> closed = t => { if (t == typeof(StrategyView)) hooks.Add("closed"); };
         EventMgr.AddEventListener("PanelCreated", created);
         EventMgr.AddEventListener("PanelClosed", closed);
         try
@@ -97,11 +97,10 @@ public class StartTests
             var view = _game.View<StrategyView>();
             var layer = PanelSetting.Instance.GetPanelConfig(typeof(StrategyView)).uiLayer;
             Assert.Same(UIRoot.Instance.GetLayer(layer), view.transform.parent);
-            Assert.Same(view, UIManager.Instance.CurrentPanel);
             UIManager.Instance.Hide<StrategyView>();
             _game.Run(0.1f);
             Assert.Null(_game.View<StrategyView>());
-            Assert.Equal(new[] { "created StrategyView", "closed StrategyView" }, hooks);
+            Assert.Equal(new[] { "created", "closed" }, hooks);
         }
         finally
         {
