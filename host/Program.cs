@@ -1,7 +1,8 @@
 // The host: does Unity's part for the game's scripts. It makes the boot object with GameMain, runs the
 // frame loop in real time and turns typed lines into pointer actions:
-//   screen | click PATH | type PATH TEXT | wait SECONDS | quit
+//   screen | click PATH | hold PATH SECONDS | type PATH TEXT (a slider: its new value) | wait SECONDS | quit
 // PATH is an object's hierarchy path as `screen` prints it, e.g. UIRoot/Window/HallView/addHeartBtn.
+// Of several active children with one name, name[N] picks the N-th from 0 (e.g. mLoopGridView/item[1]).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -74,8 +75,11 @@ public static class Program
             case "type":
                 Act(parts.Length > 1 ? parts[1] : "", go => Type(go, parts.Length > 2 ? parts[2] : ""));
                 break;
+            case "hold":
+                Act(parts.Length > 1 ? parts[1] : "", go => Hold(go, float.Parse(parts.Length > 2 ? parts[2] : "1", System.Globalization.CultureInfo.InvariantCulture)));
+                break;
             default:
-                Console.WriteLine("? commands: screen, click PATH, type PATH TEXT, wait SECONDS, quit");
+                Console.WriteLine("? commands: screen, click PATH, hold PATH SECONDS, type PATH TEXT, wait SECONDS, quit");
                 break;
         }
         return true;
@@ -96,11 +100,17 @@ public static class Program
         var t = root.transform;
         for (int i = 1; i < names.Length && t != null; i++)
         {
+            // "name[N]" is the N-th (from 0) active child of that name, for list items that share one name.
+            var name = names[i];
+            int nth = -1, open = name.LastIndexOf('[');
+            if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out var n)) (name, nth) = (name.Substring(0, open), n);
             Transform next = null;
             for (int c = 0; c < t.childCount; c++)
             {
                 var child = t.GetChild(c);
-                if (child.name == names[i] && (next == null || child.gameObject.activeSelf)) next = child;
+                if (child.name != name) continue;
+                if (nth < 0 && (next == null || child.gameObject.activeSelf)) next = child;
+                else if (nth >= 0 && child.gameObject.activeSelf && nth-- == 0) { next = child; break; }
             }
             t = next;
         }
@@ -113,9 +123,25 @@ public static class Program
         return SimulatedPointer.Click(go);
     }
 
+    // A long press: down, frames for the seconds given, then up and click.
+    static bool Hold(GameObject go, float seconds)
+    {
+        var data = SimulatedPointer.Press(go);
+        var end = Time.time + seconds;
+        while (Time.time < end) Frame();
+        return SimulatedPointer.Release(data);
+    }
+
+    // Into an input field; on a slider, the value it is dragged to.
     static bool Type(GameObject go, string text)
     {
         var input = Get<TMP_InputField>(go);
+        var slider = Get<Slider>(go);
+        if (input == null && slider != null && float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value))
+        {
+            slider.value = value;
+            return true;
+        }
         return input != null && input.EnterText(text);
     }
 
@@ -146,6 +172,8 @@ public static class Program
         if (toggle != null) sb.Append(toggle.isOn ? "  [toggle on]" : "  [toggle off]");
         var slider = Get<Slider>(t.gameObject);
         if (slider != null) sb.Append("  [slider ").Append(slider.value).Append(']');
+        var video = Get<UnityEngine.Video.VideoPlayer>(t.gameObject);
+        if (video != null && video.clip != null) sb.Append("  [video ").Append(System.IO.Path.GetFileNameWithoutExtension(video.clip.name)).Append(video.isPlaying ? ", playing]" : "]");
         Console.WriteLine(sb.ToString());
         for (int i = 0; i < t.childCount; i++)
         {

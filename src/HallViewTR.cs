@@ -39,6 +39,7 @@ public class HallViewTR : UIWidget
         EventMgr.AddEventListener("TaskProgressUpdate", RefreshTaskItems);
         EventMgr.AddEventListener("GFUpgradeClose", OnGFUpgrade);
         EventMgr.AddEventListener<bool>("EnterMakeMoney", Dieprotection);
+        EventMgr.AddEventListener("S2CGetLimitTaskData", CheckShowLimitTask);
     }
 
     protected override void OnUnbind()
@@ -47,12 +48,18 @@ public class HallViewTR : UIWidget
         EventMgr.RemoveEventListener("TaskProgressUpdate", RefreshTaskItems);
         EventMgr.RemoveEventListener("GFUpgradeClose", OnGFUpgrade);
         EventMgr.RemoveEventListener<bool>("EnterMakeMoney", Dieprotection);
+        EventMgr.RemoveEventListener("S2CGetLimitTaskData", CheckShowLimitTask);
     }
 
     protected override void OnRefresh()
     {
         base.OnRefresh();
         RefreshTaskItems();
+        // Once the time tasks have come (CityStartNode); until then their answer shows the entry.
+        if (MsgRegister.GetHandle<LimitTaskHandle>().timeTasks != null)
+        {
+            CheckShowLimitTask();
+        }
     }
 
     private List<HallTaskItem> _hallTaskItems;

@@ -42,7 +42,7 @@ public class PhysicalExerciseContentItem : AItemBase
         UIUtility.BindButtonClick(OkBtn, OnOkBtn);
         UIUtility.BindButtonClick(LjwcBtn, OnLjwcBtn);
         _PlayerModel = ModelRegister.GetModel<PlayerModel>();
-        this.AttachTimer(1, RefreshItem);
+        this.AttachTimer(1, RefreshItem, null, true);
         progressText.gameObject.SetActive(false);
     }
 

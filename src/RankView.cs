@@ -209,11 +209,11 @@ public class RankView : UIWindow
     private void SetTopRankInfo(TRoleInfoData role, girl_frd_data girlData)
     {
         // The board id comes from the leader's role row, the total or the weekly one depending on
-        // Ranktype. PlayerType takes it only while it is still 0.
+        // Ranktype; the list shows that board.
         var rankType = Ranktype == 0 ? role.TotalRankType : role.WeekRankType;
         SetRankInfo(TopBtn, TopImage, TopName, TopFSnum, role, girlData, 1);
 
-        if (PlayerType == 0) PlayerType = rankType;
+        PlayerType = rankType;
 
         NetMgr.GetHandler<RankHandler>().Req_rank_info(rankType);
 

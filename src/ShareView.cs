@@ -144,7 +144,7 @@ public class ShareView : UIWindow
         for (int i = 0; i < freeCoinsDatas.Length; i++)
         {
             var data = freeCoinsDatas[i];
-            if (level >= data.Minlevel && level < data.Maxlevel)
+            if (level >= data.Minlevel && level <= data.Maxlevel)
             {
                 Coinnum = long.Parse(data.Amount);
                 Cointext.text = "+"+StringUtility.ToMoney(Coinnum);

@@ -2,7 +2,7 @@
  * Fetches, buys and sells stocks through the server and keeps StockModel in step with the replies.
  * Each Req_ method gives SendTo a fill callback and the S2C_ method that handles the reply. Reply
  * handlers stop with an error popup when the error code check fails. Otherwise they change
- * StockModel, and every handler except the single-sale one then dispatches an event.
+ * StockModel, and then dispatch an event.
  */
 using SprotoType;
 using Sproto;
@@ -104,8 +104,8 @@ public class StockHandler : ATcpHandler
             CommonHelper.ShowPop("请求售卖股票数据失败");
             return;
         }
-        // The reply's info replaces the model's stock list. No event is dispatched here, so views
-        // are not told of the change by this handler.
+        // The reply's info replaces the model's stock list.
         ModelRegister.GetModel<StockModel>().SetStockinfo(SellSingleStockinfo.info);
+        EventMgr.Dispatch("S2CSellSingleStock");
     }
 }

@@ -69,6 +69,10 @@ namespace UIFramework
                 {
                     return null;
                 }
+                // In the same step as OnBind: no frame, and so no answer to what OnCreate asked for, comes between them.
+                window.InnerOnCreate();
+                _windows[type] = window;
+                _loadingTypes.Remove(type);
             }
 
             window.UserData = data;
@@ -101,13 +105,13 @@ namespace UIFramework
             var handle = YooAssets.LoadAssetAsync<GameObject>(panelConfig.assetPath);
             await handle.Task;
             var go = handle.InstantiateSync();
-            _loadingTypes.Remove(type);
             Util.AcceptQuality(go);
             go.transform.SetParent(UIRoot.Instance.GetLayer(panelConfig.uiLayer), false);
 
             var window = go.GetComponent(type) as UIWindow;
             if (window == null)
             {
+                _loadingTypes.Remove(type);
                 throw new Exception("预制体没有挂载继承自UIWindow的脚本" + go.name);
             }
             window.uiLayer = panelConfig.uiLayer;
@@ -117,8 +121,6 @@ namespace UIFramework
             window.handles.Add(handle);
             window.UserData = data;
             window.InnerOnInit();
-            window.InnerOnCreate();
-            _windows[type] = window;
             return window;
         }
 

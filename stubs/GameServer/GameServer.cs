@@ -62,7 +62,7 @@ namespace GameServerStandIn
 
         public static void Main(string[] args)
         {
-            var server = new GameServer();
+            var server = new GameServer(args.Length > 2 ? ServerConfig.Load(args[2]) : null);
             int port = args.Length > 0 ? int.Parse(args[0]) : server.Config.Port;
             int webPort = args.Length > 1 ? int.Parse(args[1]) : server.Config.WebPort;
             server.Start(port, webPort);

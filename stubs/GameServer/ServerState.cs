@@ -384,11 +384,12 @@ namespace GameServerStandIn
             return g.Caps.TryGetValue(type, out Cap c) ? c.Num : 0;
         }
 
-        /// <summary> TaskModel.IsUpgradeTaskComplete for the level after the girl's. </summary>
+        /// <summary> TaskModel.IsUpgradeTaskComplete for the level after the girl's, but for the heart value: the client
+        /// asks for the level as soon as its own count is reached and sends the taps 0.5 s later (PlayerModel.AddFrdExp). </summary>
         private bool UpgradeTasksDone(Account a, Girl g, TRoleUpgradeData up, TRoleLevelData rl)
         {
             TTaskData t = Tables.Task.Find(x => x.Id == rl.TaskId) ?? new TTaskData();
-            return g.Exp >= up.HeartRate && a.EarnLvl >= up.MakeMoneyLv && a.Secretaries.Count >= up.FemaleConfidant
+            return a.EarnLvl >= up.MakeMoneyLv && a.Secretaries.Count >= up.FemaleConfidant
                 && a.LikabilityLvl >= up.LikabilityLv && g.GiftTimes >= t.SendGift
                 && CapNum(g, 1) >= t.Appearance && CapNum(g, 2) >= t.Emotion && CapNum(g, 3) >= t.Strength
                 && CapNum(g, 4) >= t.Patience && CapNum(g, 5) >= t.Love;
@@ -513,6 +514,13 @@ namespace GameServerStandIn
                 Accounts[a.OpenId] = a;
                 s.Account = a;
                 PushGold(s, a.Gold - old.Gold);
+                // The bag as it now is: every item whose count the reset changed.
+                var props = old.Items.Keys.Union(a.Items.Keys).Where(id => ItemNum(old, id) != ItemNum(a, id))
+                    .Select(id => new c_prop { id = id, quantity = ItemNum(a, id).ToString(), change = (ItemNum(a, id) - ItemNum(old, id)).ToString() }).ToList();
+                if (props.Count > 0)
+                {
+                    s.Push(S2CProtocol.backpack_change.Tag, new backpack_change.request { props = props });
+                }
                 return new gm.response { error_code = Ok };
             });
             #endregion
@@ -1003,6 +1011,8 @@ namespace GameServerStandIn
                 long own = Math.Min(ItemNum(a, row.Fragment), need);
                 long universal = need - own;
                 Check(universal <= ItemNum(a, UniversalFragment), ERROR_CODE.ITEM_NOT_ENOUGH);
+                // The client names the split it takes; it has to be that one.
+                Check(q.fragment_id == row.Fragment && q.num == own && q.un_fragment_id == UniversalFragment && q.un_num == universal, ERROR_CODE.PARAM_ERROR);
                 if (own > 0)
                 {
                     AddItem(s, row.Fragment, -own);

@@ -212,6 +212,35 @@ namespace UnityEngine.EventSystems
             return pressed != null || clickHandler != null;
         }
 
+        // Press over go and keep it down (a long press): PointerDown to the nearest handler upwards. Null when go is inactive.
+        public static PointerEventData Press(GameObject go)
+        {
+            if (go == null || !go.activeInHierarchy)
+            {
+                return null;
+            }
+            var data = NewData(go);
+            data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
+            return data;
+        }
+
+        // Let go of a press: PointerUp to what took the press, then PointerClick as Click does.
+        public static bool Release(PointerEventData data)
+        {
+            var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(data.rawPointerPress);
+            bool pressed = data.pointerPress != null;
+            data.pointerPress = data.pointerPress ?? clickHandler;
+            if (data.pointerPress != null)
+            {
+                ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+            }
+            if (clickHandler != null)
+            {
+                ExecuteEvents.Execute(clickHandler, data, ExecuteEvents.pointerClickHandler);
+            }
+            return pressed || clickHandler != null;
+        }
+
         // Press over go, drag by delta in one step, release: PointerDown, BeginDrag, Drag, EndDrag, PointerUp.
         public static bool Drag(GameObject go, Vector2 delta)
         {
