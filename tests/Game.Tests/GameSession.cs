@@ -14,6 +14,13 @@ using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: OnEngineThread]
+
+/// <summary> Every test runs its game code on the engine's context, so that awaits resume in the frame loop. </summary>
+public sealed class OnEngineThread : Xunit.Sdk.BeforeAfterTestAttribute
+{
+    public override void Before(System.Reflection.MethodInfo methodUnderTest) => EngineLoop.Init();
+}
 
 [CollectionDefinition("game")]
 public class GameCollection : ICollectionFixture<GameSession> { }
@@ -53,6 +60,7 @@ public sealed class GameSession : IDisposable
     /// <summary> Logs in through LoginView once, and waits for the hall. </summary>
     public HallView Hall()
     {
+        EngineLoop.Init();
         if (View<HallView>() == null)
         {
             Click(View<LoginView>().btn_login);
@@ -68,20 +76,31 @@ public sealed class GameSession : IDisposable
         return Server.Logic.Accounts[LocalDataMgr.GetStr("SaveAccountInfo").Split(';')[0]];
     }
 
-    /// <summary> Ticks frames until the condition holds, letting the server's replies arrive. </summary>
+    /// <summary> Ticks frames until the condition holds, letting the server's replies arrive (at least a few
+    /// real seconds, however fast the frames go). </summary>
     public bool RunUntil(Func<bool> done, float seconds = 10f)
     {
-        var end = DateTime.UtcNow.AddSeconds(seconds * 3);
-        for (float t = 0; t < seconds && DateTime.UtcNow < end; t += 1f / 30f)
+        EngineLoop.Init();
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        for (float t = 0; !done(); t += 1f / 30f)
         {
-            if (done()) return true;
+            if (t >= seconds && watch.Elapsed.TotalSeconds >= Math.Min(seconds, 5f)) return false;
             EngineLoop.Tick(1f / 30f);
             Thread.Sleep(1);
         }
-        return done();
+        return true;
     }
 
-    public void Run(float seconds) => RunUntil(() => false, seconds);
+    /// <summary> Ticks frames for that much game time. </summary>
+    public void Run(float seconds)
+    {
+        EngineLoop.Init();
+        for (float t = 0; t < seconds; t += 1f / 30f)
+        {
+            EngineLoop.Tick(1f / 30f);
+            Thread.Sleep(1);
+        }
+    }
 
     /// <summary> The open view of that type, or null. </summary>
     public T View<T>() where T : UIWindow
@@ -91,6 +110,7 @@ public sealed class GameSession : IDisposable
 
     public void Click(GameObject go)
     {
+        EngineLoop.Init();
         Assert.True(go != null && go.activeInHierarchy, "nothing active to click");
         Assert.True(SimulatedPointer.Click(go), "nothing took the click on " + go.name);
         EngineLoop.Tick(1f / 30f);
@@ -101,6 +121,7 @@ public sealed class GameSession : IDisposable
     /// <summary> The text of the pop-up that the action shows, or null. </summary>
     public string Pop(Action act)
     {
+        EngineLoop.Init();
         UIManager.Instance.Hide<PopView>();
         act();
         RunUntil(() => View<PopView>() != null, 3f);
