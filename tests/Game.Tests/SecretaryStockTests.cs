@@ -31,6 +31,9 @@ public class SecretaryStockTests : IDisposable
         _account.SecretaryMqLvl = mqLvl;
         _player.Setsecretary_mq_lvl(mqLvl);
         _account.Stocks.Clear();
+        // No auto-earning time left (MakeMoneyView would tap for gold every second while open).
+        var makeMoney = ModelRegister.GetModel<MakemoneyModel>();
+        if (makeMoney.GetDelaytime() != 0) makeMoney.SetDelaytime(-makeMoney.GetDelaytime());
         _account.Secretaries.Clear();
         foreach (var (id, lvl) in secretaries) _account.Secretaries[id] = lvl;
         // The hall takes the list again (115) and works out the income from it.
