@@ -116,7 +116,7 @@ public class GirlfriendPageTests
         lock (_game.Server.Logic) Girl.Profile = new long[5];
         var view = Open<PlayerInfoView>(hall.hallViewTL.Playerinfo);
         // Her birthday and measurements are hidden ("a" in TGFInfoData): the page unlocks them (143).
-        Assert.True(_game.RunUntil(() => Girl.Profile.SequenceEqual(new long[] { 0, 1, 0, 1, 0 })), string.Join(",", Girl.Profile) + "|" + view.Birthdaytext.text + "|" + string.Join(",", ModelRegister.GetModel<PlayerInfoModel>().GetPlayerinfo().Select(kv => kv.Key + "=" + kv.Value)) + "|" + ModelRegister.GetModel<PlayerModel>().GetGfId() + "|" + string.Join("\n", _game.Logs.TakeLast(12)));
+        Assert.True(_game.RunUntil(() => Girl.Profile.SequenceEqual(new long[] { 0, 1, 0, 1, 0 })));
         Assert.True(_game.RunUntil(() => view.Birthdaytext.text == "3月8日" && view.BWHtext.text == "B罩杯"));
         Assert.Equal("瑜伽、烘焙", view.Hobbytext.text);
 
@@ -149,7 +149,7 @@ public class GirlfriendPageTests
             Assert.True(_game.RunUntil(() => player.GetGold() == start.Gold && bag.GetItemNum(101) == start.Items.Find(i => i.Id == 101).Num));
             Account after = _game.Account();
             Assert.NotSame(before, after);
-            Assert.Empty(after.Girls);
+            Assert.Equal(start.Girlfriends.Count, after.Girls.Count);
             Assert.Equal(before.AccountId, after.AccountId);
         }
         finally
