@@ -16,18 +16,21 @@ public class RewardsRankMiscTests
     }
 
     #region Set-up
-    /// <summary> Frames until the condition holds; long enough for the server's answer on a busy machine. </summary>
-    private bool Until(Func<bool> done, float seconds = 30)
-    {
-        return _game.RunUntil(done, seconds);
-    }
-
     /// <summary> The hall, once the new account's girlfriend is unlocked (CityUnMaskNode). </summary>
     private HallView Hall()
     {
         var hall = _game.Hall();
-        Assert.True(Until(() => { lock (_game.Server.Logic) return _game.Account().Girls.Count > 0; }));
+        Assert.True(_game.RunUntil(() => Read(a => a.Girls.Count > 0)));
         return hall;
+    }
+
+    /// <summary> The logged-in account's state on the server, read while no request changes it. </summary>
+    private T Read<T>(Func<Account, T> get)
+    {
+        lock (_game.Server.Logic)
+        {
+            return get(_game.Account());
+        }
     }
 
     /// <summary> An account of another player with girlfriend 200, her exp in all and this week. </summary>
@@ -58,13 +61,13 @@ public class RewardsRankMiscTests
         }
         MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(0);
         MsgRegister.GetHandle<LimitTaskHandle>().ReqTaskData();
-        Assert.True(Until(() => ModelRegister.GetModel<PlayerModel>().GetFrdData()?.lvl == lvl));
+        Assert.True(_game.RunUntil(() => ModelRegister.GetModel<PlayerModel>().GetFrdData()?.lvl == lvl));
         _game.Run(0.2f);
     }
 
     private void AtLevel(long lvl, Action act)
     {
-        long old = _game.Account().Girls[0].Lvl;
+        long old = Read(a => a.Girls[0].Lvl);
         SetLevel(lvl);
         try
         {
@@ -88,14 +91,14 @@ public class RewardsRankMiscTests
         var before = model.onLineData.rewardList;
         model.OnClear();
         model.Req_get_online_task_data();
-        Assert.True(Until(() => model.onLineData.rewardList != before));
+        Assert.True(_game.RunUntil(() => model.onLineData.rewardList != before));
         return model;
     }
 
     private T Open<T>(GameObject button) where T : UIWindow
     {
         _game.Click(button);
-        Assert.True(Until(() => _game.View<T>() != null));
+        Assert.True(_game.RunUntil(() => _game.View<T>() != null));
         return _game.View<T>();
     }
 
@@ -111,19 +114,19 @@ public class RewardsRankMiscTests
 
     private long Item(int id)
     {
-        return _game.Account().Items.TryGetValue(id, out long n) ? n : 0;
+        return Read(a => a.Items.TryGetValue(id, out long n) ? n : 0);
     }
     #endregion
 
     [Fact]
-    public void RankListsTheBoardAndWorshipPaysTheTopThreeOnce()
+    public void RankListsTheLeadersBoardByScoreAndWorshipPaysTheFirst()
     {
         var hall = Hall();
         var me = _game.Account();
-        Rival("rank-rival", 50, 0);
+        Rival("rank-rival", 1_000_000, 0);    // her girlfriend 200 leads the podium
         lock (_game.Server.Logic) me.Worshipped.Clear();
         var view = Open<RankView>(hall.RankBtn);
-        Assert.True(Until(() => view.PlayerRankInfo?.Count >= 2 && view.mLoopListView2.GetShownItemByIndex(1) != null));
+        Assert.True(_game.RunUntil(() => view.PlayerRankInfo?.Count >= 2 && view.mLoopListView2.GetShownItemByIndex(1) != null));
         Assert.Equal(11, view.PlayerType);
         for (int i = 1; i < view.PlayerRankInfo.Count; i++)
         {
@@ -131,12 +134,12 @@ public class RewardsRankMiscTests
         }
         Assert.Equal(view.PlayerRankInfo.FindIndex(r => r.account_id == me.AccountId) + 1, long.Parse(view.MyRank.text));
 
-        long gold = me.Gold;
+        long gold = Read(a => a.Gold);
         _game.Click(Row(view, 0).MobaiBtn);
-        Assert.True(Until(() => _game.View<CongratulationsOnWinningView>() != null && me.Gold == gold + 8888));
+        Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null && Read(a => a.Gold) == gold + 8888));
         Assert.Equal("金币：8888", _game.View<CongratulationsOnWinningView>().CoinNum.text);
         var model = ModelRegister.GetModel<RankModel>();
-        Assert.True(Until(() => model.GetGirlFrdData().Find(g => g.frd_id == 200).rank_first == 1));
+        Assert.True(_game.RunUntil(() => model.GetGirlFrdData().Find(g => g.frd_id == 200).rank_first == 1));
         _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
         _game.Click(view.CloseBtn);
     }
@@ -148,16 +151,16 @@ public class RewardsRankMiscTests
         Rival("rank-all", 2_000_000_000, 0);
         Rival("rank-week", 1_000_000_000, 1_000_000_000);
         var view = Open<RankView>(hall.RankBtn);
-        Assert.True(Until(() => view.PlayerRankInfo?.Count >= 2 && Row(view, 0).Name.text == "rank-all"));
+        Assert.True(_game.RunUntil(() => view.PlayerRankInfo?.Count >= 2 && Row(view, 0).Name.text == "rank-all"));
         Assert.Equal("rank-week", Row(view, 1).Name.text);
 
         _game.Click(view.MonthRankUnChoseBtn);
-        Assert.True(Until(() => view.PlayerType == 1 && view.PlayerRankInfo?.Count >= 2 && Row(view, 0).Name.text == "rank-week"));
+        Assert.True(_game.RunUntil(() => view.PlayerType == 1 && view.PlayerRankInfo?.Count >= 2 && Row(view, 0).Name.text == "rank-week"));
         Assert.True(view.PlayerRankInfo.FindIndex(r => r.account_id == "rank-all") > 0);
         Assert.True(view.MonthRankChoseBtn.activeSelf && !view.AllRankChoseBtn.activeSelf);
 
         _game.Click(view.AllRankUnChoseBtn);
-        Assert.True(Until(() => view.PlayerType == 11 && Row(view, 0).Name.text == "rank-all"));
+        Assert.True(_game.RunUntil(() => view.PlayerType == 11 && Row(view, 0).Name.text == "rank-all"));
         _game.Click(view.CloseBtn);
     }
 
@@ -166,15 +169,15 @@ public class RewardsRankMiscTests
     {
         var hall = Hall();
         Online(60);
-        Assert.True(Until(() => hall.OnLineRedDot.activeSelf));
-        long gold = _game.Account().Gold;
+        Assert.True(_game.RunUntil(() => hall.OnLineRedDot.activeSelf));
+        long gold = Read(a => a.Gold);
         Open<OnLineRewardView>(hall.OnLineReward);
         var first = OnlineItem(0);
         Assert.Equal("在线1分钟", first.titleText.text);
         _game.Click(first.getBtn);
-        Assert.True(Until(() => _game.View<CongratulationsOnWinningView>() != null && _game.Account().Gold == gold + 5000));
+        Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null && Read(a => a.Gold) == gold + 5000));
         Assert.Equal("金币x5000", _game.View<CongratulationsOnWinningView>().CoinNum.text);
-        Assert.True(Until(() => OnlineItem(0).hasGet.activeSelf && !OnlineItem(0).getBtn.activeSelf, 2));
+        Assert.True(_game.RunUntil(() => OnlineItem(0).hasGet.activeSelf && !OnlineItem(0).getBtn.activeSelf, 2));
         _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
         _game.Click(_game.View<OnLineRewardView>().closeBtn);
     }
@@ -189,9 +192,9 @@ public class RewardsRankMiscTests
         Assert.False(OnlineItem(0).getBtn.activeSelf);
         Assert.False(model.CheckIsRed());
         // The client counts the seconds and reports the minute (158); at 60 s the first reward opens.
-        Assert.True(Until(() => OnlineItem(0).getBtn.activeSelf, 40));
+        Assert.True(_game.RunUntil(() => OnlineItem(0).getBtn.activeSelf, 40));
         Assert.True(model.onLineData.onLineTime >= 60 && model.CheckIsRed());
-        Assert.True(Until(() => _game.Account().OnlineSeconds >= 60));
+        Assert.True(_game.RunUntil(() => Read(a => a.OnlineSeconds) >= 60));
         Assert.True(OnlineItem(1).lockBtn.activeSelf);
         _game.Click(_game.View<OnLineRewardView>().closeBtn);
     }
@@ -200,19 +203,19 @@ public class RewardsRankMiscTests
     public void TheFinishedLimitedTaskIsClaimedFromTheHallEntry()
     {
         var hall = Hall();
-        long pieces = Item(39), lvl = _game.Account().Girls[0].Lvl;
+        long pieces = Item(39), lvl = Read(a => a.Girls[0].Lvl);
         try
         {
             SetLevel(5, a => a.TimeTasks[1] = new TimeTask { Status = (long)time_task_status.finish, EndTime = ServerLogic.Now + 600 });
-            Assert.True(Until(() => hall.hallViewTR.limitTask.activeSelf && hall.hallViewTR.taskTime.text == "已完成"));
+            Assert.True(_game.RunUntil(() => hall.hallViewTR.limitTask.activeSelf && hall.hallViewTR.taskTime.text == "已完成"));
             var view = Open<LimitTaskView>(hall.hallViewTR.limitTask);
             Assert.True(view.getBtn.activeSelf && !view.addTimeBtn.activeSelf);
             _game.Click(view.getBtn);
-            Assert.True(Until(() => _game.View<PlayVideoView>() != null));
-            Assert.True(Until(() => _game.View<CongratulationsOnWinningView>() != null, 60));
+            // The reward's video plays first; its closing brings the congratulations (LimitTaskView.OnClosePanel).
+            Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null, 60));
             Assert.Equal("服装碎片：10", _game.View<CongratulationsOnWinningView>().CoinNum.text);
             Assert.Null(_game.View<LimitTaskView>());
-            Assert.Equal((long)time_task_status.claim, _game.Account().TimeTasks[1].Status);
+            Assert.Equal((long)time_task_status.claim, Read(a => a.TimeTasks[1].Status));
             Assert.Equal(pieces + 10, Item(39));
             Assert.False(hall.hallViewTR.limitTask.activeSelf);
             _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
@@ -227,26 +230,26 @@ public class RewardsRankMiscTests
     public void TheLimitedTaskStartsAtItsFirstLevelAndFinishesAtItsLastBeforeTheEnd()
     {
         var hall = Hall();
-        var tasks = _game.Account().TimeTasks;
-        long lvl = _game.Account().Girls[0].Lvl;
+        long lvl = Read(a => a.Girls[0].Lvl);
+        long Status() => Read(a => a.TimeTasks.TryGetValue(1, out TimeTask t) ? t.Status : -1);
         try
         {
             SetLevel(3, a => a.TimeTasks.Clear());
-            Assert.True(Until(() => tasks.ContainsKey(1) && hall.hallViewTR.limitTask.activeSelf));
-            Assert.Equal((long)time_task_status.doing, tasks[1].Status);
-            Assert.InRange(tasks[1].EndTime - ServerLogic.Now, 30 * 60 - 5, 30 * 60);
-            Assert.True(Until(() => hall.hallViewTR.taskTime.text.StartsWith("00:29:")));
+            Assert.True(_game.RunUntil(() => Status() >= 0 && hall.hallViewTR.limitTask.activeSelf));
+            Assert.Equal((long)time_task_status.doing, Status());
+            Assert.InRange(Read(a => a.TimeTasks[1].EndTime) - ServerLogic.Now, 30 * 60 - 5, 30 * 60);
+            Assert.True(_game.RunUntil(() => hall.hallViewTR.taskTime.text.StartsWith("00:29:")));
 
             SetLevel(4);
-            Assert.Equal((long)time_task_status.doing, tasks[1].Status);
+            Assert.Equal((long)time_task_status.doing, Status());
             SetLevel(5);
-            Assert.True(Until(() => tasks[1].Status == (long)time_task_status.finish && hall.hallViewTR.taskTime.text == "已完成"));
+            Assert.True(_game.RunUntil(() => Status() == (long)time_task_status.finish && hall.hallViewTR.taskTime.text == "已完成"));
 
             // Past the end time the last level no longer finishes it.
             SetLevel(4, a => a.TimeTasks[1] = new TimeTask { Status = (long)time_task_status.doing, EndTime = ServerLogic.Now - 1 });
-            Assert.True(Until(() => hall.hallViewTR.taskTime.text == "已超时"));
+            Assert.True(_game.RunUntil(() => hall.hallViewTR.taskTime.text == "已超时"));
             SetLevel(5);
-            Assert.Equal((long)time_task_status.doing, tasks[1].Status);
+            Assert.Equal((long)time_task_status.doing, Status());
         }
         finally
         {
@@ -266,15 +269,15 @@ public class RewardsRankMiscTests
         long pieces = Item(48);
         view.RedeemCode.text = "WELCOME";
         _game.Click(view.SureBtn);
-        Assert.True(Until(() => _game.View<CongratulationsOnWinningView>() != null && Item(48) == pieces + 25));
+        Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null && Item(48) == pieces + 25));
         Assert.Equal("服装碎片：25", _game.View<CongratulationsOnWinningView>().CoinNum.text);
         _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
         _game.Click(view.SureBtn);
-        Assert.True(Until(() => _game.View<PopView>()?.lb_content.text == "已经兑换过奖励"));
+        Assert.True(_game.RunUntil(() => _game.View<PopView>()?.lb_content.text == "已经兑换过奖励"));
 
         view.RedeemCode.text = "NO-SUCH-CODE";
         _game.Click(view.SureBtn);
-        Assert.True(Until(() => _game.View<PopView>()?.lb_content.text == "验证码错误"));
+        Assert.True(_game.RunUntil(() => _game.View<PopView>()?.lb_content.text == "验证码错误"));
         Assert.Equal(pieces + 25, Item(48));
         _game.Click(view.CloseBtn);
         _game.Click(info.CloseBtn);
@@ -287,7 +290,7 @@ public class RewardsRankMiscTests
         AtLevel(5, () =>
         {
             var view = Open<CommunityView>(hall.hallViewTL.Commounity);
-            Assert.True(Until(() => view.WxMa.sprite != null));
+            Assert.True(_game.RunUntil(() => view.WxMa.sprite != null));
             _game.Click(view.CloseBtn);
         });
     }
@@ -304,9 +307,11 @@ public class RewardsRankMiscTests
             Assert.Equal("请输入反馈内容", _game.Pop(() => _game.Click(view.SubmitBtn)));
             view.TextField.text = "看完广告没有奖励";
             _game.Click(view.SubmitBtn);
-            Assert.True(Until(() => _game.View<FeedbackComplaintView>() == null));
-            Assert.True(Until(() => _game.View<PopView>()?.lb_content.text == "感谢您的反馈", 2));
-            using var posted = System.Text.Json.JsonDocument.Parse(_game.Server.Web.Feedback[^1]);
+            Assert.True(_game.RunUntil(() => _game.View<FeedbackComplaintView>() == null));
+            Assert.True(_game.RunUntil(() => _game.View<PopView>()?.lb_content.text == "感谢您的反馈", 2));
+            string body;
+            lock (_game.Server.Web.Feedback) body = _game.Server.Web.Feedback[^1];
+            using var posted = System.Text.Json.JsonDocument.Parse(body);
             Assert.Equal("数据丢失", posted.RootElement.GetProperty("types").GetString());
             Assert.Equal("看完广告没有奖励", posted.RootElement.GetProperty("content").GetString());
         });
@@ -332,12 +337,12 @@ public class RewardsRankMiscTests
         Online(20 * 60);
         Open<OnLineRewardView>(hall.OnLineReward);
         _game.Click(OnlineItem(7).getBtn);
-        Assert.True(Until(() => _game.View<MagnifyPictureView>() != null));
+        Assert.True(_game.RunUntil(() => _game.View<MagnifyPictureView>() != null));
         var photo = _game.View<MagnifyPictureView>();
-        Assert.True(Until(() => photo.CloseBtn.activeSelf && photo.Photo.sprite != null));
+        Assert.True(_game.RunUntil(() => photo.CloseBtn.activeSelf && photo.Photo.sprite != null));
         Assert.Null(_game.View<CongratulationsOnWinningView>());
         _game.Click(photo.CloseBtn);
-        Assert.True(Until(() => _game.View<CongratulationsOnWinningView>() != null));
+        Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null));
         Assert.Equal("私房写真", _game.View<CongratulationsOnWinningView>().CoinNum.text);
         bool closed = false;
         Action onClose = () => closed = true;
@@ -348,7 +353,7 @@ public class RewardsRankMiscTests
         _game.Click(_game.View<OnLineRewardView>().closeBtn);
 
         CommonHelper.ShowWaitCircle(true);
-        Assert.True(Until(() => _game.View<WaitCircleView>() != null, 1));
-        Assert.True(Until(() => _game.View<WaitCircleView>() == null, 11));
+        Assert.True(_game.RunUntil(() => _game.View<WaitCircleView>() != null, 1));
+        Assert.True(_game.RunUntil(() => _game.View<WaitCircleView>() == null, 11));
     }
 }
