@@ -99,29 +99,6 @@ namespace DG.Tweening
             return count;
         }
 
-        public static int KillAll(bool complete = false)
-        {
-            var all = _tweens.ToArray();
-            foreach (var t in all)
-            {
-                t.Kill(complete);
-            }
-            _tweens.Clear();
-            return all.Length;
-        }
-
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
-        {
-            foreach (var t in _tweens)
-            {
-                if (t.active && (ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId)) && (!alsoCheckIfIsPlaying || t.isPlaying))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         public static int TotalPlayingTweens()
         {
             return _tweens.FindAll(t => t.active && t.isPlaying).Count;
@@ -213,36 +190,11 @@ namespace DG.Tweening
             return t;
         }
 
-        public static void TogglePause(this Tween t)
-        {
-            if (t != null && t.isPlaying)
-            {
-                t.Pause();
-            }
-            else
-            {
-                t.Play();
-            }
-        }
-
         public static void Complete(this Tween t)
         {
             if (Controllable(t) && t.loops >= 0)
             {
                 t.DoGoto(t.FullDuration);
-            }
-        }
-
-        public static void Goto(this Tween t, float to, bool andPlay = false)
-        {
-            if (!Controllable(t))
-            {
-                return;
-            }
-            t.DoGoto(to, to >= t.position);
-            if (t.active)
-            {
-                t.isPlaying = andPlay;
             }
         }
 
@@ -341,15 +293,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetId<T>(this T t, object id) where T : Tween
-        {
-            if (t != null)
-            {
-                t.id = id;
-            }
-            return t;
-        }
-
         public static T SetTarget<T>(this T t, object target) where T : Tween
         {
             if (t != null)
@@ -395,29 +338,11 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Sequence Prepend(this Sequence s, Tween t)
-        {
-            if (s != null && s.CanBuild && t != null)
-            {
-                s.DoPrepend(t);
-            }
-            return s;
-        }
-
         public static Sequence AppendInterval(this Sequence s, float interval)
         {
             if (s != null && s.CanBuild)
             {
                 s.DoAppendInterval(interval);
-            }
-            return s;
-        }
-
-        public static Sequence PrependInterval(this Sequence s, float interval)
-        {
-            if (s != null && s.CanBuild)
-            {
-                s.DoPrepend(null, Math.Max(0f, interval));
             }
             return s;
         }
@@ -431,22 +356,5 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback)
-        {
-            if (s != null && s.CanBuild && callback != null)
-            {
-                s.DoInsertCallback(Math.Max(0f, atPosition), callback);
-            }
-            return s;
-        }
-
-        public static Sequence PrependCallback(this Sequence s, TweenCallback callback)
-        {
-            if (s != null && s.CanBuild && callback != null)
-            {
-                s.DoInsertCallback(0f, callback);
-            }
-            return s;
-        }
     }
 }

@@ -1,8 +1,7 @@
-// Stand-in for DOTween's shortcut extensions (ShortcutExtensions for Transform, DOTweenModuleUI for uGUI,
-// ShortcutExtensionsTMPText for TextMeshPro): each makes a tweener on one property, with the component
+// Stand-in for DOTween's shortcut extensions (ShortcutExtensions for Transform, DOTweenModuleUI for uGUI):
+// each makes a tweener on one property, with the component
 // as its target so DOTween.Kill(target) finds it.
 using System;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,24 +26,9 @@ namespace DG.Tweening
             return Make(target, () => target.position, v => target.position = v, endValue, duration, LerpV3(snapping));
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Make(target, () => target.position, v => target.position = v, default, duration, LerpV3(snapping), s => new Vector3(endValue, s.y, s.z));
-        }
-
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Make(target, () => target.position, v => target.position = v, default, duration, LerpV3(snapping), s => new Vector3(s.x, endValue, s.z));
-        }
-
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return Make(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, LerpV3(snapping));
-        }
-
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Make(target, () => target.localPosition, v => target.localPosition = v, default, duration, LerpV3(snapping), s => new Vector3(endValue, s.y, s.z));
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
@@ -69,19 +53,9 @@ namespace DG.Tweening
             return Make(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration, LerpV3(false), s => RotationEnd(s, endValue, mode));
         }
 
-        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        {
-            return Make(target, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration, LerpV3(false), s => RotationEnd(s, endValue, mode));
-        }
-
         public static Tweener DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
             return Make(target, () => target.localRotation, v => target.localRotation = v, endValue, duration, Slerp);
-        }
-
-        public static Tweener DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
-        {
-            return Make(target, () => target.rotation, v => target.rotation = v, endValue, duration, Slerp);
         }
 
         private static Vector3 RotationEnd(Vector3 start, Vector3 end, RotateMode mode)
@@ -148,11 +122,6 @@ namespace DG.Tweening
             return ShortcutExtensions.Make(target, () => target.anchoredPosition, v => target.anchoredPosition = v, endValue, duration, Lerp2(snapping));
         }
 
-        public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false)
-        {
-            return ShortcutExtensions.Make(target, () => target.anchoredPosition, v => target.anchoredPosition = v, default, duration, Lerp2(snapping), s => new Vector2(endValue, s.y));
-        }
-
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false)
         {
             return ShortcutExtensions.Make(target, () => target.anchoredPosition, v => target.anchoredPosition = v, default, duration, Lerp2(snapping), s => new Vector2(s.x, endValue));
@@ -178,34 +147,10 @@ namespace DG.Tweening
             }, endValue, duration, LerpF);
         }
 
-        public static Tweener DOColor(this Graphic target, Color endValue, float duration)
-        {
-            return ShortcutExtensions.Make(target, () => target.color, v => target.color = v, endValue, duration, LerpC);
-        }
-
         public static Tweener DOFillAmount(this Image target, float endValue, float duration)
         {
             endValue = endValue < 0f ? 0f : endValue > 1f ? 1f : endValue;
             return ShortcutExtensions.Make(target, () => target.fillAmount, v => target.fillAmount = v, endValue, duration, LerpF);
-        }
-
-        public static Tweener DOValue(this Slider target, float endValue, float duration, bool snapping = false)
-        {
-            return ShortcutExtensions.Make(target, () => target.value, v => target.value = snapping ? (float)Math.Round(v) : v, endValue, duration, LerpF);
-        }
-    }
-
-    public static class ShortcutExtensionsTMPText
-    {
-        // Writes endValue over the current text from left to right.
-        public static Tweener DOText(this TMP_Text target, string endValue, float duration)
-        {
-            endValue ??= string.Empty;
-            return ShortcutExtensions.Make(target, () => target.text, v => target.text = v, endValue, duration, (a, b, k) =>
-            {
-                int n = (int)Math.Round(b.Length * Math.Max(0f, Math.Min(1f, k)));
-                return b.Substring(0, n) + (a.Length > n ? a.Substring(n) : string.Empty);
-            });
         }
     }
 }

@@ -12,7 +12,5 @@ namespace Spine
             _tracks[trackIndex] = (animationName, loop);
         }
 
-        /// <summary>Stand-in only: the animation last set on the track, or null.</summary>
-        public string GetCurrentAnimationName(int trackIndex) => _tracks.TryGetValue(trackIndex, out var track) ? track.Name : null;
     }
 }

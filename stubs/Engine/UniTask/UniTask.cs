@@ -63,8 +63,6 @@ namespace Cysharp.Threading.Tasks
 
         public static UniTask<T> FromResult<T>(T value) => new UniTask<T>(Task.FromResult(value));
 
-        public static UniTask FromException(Exception exception) => new UniTask(Task.FromException(exception));
-
         public static UniTask FromCanceled(CancellationToken cancellationToken = default) =>
             new UniTask(Task.FromCanceled(cancellationToken.IsCancellationRequested ? cancellationToken : new CancellationToken(true)));
 
@@ -79,13 +77,6 @@ namespace Cysharp.Threading.Tasks
             new UniTask<T[]>(Task.WhenAll(tasks.Select(t => t.AsTask()).ToArray()));
 
         /// <summary>Completes with the index of the first task that finished.</summary>
-        public static UniTask<int> WhenAny(params UniTask[] tasks)
-        {
-            Task[] inner = tasks.Select(t => t.AsTask()).ToArray();
-            return new UniTask<int>(Task.WhenAny(inner).ContinueWith(t => Array.IndexOf(inner, t.Result),
-                TaskContinuationOptions.ExecuteSynchronously));
-        }
-
         #endregion
 
         #region Engine-time waits

@@ -56,16 +56,6 @@ namespace UnityTimer
         public static void Pause(Timer timer) => timer?.Pause();
         public static void Resume(Timer timer) => timer?.Resume();
 
-        public static void CancelAllRegisteredTimers()
-        {
-            foreach (var timer in _timers)
-            {
-                timer.Cancel();
-            }
-            _timers.Clear();
-            _timersToAdd.Clear();
-        }
-
         public static void PauseAllRegisteredTimers()
         {
             _timers.ForEach(t => t.Pause());

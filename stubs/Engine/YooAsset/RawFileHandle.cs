@@ -19,8 +19,6 @@ namespace YooAsset
 
         public string GetRawFileText() => GetRawFileData() == null ? null : Encoding.UTF8.GetString(_data);
 
-        public string GetRawFilePath() => _filePath;
-
         internal override void Load()
         {
             _filePath = YooAssets.FindFile(_location) ?? throw new FileNotFoundException("raw file not found: " + _location);

@@ -71,8 +71,6 @@ namespace YooAsset
 
         public static RawFileHandle LoadRawFileAsync(string location) => Start(new RawFileHandle(location), false);
 
-        public static RawFileHandle LoadRawFileSync(string location) => Start(new RawFileHandle(location), true);
-
         public static SceneHandle LoadSceneAsync(string location, LoadSceneMode sceneMode = LoadSceneMode.Single,
             LocalPhysicsMode physicsMode = LocalPhysicsMode.None, bool suspendLoad = false, uint priority = 100) =>
             Start(new SceneHandle(location, sceneMode), false);

@@ -243,11 +243,6 @@ namespace UnityEngine.UI
             set => this.value = _minValue + (_maxValue - _minValue) * value;
         }
 
-        public virtual void SetValueWithoutNotify(float input)
-        {
-            Set(input, false);
-        }
-
         private void Set(float input, bool sendCallback)
         {
             float lo = System.Math.Min(_minValue, _maxValue);
