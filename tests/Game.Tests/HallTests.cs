@@ -119,7 +119,7 @@ public class HallTests : IDisposable
         Tap(5);
         Assert.True(_game.RunUntil(() => _game.View<GoodOpinionView>() != null));
         // Likability 0: 10 heart for 10 gold a tap, sent 0.5 s later (107) and taken by the server.
-        Assert.True(_game.RunUntil(() => _girl.Exp == 200 && _account.Gold == 0));
+        Assert.True(_game.RunUntil(() => _girl.Exp == 200 && _account.Gold == 0 && _player.GetFrdData().exp == 200 && _player.GetGold() == 0));
         Assert.Equal("Popularity: 20/30", _hall.hallViewTR.taskTrans.GetChild(0).GetComponent<HallTaskItem>().taskDesc.text);
         Assert.Equal("金币不足", _game.Pop(() => Tap()));
         Set(2, 300, 100);
@@ -196,7 +196,7 @@ public class HallTests : IDisposable
         Assert.Equal("心动加倍等级达到2", tasks.GetChild(1).GetComponent<HallTaskItem>().taskDesc.text);
         var view = Open<GoodOpinionView>(tasks.GetChild(1).gameObject);
         _game.Click(view.sureBtn);
-        Assert.True(_game.RunUntil(() => _account.LikabilityLvl == 2));
+        Assert.True(_game.RunUntil(() => _account.LikabilityLvl == 2 && view.lvl.text == "Lv.2"));
         _game.Click(view.closeBtn);
         Assert.Equal(2, _girl.Lvl);
         Tap();
@@ -310,8 +310,7 @@ public class HallTests : IDisposable
         Assert.True(_game.RunUntil(() => _account.Guides.Contains(100) && Tips() == "点一点女友，和她互动吧"));
         Assert.Equal(990, _player.GetGold());    // the guide tapped the heart
         _game.Click(_game.View<GuideView>().fullBtn);
-        Assert.True(_game.RunUntil(() => _account.Guides.SequenceEqual(new long[] { 100, 101, 102 })));
-        Assert.Null(_game.View<GuideView>());
+        Assert.True(_game.RunUntil(() => _account.Guides.SequenceEqual(new long[] { 100, 101, 102 }) && _game.View<GuideView>() == null));
     }
     #endregion
 

@@ -71,10 +71,11 @@ public class SecretaryStockTests : IDisposable
     {
         Start(50, 5000);
         var view = OpenSecretaries();
+        // Each row turns to Lv.1 with its up button once the client has the new list.
         _game.Click(SecretaryItem(view, 0).UnLockBtn);
-        Assert.True(_game.RunUntil(() => _account.Secretaries.ContainsKey(1)));
+        Assert.True(_game.RunUntil(() => SecretaryItem(view, 0).level.text == "Lv.1" && _account.Secretaries.ContainsKey(1)));
         _game.Click(SecretaryItem(view, 1).UnLockBtn);
-        Assert.True(_game.RunUntil(() => _account.Secretaries.ContainsKey(2)));
+        Assert.True(_game.RunUntil(() => SecretaryItem(view, 1).level.text == "Lv.1" && _account.Secretaries.ContainsKey(2)));
         _game.Click(SecretaryItem(view, 0).UpBtn);
         Assert.True(_game.RunUntil(() => SecretaryItem(view, 0).level.text == "Lv.2"));
         Assert.Equal(2, _account.Secretaries[1]);
@@ -150,7 +151,7 @@ public class SecretaryStockTests : IDisposable
         Assert.InRange(StockItem(view, 0).gold, 10000 + 10 * (held - 1), 10000 + 10 * (held + 1));
         Assert.Equal((StockItem(view, 0).gold - 10000).ToString(), view.Allpricenum.text);
         _game.Click(StockItem(view, 0).SaleStock);
-        Assert.True(_game.RunUntil(() => _account.Stocks.Count == 0));
+        Assert.True(_game.RunUntil(() => _account.Stocks.Count == 0 && _player.GetGold() >= 10000));
         Assert.InRange(_account.Gold, 10000 + 10 * held, 10000 + 10 * (held + 2));
     }
 
