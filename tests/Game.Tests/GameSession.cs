@@ -131,5 +131,7 @@ public sealed class GameSession : IDisposable
     public void Dispose()
     {
         Server.Stop();
+        string data = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+        if (Directory.Exists(data)) Directory.Delete(data, true);
     }
 }
