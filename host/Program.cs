@@ -1,5 +1,6 @@
 // The host: does Unity's part for the game's scripts. It makes the boot object with GameMain, runs the
-// frame loop in real time and turns typed lines into pointer actions:
+// frame loop in real time until `quit`, the input's end or the game's own quit, and turns typed lines
+// into pointer actions:
 //   screen | click PATH | hold PATH SECONDS | type PATH TEXT (a slider: its new value) | wait SECONDS | quit
 // PATH is an object's hierarchy path as `screen` prints it, e.g. UIRoot/Window/HallView/addHeartBtn.
 // Of several active children with one name, name[N] picks the N-th from 0 (e.g. mLoopGridView/item[1]).
@@ -30,9 +31,11 @@ public static class Program
         }) { IsBackground = true };
         reader.Start();
 
+        bool quit = false;
+        Application.quitting += () => quit = true;    // CommonHelper.Quit
         EngineLoop.Init();
         new GameObject("GameMain").AddComponent<Main.GameMain>();
-        while (true)
+        while (!quit)
         {
             Frame();
             if (!lines.TryTake(out var line))
@@ -70,7 +73,7 @@ public static class Program
                 while (Time.time < end) Frame();
                 break;
             case "click":
-                Act(parts.Length > 1 ? line.Substring(6).Trim() : "", Click);
+                Act(parts.Length > 1 ? line.Substring(6).Trim() : "", SimulatedPointer.Click);
                 break;
             case "type":
                 Act(parts.Length > 1 ? parts[1] : "", go => Type(go, parts.Length > 2 ? parts[2] : ""));
@@ -117,12 +120,6 @@ public static class Program
         return t == null ? null : t.gameObject;
     }
 
-    // As the pointer would: down, up and click reach the nearest handler on the object or above it.
-    static bool Click(GameObject go)
-    {
-        return SimulatedPointer.Click(go);
-    }
-
     // A long press: down, frames for the seconds given, then up and click.
     static bool Hold(GameObject go, float seconds)
     {
@@ -135,20 +132,14 @@ public static class Program
     // Into an input field; on a slider, the value it is dragged to.
     static bool Type(GameObject go, string text)
     {
-        var input = Get<TMP_InputField>(go);
-        var slider = Get<Slider>(go);
+        var input = go.GetComponents<TMP_InputField>().FirstOrDefault();
+        var slider = go.GetComponents<Slider>().FirstOrDefault();
         if (input == null && slider != null && float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value))
         {
             slider.value = value;
             return true;
         }
         return input != null && input.EnterText(text);
-    }
-
-    // Looks a component up without the placeholder's habit of adding what is asked for.
-    static T Get<T>(GameObject go) where T : class
-    {
-        return go.GetComponents<Component>().OfType<T>().FirstOrDefault();
     }
 
     // Prints the open views, top layer last, as an indented tree of active objects with their texts.
@@ -162,17 +153,17 @@ public static class Program
     static void Print(Transform t, int depth)
     {
         var sb = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
-        var text = Get<TMP_Text>(t.gameObject);
+        var text = t.gameObject.GetComponents<TMP_Text>().FirstOrDefault();
         if (text != null && !string.IsNullOrEmpty(text.text)) sb.Append("  \"").Append(text.text.Replace("\n", "\\n")).Append('"');
-        var input = Get<TMP_InputField>(t.gameObject);
+        var input = t.gameObject.GetComponents<TMP_InputField>().FirstOrDefault();
         if (input != null) sb.Append("  [input \"").Append(input.text).Append("\"]");
-        var button = Get<Button>(t.gameObject);
+        var button = t.gameObject.GetComponents<Button>().FirstOrDefault();
         if (button != null) sb.Append(button.interactable ? "  [button]" : "  [button, disabled]");
-        var toggle = Get<Toggle>(t.gameObject);
+        var toggle = t.gameObject.GetComponents<Toggle>().FirstOrDefault();
         if (toggle != null) sb.Append(toggle.isOn ? "  [toggle on]" : "  [toggle off]");
-        var slider = Get<Slider>(t.gameObject);
+        var slider = t.gameObject.GetComponents<Slider>().FirstOrDefault();
         if (slider != null) sb.Append("  [slider ").Append(slider.value).Append(']');
-        var video = Get<UnityEngine.Video.VideoPlayer>(t.gameObject);
+        var video = t.gameObject.GetComponents<UnityEngine.Video.VideoPlayer>().FirstOrDefault();
         if (video != null && video.clip != null) sb.Append("  [video ").Append(System.IO.Path.GetFileNameWithoutExtension(video.clip.name)).Append(video.isPlaying ? ", playing]" : "]");
         Console.WriteLine(sb.ToString());
         for (int i = 0; i < t.childCount; i++)

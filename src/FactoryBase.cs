@@ -1,15 +1,14 @@
 /*
- * Pool of pooled scene objects with a fixed capacity. The owner supplies the work through events:
- * ONCreate makes a new item, ONGet/ONPush run when an item is handed out or taken back, ONDestroy
- * when an item is taken back into a full pool, and ONLog reports the idle count after each change.
+ * Base of the pooled-object factories. The owner supplies the work through events: ONCreate makes
+ * a new item, ONGet/ONPush run when an item is handed out or taken back, ONDestroy when an item is
+ * taken back into a full pool, and ONLog reports the idle count. Nothing draws from a pool yet, so
+ * only the events and the capacity the factories pass are held here.
  */
 using System;
-using System.Collections.Generic;
 
 public abstract class FactoryBase
 {
-    private readonly int _capacity;
-    private readonly Stack<APoolGameObjectBase> _idle = new Stack<APoolGameObjectBase>();
+    protected readonly int Capacity;
 
     public event Func<APoolGameObjectBase> ONCreate;
     public event Action<APoolGameObjectBase> ONGet;
@@ -19,33 +18,6 @@ public abstract class FactoryBase
 
     protected FactoryBase(int capacity)
     {
-        _capacity = capacity;
-    }
-
-    public APoolGameObjectBase Get()
-    {
-        APoolGameObjectBase item = _idle.Count > 0 ? _idle.Pop() : ONCreate?.Invoke();
-        if (item != null)
-        {
-            ONGet?.Invoke(item);
-        }
-
-        ONLog?.Invoke(_idle.Count);
-        return item;
-    }
-
-    public void Push(APoolGameObjectBase item)
-    {
-        if (_idle.Count < _capacity)
-        {
-            ONPush?.Invoke(item);
-            _idle.Push(item);
-        }
-        else
-        {
-            ONDestroy?.Invoke(item);
-        }
-
-        ONLog?.Invoke(_idle.Count);
+        Capacity = capacity;
     }
 }

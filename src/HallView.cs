@@ -164,15 +164,15 @@ public class HallView : UIWindow
 
         UIUtility.BindButtonClick(startLoveBtn, OnStartLoveClick, "bgm_tongyongdianji",true);
 
-        SecretaryAddCoinTimer = this.AttachTimer(1f, AutoAddSecretaryCoin, null, true, false);
+        SecretaryAddCoinTimer = AttachTimer(1f, AutoAddSecretaryCoin, null, true, false);
 
-        OpenAutoClickTimer = this.AttachTimer(1f, AutoMakeMoneyAddCoin, null, true, false);
+        OpenAutoClickTimer = AttachTimer(1f, AutoMakeMoneyAddCoin, null, true, false);
 
-        TextChangeofHallView = this.AttachTimer(1.6f, DotweenChange, null, true, false);
+        TextChangeofHallView = AttachTimer(1.6f, DotweenChange, null, true, false);
 
-        MakeMoneytips = this.AttachTimer(1.3f, MakeMoneyTween, null, true, false);
+        MakeMoneytips = AttachTimer(1.3f, MakeMoneyTween, null, true, false);
 
-        tiShenifShowTimer = this.AttachTimer(1f, tiShenifShow, null, true, false);
+        tiShenifShowTimer = AttachTimer(1f, tiShenifShow, null, true, false);
 
         SoundMgr.Instance.PlayAudioAsync("bgm_beijing", SoundType.BGM, loop: true);
 
@@ -277,7 +277,7 @@ public class HallView : UIWindow
             return;
         }
 
-        LoveGodGiftTimer = this.AttachTimer(130f, ImagePositonChange, null, true, false);
+        LoveGodGiftTimer = AttachTimer(130f, ImagePositonChange, null, true, false);
     }
     #endregion
 
@@ -645,7 +645,7 @@ public class HallView : UIWindow
         
         if(needTimer)
         {
-            AddTipsTimer = this.AttachTimer(3f, () =>
+            AddTipsTimer = AttachTimer(3f, () =>
             {
                 ClickAddTips.SetActive(true);
             }, null, false, false);
@@ -683,7 +683,7 @@ public class HallView : UIWindow
             return;
         }
 
-        AutoAddExpTimer = this.AttachTimer(speed, AutoAddFrdExp, null, true, false);
+        AutoAddExpTimer = AttachTimer(speed, AutoAddFrdExp, null, true, false);
     }
 
     private void StopAutoAddFrdExp()
@@ -932,7 +932,7 @@ public class HallView : UIWindow
         isInLoveVideo = true;
         PrefabLoadExtensions.AttachEffect(this, EffectType.effect, "E2D_love_ScreenMask", startLoveBtn.transform, 1.2f);
 
-        this.AttachTimer(1f, ShowPlayVideo, null, false, false);
+        AttachTimer(1f, ShowPlayVideo, null, false, false);
     }
 
     private void StartLoveVideo()

@@ -103,7 +103,7 @@ public class ItemSpecialModel : AModelBase
                 break;
             case 6:
                 int gfId = ModelRegister.GetModel<PlayerModel>().GetGfId();
-                var exerciseData = System.Array.Find(Singleton<TExerciseDataManager>.Instance.GetAllItem(), item => item.Id == itemId);
+                var exerciseData = Singleton<TExerciseDataManager>.Instance.GetItem(itemId);
                 MsgRegister.GetHandle<PhysicalExerciseHandler>().req_update_frd_cap_data(gfId, exerciseData.Type, itemNum, 0);
                 break;
         }

@@ -18,13 +18,11 @@ public static class LocalDataMgr
     {
         get
         {
-            string path = Path.Combine(Application.persistentDataPath, "LocalData.json");
-            // A changed data folder (tests point each run at its own) is read afresh.
-            if (_data == null || _filePath != path)
+            if (_data == null)
             {
-                _filePath = path;
-                _data = File.Exists(path)
-                    ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path))
+                _filePath = Path.Combine(Application.persistentDataPath, "LocalData.json");
+                _data = File.Exists(_filePath)
+                    ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(_filePath))
                     : new Dictionary<string, string>();
             }
 

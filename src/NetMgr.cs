@@ -62,7 +62,6 @@ public class NetMgr
             if (socket == _socket)
                 _socketBroken = true;
         });
-        socket.SetRecvMaxSize(ushort.MaxValue);
         _socket = socket;
 
         Debug.Log($"连接服务器 {Boot.Config.ServerIp}:{Boot.Config.ServerPort}");
@@ -124,8 +123,6 @@ public class NetMgr
     {
         ProtocolFunctionDictionary protocol = C2SProtocol.Instance.Protocol;
         int tag = protocol.GetTag(typeof(TReq));
-        if (tag < 0)
-            tag = protocol.GetTag(typeof(TProto));
         if (tag < 0)
         {
             Debug.LogError("未注册的协议：" + typeof(TReq).FullName);
@@ -200,7 +197,7 @@ public class NetMgr
                 loginHandler.LoginOut();
                 loginHandler.ReqLogin();
             }
-            EventMgr.Dispatch("SocketReConnect");
+            EventMgr.Dispatch(EventIDs.SocketReConnect);
         }
     }
 

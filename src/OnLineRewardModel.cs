@@ -80,7 +80,7 @@ public class OnLineRewardModel : AModelBase
             onLineData.rewardList.Add(msg.task_data);
         }
 
-        var data = System.Array.Find(Singleton<TOnlineRewardsDataManager>.Instance.GetAllItem(), item => item.Id == msg.task_data.id);
+        var data = Singleton<TOnlineRewardsDataManager>.Instance.GetItem((int)msg.task_data.id);
         if (data != null)
         {
             ModelRegister.GetModel<ItemSpecialModel>().GetReward(data.SpecialItem, data.ItemId, data.ItemNum,data.Describe,data.Icon);

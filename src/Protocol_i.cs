@@ -1,15 +1,11 @@
 /*
- * Tags of the server pushes, the same numbers S2CProtocol (RPC.cs) registers. Handlers cast them
- * to ushort for ATcpHandler.Register.
+ * Tags of the server pushes that handlers register, as S2CProtocol (RPC.cs) numbers them. Handlers
+ * cast them to ushort for ATcpHandler.Register.
  */
 public enum Protocol_i
 {
-    heartbeat = 1,
-    s2c_test = 2,
-    send_rank_data_start = 3,
-    send_rank_data = 4,
-    send_rank_data_end = 5,
-    sync_game_currency = 6,
-    backpack_change = 7,
-    kick_user = 8,
+    send_rank_data_start = S2CProtocol.send_rank_data_start.Tag,
+    send_rank_data = S2CProtocol.send_rank_data.Tag,
+    send_rank_data_end = S2CProtocol.send_rank_data_end.Tag,
+    sync_game_currency = S2CProtocol.sync_game_currency.Tag,
 }

@@ -41,14 +41,12 @@ namespace GameNetwork
         }
 
         /// <summary>Blocks until a whole frame arrived; returns its payload, or null when the stream ended.</summary>
-        public static byte[] ReadFrame(Stream stream, int maxSize = ushort.MaxValue)
+        public static byte[] ReadFrame(Stream stream)
         {
             byte[] head = new byte[2];
             if (!ReadAll(stream, head))
                 return null;
             int length = (head[0] << 8) | head[1];
-            if (length > maxSize)
-                throw new IOException("message too long: " + length);
             byte[] payload = new byte[length];
             return ReadAll(stream, payload) ? payload : null;
         }

@@ -2,7 +2,7 @@
  * ISocketClient over TCP. SendConnect connects on a background thread, which then reads whole
  * frames (NetPackage) and hands each payload to the receive callback; the owner queues them for
  * the main thread. A connection that fails or is lost without Close reports socketBroken (from
- * that thread).
+ * that thread). An instance connects once: NetMgr makes a new one for each connect.
  */
 using System;
 using System.IO;
@@ -17,7 +17,6 @@ namespace GameNetwork
         private EncryptFun _encrypt;
         private EncryptFun _decrypt;
         private Action _socketBroken;
-        private int _recvMaxSize = ushort.MaxValue;
         private volatile TcpClient _client;
         private volatile NetworkStream _stream;
         private volatile bool _connected;
@@ -44,13 +43,10 @@ namespace GameNetwork
 
         public void SetRecvMaxSize(int maxSize)
         {
-            _recvMaxSize = maxSize;
         }
 
         public void SendConnect(string ip, string port)
         {
-            Close();
-            _closed = false;
             TcpClient client = new TcpClient { NoDelay = true };
             _client = client;
             Thread thread = new Thread(() => Run(client, ip, int.Parse(port)));
@@ -70,11 +66,11 @@ namespace GameNetwork
             catch (Exception)
             {
                 // 连接失败也算断开，由使用者决定是否重连
-                if (!_closed && client == _client)
+                if (!_closed)
                     _socketBroken?.Invoke();
                 return;
             }
-            if (_closed || client != _client)
+            if (_closed)
             {
                 client.Close();
                 return;
@@ -85,7 +81,7 @@ namespace GameNetwork
             try
             {
                 byte[] payload;
-                while ((payload = NetPackage.ReadFrame(stream, _recvMaxSize)) != null)
+                while ((payload = NetPackage.ReadFrame(stream)) != null)
                 {
                     _onReceive(_decrypt != null ? _decrypt(payload) : payload);
                 }
@@ -96,7 +92,7 @@ namespace GameNetwork
             }
 
             _connected = false;
-            if (!_closed && client == _client)
+            if (!_closed)
             {
                 client.Close();
                 _socketBroken?.Invoke();

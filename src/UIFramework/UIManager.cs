@@ -88,7 +88,7 @@ namespace UIFramework
             _showList.Add(window);
             if (isOpening)
             {
-                EventMgr.Dispatch<Type>(EventName.PanelCreated, type);
+                EventMgr.Dispatch<Type>(UIEvent.Panel_Created, type);
             }
             return (T)window;
         }
@@ -149,7 +149,7 @@ namespace UIFramework
                 _windows.Remove(type);
                 window.InnerOnDied();
             }
-            EventMgr.Dispatch<Type>(EventName.PanelClosed, type);
+            EventMgr.Dispatch<Type>(UIEvent.Panel_Closed, type);
         }
 
         /// <summary>

@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using GameNetwork;
@@ -27,10 +26,10 @@ namespace GameServerStandIn
         private TcpListener _listener;
         private readonly List<ClientSession> _sessions = new List<ClientSession>();
 
-        public GameServer(ServerConfig config = null, ServerTables tables = null)
+        public GameServer(ServerConfig config = null)
         {
             Config = config ?? ServerConfig.Load();
-            Logic = new ServerLogic(Config, tables ?? new ServerTables());
+            Logic = new ServerLogic(Config, new ServerTables());
             Web = new WebApi(Config);
         }
 
@@ -147,10 +146,6 @@ namespace GameServerStandIn
             {
                 try
                 {
-                    if (body == null || !Logic.Handles(tag))
-                    {
-                        throw new Refused(ERROR_CODE.PARAM_ERROR);
-                    }
                     resp = Logic.Handle(s, tag, body);
                 }
                 catch (Refused r)
@@ -164,7 +159,7 @@ namespace GameServerStandIn
                     code = (long)ERROR_CODE.PARAM_ERROR;
                     resp = Wire.NewResponse(tag);
                 }
-                code = Wire.SetErrorCode(resp, code);
+                Wire.SetErrorCode(resp, code);
                 if (head.HasSession)
                 {
                     s.Send(new package { session = head.session }, resp);
@@ -176,7 +171,7 @@ namespace GameServerStandIn
     }
 
     /// <summary> One client connection: reads frames, writes frames, queues pushes until the answer is sent. </summary>
-    public class ClientSession : IClientSession
+    public class ClientSession
     {
         private readonly TcpClient _client;
         private readonly NetworkStream _stream;
@@ -246,21 +241,10 @@ namespace GameServerStandIn
             return t == null ? null : (SprotoTypeBase)Activator.CreateInstance(t);
         }
 
-        /// <summary> Sets error_code when the answer has one and the handler left it unset; returns the code sent. </summary>
-        public static long SetErrorCode(SprotoTypeBase resp, long code)
+        /// <summary> Sets error_code when the answer has one: SUCCESS, or the code of the refusal. </summary>
+        public static void SetErrorCode(SprotoTypeBase resp, long code)
         {
-            PropertyInfo p = resp?.GetType().GetProperty("error_code");
-            if (p == null)
-            {
-                return code;
-            }
-            bool has = (bool)resp.GetType().GetProperty("HasError_code").GetValue(resp);
-            if (has && code == (long)ERROR_CODE.SUCCESS)
-            {
-                return (long)p.GetValue(resp);
-            }
-            p.SetValue(resp, code);
-            return code;
+            resp?.GetType().GetProperty("error_code")?.SetValue(resp, code);
         }
 
         public static (package head, SprotoTypeBase body) DecodeRequest(byte[] payload)

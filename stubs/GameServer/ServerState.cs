@@ -6,8 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using HotUpdateScripts;
+using Nino.Serialization;
 using Sproto;
 using SprotoType;
+using UnityEngine;
+using YooAsset;
 
 namespace GameServerStandIn
 {
@@ -29,29 +32,11 @@ namespace GameServerStandIn
             AllowTrailingCommas = true,
         };
 
-        /// <summary> server.json beside the program, or the first one found above it (the project folder). </summary>
+        /// <summary> The given file, else server.json beside the program (the build copies it there). </summary>
         public static ServerConfig Load(string path = null)
         {
-            string beside = Path.Combine("stubs", "GameServer", "server.json");
-            path ??= FindUp(AppContext.BaseDirectory, "server.json") ?? FindUp(AppContext.BaseDirectory, beside) ?? FindUp(Directory.GetCurrentDirectory(), beside);
-            if (path == null)
-            {
-                throw new FileNotFoundException("server.json not found");
-            }
+            path ??= Path.Combine(AppContext.BaseDirectory, "server.json");
             return JsonSerializer.Deserialize<ServerConfig>(File.ReadAllText(path), Json);
-        }
-
-        public static string FindUp(string dir, string relative)
-        {
-            for (var d = new DirectoryInfo(dir); d != null; d = d.Parent)
-            {
-                string p = Path.Combine(d.FullName, relative);
-                if (File.Exists(p) || Directory.Exists(p))
-                {
-                    return p;
-                }
-            }
-            return null;
         }
     }
 
@@ -74,7 +59,7 @@ namespace GameServerStandIn
     public class RedeemCode { public string Code; public List<ItemCount> Items = new List<ItemCount>(); }
     #endregion
 
-    #region Tables (assets/table)
+    #region Tables (assets/table, beside the program: each read as its table manager reads it)
     public class ServerTables
     {
         public List<TItemData> Item;
@@ -97,42 +82,40 @@ namespace GameServerStandIn
         public List<TRoleInfoData> RoleInfo;
         public List<TRankArgsData> RankArgs;
 
-        private readonly string _dir;
-
-        public ServerTables(string dir = null)
+        public ServerTables()
         {
-            _dir = dir ?? ServerConfig.FindUp(AppContext.BaseDirectory, Path.Combine("assets", "table"))
-                ?? ServerConfig.FindUp(Directory.GetCurrentDirectory(), Path.Combine("assets", "table"));
-            Item = Load<TItemData>("d_Item.py.data");
-            Clothes = Load<TChangeClothesData>("d_changeClothes.py.data");
-            Turntable = Load<TClothingTurntableData>("d_ClothingTurntable.py.data");
-            Exercise = Load<TExerciseData>("d_Exercise.py.data");
-            GFInfo = Load<TGFInfoData>("d_GFInfo.py.data");
-            GoodOpinion = Load<TGoodOpinionData>("d_GoodOpinion.py.data");
-            MainGameplay = Load<TMainGameplayData>("d_MainGameplay.py.data");
-            RoleUpgrade = Load<TRoleUpgradeData>("d_RoleUpgrade.py.data");
-            RoleLevel = Load<TRoleLevelData>("d_RoleLevel.py.data");
-            Task = Load<TTaskData>("d_Task.py.data");
-            Secretary = Load<TSecretaryData>("d_Secretary.py.data");
-            SecretaryRank = Load<TSecretaryRankData>("d_SecretaryRank.py.data");
-            Agreement = Load<TLevelOfAgreementData>("d_LevelOfAgreement.py.data");
-            Stock = Load<TStockMarketData>("d_StockMarket.py.data");
-            OnlineRewards = Load<TOnlineRewardsData>("d_OnlineRewards.py.data");
-            TimeTask = Load<TTimelimitedTaskData>("d_TimelimitedTask.py.data");
-            Chat = Load<TChatData>("d_Chat.py.data");
-            RoleInfo = Load<TRoleInfoData>("d_RoleInfo.py.data");
-            RankArgs = Load<TRankArgsData>("d_RankArgs.py.data");
+            Item = Load<TItemData, TItemDataManager>();
+            Clothes = Load<TChangeClothesData, TChangeClothesDataManager>();
+            Turntable = Load<TClothingTurntableData, TClothingTurntableDataManager>();
+            Exercise = Load<TExerciseData, TExerciseDataManager>();
+            GFInfo = Load<TGFInfoData, TGFInfoDataManager>();
+            GoodOpinion = Load<TGoodOpinionData, TGoodOpinionDataManager>();
+            MainGameplay = Load<TMainGameplayData, TMainGameplayDataManager>();
+            RoleUpgrade = Load<TRoleUpgradeData, TRoleUpgradeDataManager>();
+            RoleLevel = Load<TRoleLevelData, TRoleLevelDataManager>();
+            Task = Load<TTaskData, TTaskDataManager>();
+            Secretary = Load<TSecretaryData, TSecretaryDataManager>();
+            SecretaryRank = Load<TSecretaryRankData, TSecretaryRankDataManager>();
+            Agreement = Load<TLevelOfAgreementData, TLevelOfAgreementDataManager>();
+            Stock = Load<TStockMarketData, TStockMarketDataManager>();
+            OnlineRewards = Load<TOnlineRewardsData, TOnlineRewardsDataManager>();
+            TimeTask = Load<TTimelimitedTaskData, TTimelimitedTaskDataManager>();
+            Chat = Load<TChatData, TChatDataManager>();
+            RoleInfo = Load<TRoleInfoData, TRoleInfoDataManager>();
+            RankArgs = Load<TRankArgsData, TRankArgsDataManager>();
         }
 
-        private List<T> Load<T>(string file)
+        /// <summary> The rows of the manager's table file, YooAssets.RootPath/TablePath()/TableName(), as TNinoManager.LoadAsync reads them. </summary>
+        private static List<T> Load<T, TManager>() where T : class, INinoItem where TManager : TNinoManager<T, TManager>, new()
         {
-            string path = _dir == null ? null : Path.Combine(_dir, file);
-            if (path == null || !File.Exists(path))
+            var manager = new TManager();
+            string path = Path.Combine(YooAssets.RootPath, manager.TablePath(), manager.TableName());
+            if (!File.Exists(path))
             {
-                Console.WriteLine($"[server] table missing: {file}");
+                Console.WriteLine($"[server] table missing: {manager.TableName()}");
                 return new List<T>();
             }
-            return JsonSerializer.Deserialize<List<T>>(File.ReadAllText(path), new JsonSerializerOptions { IncludeFields = true }) ?? new List<T>();
+            return Deserializer.Deserialize<List<T>>(File.ReadAllBytes(path)) ?? new List<T>();
         }
     }
     #endregion
@@ -191,17 +174,9 @@ namespace GameServerStandIn
         public Refused(ERROR_CODE code) : base(code.ToString()) { Code = code; }
     }
 
-    /// <summary> What a handler sees of the connection it answers. </summary>
-    public interface IClientSession
-    {
-        Account Account { get; set; }
-        void Push(int s2cTag, SprotoTypeBase body);
-    }
-
     /// <summary> The handlers, one per C2S tag, over the accounts kept in memory. </summary>
     public class ServerLogic
     {
-        private const long Ok = (long)ERROR_CODE.SUCCESS;
         private const int GoldId = 1;
         private const int UniversalFragment = 48;
         private const int MaxAutoExpLvl = 50;
@@ -209,7 +184,7 @@ namespace GameServerStandIn
         public readonly ServerConfig Config;
         public readonly ServerTables Tables;
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
-        private readonly Dictionary<int, Func<IClientSession, SprotoTypeBase, SprotoTypeBase>> _handlers = new Dictionary<int, Func<IClientSession, SprotoTypeBase, SprotoTypeBase>>();
+        private readonly Dictionary<int, Func<ClientSession, SprotoTypeBase, SprotoTypeBase>> _handlers = new Dictionary<int, Func<ClientSession, SprotoTypeBase, SprotoTypeBase>>();
         private int _nextAccountId = 10001;
 
         public static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -221,21 +196,20 @@ namespace GameServerStandIn
             RegisterHandlers();
         }
 
-        public bool Handles(int tag)
+        public SprotoTypeBase Handle(ClientSession s, int tag, SprotoTypeBase req)
         {
-            return _handlers.ContainsKey(tag);
-        }
-
-        public SprotoTypeBase Handle(IClientSession s, int tag, SprotoTypeBase req)
-        {
+            if (req == null || !_handlers.TryGetValue(tag, out Func<ClientSession, SprotoTypeBase, SprotoTypeBase> handler))
+            {
+                throw new Refused(ERROR_CODE.PARAM_ERROR);
+            }
             if (tag >= 100 && tag != C2SProtocol.login.Tag && s.Account == null)
             {
                 throw new Refused(ERROR_CODE.NOT_LOGIN);
             }
-            return _handlers[tag](s, req);
+            return handler(s, req);
         }
 
-        public void Logout(IClientSession s)
+        public void Logout(ClientSession s)
         {
             if (s.Account != null)
             {
@@ -243,7 +217,7 @@ namespace GameServerStandIn
             }
         }
 
-        private void On<TReq>(int tag, Func<IClientSession, TReq, SprotoTypeBase> handler) where TReq : SprotoTypeBase
+        private void On<TReq>(int tag, Func<ClientSession, TReq, SprotoTypeBase> handler) where TReq : SprotoTypeBase
         {
             _handlers[tag] = (s, req) => handler(s, (TReq)req);
         }
@@ -310,20 +284,20 @@ namespace GameServerStandIn
             return girl;
         }
 
-        private static void PushGold(IClientSession s, long change)
+        private static void PushGold(ClientSession s, long change)
         {
             var info = new currency_info { id = GoldId, change = change.ToString(), quantity = s.Account.Gold.ToString() };
             s.Push(S2CProtocol.sync_game_currency.Tag, new sync_game_currency.request { uid = s.Account.AccountId, infos = new List<currency_info> { info } });
         }
 
-        private static void AddGold(IClientSession s, long change)
+        private static void AddGold(ClientSession s, long change)
         {
             s.Account.Gold += change;
             PushGold(s, change);
         }
 
         /// <summary> Adds (or takes, when negative) an item; gold goes to sync_game_currency, the rest to backpack_change. </summary>
-        private static void AddItem(IClientSession s, int id, long change)
+        private static void AddItem(ClientSession s, int id, long change)
         {
             if (id == GoldId)
             {
@@ -351,16 +325,16 @@ namespace GameServerStandIn
             return Tables.Item.Exists(i => i.Id == id);
         }
 
-        private string UserInfoJson(Account a)
+        /// <summary> The login's user_info: PlayerModel's UserData as JSON. </summary>
+        private static string UserInfoJson(Account a)
         {
-            var info = new Dictionary<string, object>
+            return JsonUtility.ToJson(new UserData
             {
-                ["girl_friend"] = a.GirlFriend, ["account_id"] = a.AccountId, ["uid"] = a.AccountId, ["gold"] = a.Gold,
-                ["earn_lvl"] = a.EarnLvl, ["auto_earn_lvl"] = a.AutoEarnLvl, ["income_lvl"] = a.IncomeLvl,
-                ["secretary_mq_lvl"] = a.SecretaryMqLvl, ["likability_lvl"] = a.LikabilityLvl, ["offline_time"] = a.LastLogout,
-                ["auto_exp_lvl"] = a.AutoExpLvl, ["if_video"] = a.IfVideo, ["unionid"] = "",
-            };
-            return JsonSerializer.Serialize(info);
+                girl_friend = a.GirlFriend, account_id = a.AccountId, uid = a.AccountId, gold = a.Gold,
+                earn_lvl = a.EarnLvl, auto_earn_lvl = a.AutoEarnLvl, income_lvl = a.IncomeLvl,
+                secretary_mq_lvl = a.SecretaryMqLvl, likability_lvl = a.LikabilityLvl, offline_time = a.LastLogout,
+                auto_exp_lvl = a.AutoExpLvl, if_video = a.IfVideo, unionid = "",
+            });
         }
         #endregion
 
@@ -368,7 +342,7 @@ namespace GameServerStandIn
         /// <summary> The girl's row of TRoleUpgradeData for a level: rows of RoleIndex = her place among the owned girls, by level. </summary>
         private TRoleUpgradeData UpgradeRow(Account a, Girl g, long lvl)
         {
-            int index = a.Girls.OrderBy(x => x.CreateTime).ToList().IndexOf(g) + 1;
+            int index = a.Girls.IndexOf(g) + 1;
             var rows = Tables.RoleUpgrade.Where(r => r.RoleIndex == index).OrderBy(r => r.Leved).ToList();
             return lvl >= 1 && lvl <= rows.Count ? rows[(int)lvl - 1] : null;
         }
@@ -455,9 +429,9 @@ namespace GameServerStandIn
         }
 
         /// <summary> Every account that owns the board's girl, by score (exp with her), then by who reached it first. </summary>
-        public List<rank_info> RankRows(long rankType)
+        public List<rank_info> RankRows((int girl, bool week) board)
         {
-            (int girlId, bool week) = RankBoard(rankType);
+            (int girlId, bool week) = board;
             TRankArgsData args = Tables.RankArgs.Find(r => (r.cycle != 0) == week);
             int max = args != null && args.rank_e > 0 ? args.rank_e : 100;
             var owners = Accounts.Values.Select(a => (a, g: a.GetGirl(girlId))).Where(x => x.g != null)
@@ -503,7 +477,7 @@ namespace GameServerStandIn
                     Accounts[a.OpenId] = a;
                 }
                 s.Account = a;
-                return new login.response { error_code = Ok, openid = a.OpenId, token = a.Token, user_info = UserInfoJson(a) };
+                return new login.response { openid = a.OpenId, token = a.Token, user_info = UserInfoJson(a) };
             });
 
             On<gm.request>(C2SProtocol.gm.Tag, (s, q) =>
@@ -521,14 +495,13 @@ namespace GameServerStandIn
                 {
                     s.Push(S2CProtocol.backpack_change.Tag, new backpack_change.request { props = props });
                 }
-                return new gm.response { error_code = Ok };
+                return new gm.response();
             });
             #endregion
 
             #region Bag and gold
             On<req_backpack_data.request>(C2SProtocol.req_backpack_data.Tag, (s, q) => new req_backpack_data.response
             {
-                error_code = Ok,
                 props = s.Account.Items.Where(kv => kv.Value > 0).Select(kv => new prop { id = kv.Key, quantity = kv.Value.ToString() }).ToList(),
             });
 
@@ -540,7 +513,7 @@ namespace GameServerStandIn
                 {
                     AddItem(s, (int)q.item_id, q.item_count);
                 }
-                return new req_add_item.response { error_code = Ok, item_id = q.item_id, item_count = ItemNum(s.Account, (int)q.item_id).ToString() };
+                return new req_add_item.response { item_id = q.item_id, item_count = ItemNum(s.Account, (int)q.item_id).ToString() };
             });
 
             On<req_give_gift_frd_data.request>(C2SProtocol.req_give_gift_frd_data.Tag, (s, q) =>
@@ -551,7 +524,7 @@ namespace GameServerStandIn
                 Check(ItemNum(s.Account, item.Id) >= 1, ERROR_CODE.ITEM_NOT_ENOUGH);
                 AddItem(s, item.Id, -1);
                 g.GiftTimes++;
-                return new req_give_gift_frd_data.response { error_code = Ok, frd_id = g.Id, gift_times = g.GiftTimes, item_id = item.Id };
+                return new req_give_gift_frd_data.response { frd_id = g.Id, gift_times = g.GiftTimes, item_id = item.Id };
             });
 
             On<req_redemption_code.request>(C2SProtocol.req_redemption_code.Tag, (s, q) =>
@@ -564,14 +537,14 @@ namespace GameServerStandIn
                 {
                     AddItem(s, it.Id, it.Num);
                 }
-                return new req_redemption_code.response { error_code = Ok };
+                return new req_redemption_code.response();
             });
             #endregion
 
             #region Girlfriends: data, level, exp, unlock, change, likability, auto exp
             On<req_frd_data.request>(C2SProtocol.req_frd_data.Tag, (s, q) => new req_frd_data.response
             {
-                error_code = Ok, info = s.Account.Girls.Select(FrdInfo).ToList(),
+                info = s.Account.Girls.Select(FrdInfo).ToList(),
             });
 
             On<req_update_frd_level.request>(C2SProtocol.req_update_frd_level.Tag, (s, q) =>
@@ -584,7 +557,7 @@ namespace GameServerStandIn
                 Check(up != null && rl != null, ERROR_CODE.LEVEL_MAX);
                 Check(UpgradeTasksDone(a, g, up, rl), ERROR_CODE.TASK_NOT_FINISHED);
                 g.Lvl = q.lvl;
-                return new req_update_frd_level.response { error_code = Ok, frd_id = g.Id, lvl = g.Lvl };
+                return new req_update_frd_level.response { frd_id = g.Id, lvl = g.Lvl };
             });
 
             On<req_update_frd_exp.request>(C2SProtocol.req_update_frd_exp.Tag, (s, q) =>
@@ -605,7 +578,7 @@ namespace GameServerStandIn
                 {
                     AddGold(s, -q.gold);
                 }
-                return new req_update_frd_exp.response { error_code = Ok, frd_id = g.Id, exp = g.Exp, gold = q.gold };
+                return new req_update_frd_exp.response { frd_id = g.Id, exp = g.Exp, gold = q.gold };
             });
 
             On<req_unlock_frd.request>(C2SProtocol.req_unlock_frd.Tag, (s, q) =>
@@ -618,14 +591,14 @@ namespace GameServerStandIn
                 Check(a.Girls.All(g => g.Lvl >= info.UnlockingLevel), ERROR_CODE.LEVEL_NOT_ENOUGH);
                 AddGirl(a, info.Id);
                 a.GirlFriend = info.Id;
-                return new req_unlock_frd.response { error_code = Ok, frd_id = info.Id };
+                return new req_unlock_frd.response { frd_id = info.Id };
             });
 
             On<req_change_frd.request>(C2SProtocol.req_change_frd.Tag, (s, q) =>
             {
                 Girl g = OwnedGirl(s.Account, q.frdid);
                 s.Account.GirlFriend = g.Id;
-                return new req_change_frd.response { error_code = Ok, frd_id = g.Id };
+                return new req_change_frd.response { frd_id = g.Id };
             });
 
             On<req_up_frd_exp_data.request>(C2SProtocol.req_up_frd_exp_data.Tag, (s, q) =>
@@ -642,25 +615,25 @@ namespace GameServerStandIn
                     AddGold(s, -cost);
                 }
                 a.LikabilityLvl = (int)target;
-                return new req_up_frd_exp_data.response { error_code = Ok, lv_count = a.LikabilityLvl, current_times = a.CurrentTimes };
+                return new req_up_frd_exp_data.response { lv_count = a.LikabilityLvl, current_times = a.CurrentTimes };
             });
 
             On<req_set_frd_curent_times_data.request>(C2SProtocol.req_set_frd_curent_times_data.Tag, (s, q) =>
             {
                 Check(q.current_times >= 1 && q.current_times <= 100, ERROR_CODE.PARAM_ERROR);
                 s.Account.CurrentTimes = q.current_times;
-                return new req_set_frd_curent_times_data.response { error_code = Ok, current_times = q.current_times };
+                return new req_set_frd_curent_times_data.response { current_times = q.current_times };
             });
 
             On<req_get_frd_curent_times_data.request>(C2SProtocol.req_get_frd_curent_times_data.Tag, (s, q) =>
-                new req_get_frd_curent_times_data.response { error_code = Ok, current_times = s.Account.CurrentTimes });
+                new req_get_frd_curent_times_data.response { current_times = s.Account.CurrentTimes });
 
             On<req_set_auto_exp_lvl_data.request>(C2SProtocol.req_set_auto_exp_lvl_data.Tag, (s, q) =>
             {
                 Check(q.lvl <= MaxAutoExpLvl, ERROR_CODE.LEVEL_MAX);
                 Check(q.lvl == s.Account.AutoExpLvl + 1, ERROR_CODE.PARAM_ERROR);
                 s.Account.AutoExpLvl = (int)q.lvl;
-                return new req_set_auto_exp_lvl_data.response { error_code = Ok, lvl = q.lvl };
+                return new req_set_auto_exp_lvl_data.response { lvl = q.lvl };
             });
             #endregion
 
@@ -672,14 +645,14 @@ namespace GameServerStandIn
                 {
                     list.Add(new frd_brief_info { id = g.Id, end_chat_id = g.ChatShown[^1], has_red = g.ChatNotRead.Count > 0 ? 1 : 0 });
                 }
-                return new req_all_frd_chat_data.response { error_code = Ok, frd_chat_info = list };
+                return new req_all_frd_chat_data.response { frd_chat_info = list };
             });
 
             On<req_frd_chat_data.request>(C2SProtocol.req_frd_chat_data.Tag, (s, q) =>
             {
                 Girl g = OwnedGirl(s.Account, q.frd_id);
                 StartChat(g);
-                return new req_frd_chat_data.response { error_code = Ok, frd_id = g.Id, show_ids = g.ChatShown.ToList(), not_read_ids = g.ChatNotRead.ToList() };
+                return new req_frd_chat_data.response { frd_id = g.Id, show_ids = g.ChatShown.ToList(), not_read_ids = g.ChatNotRead.ToList() };
             });
 
             On<req_show_frd_chat.request>(C2SProtocol.req_show_frd_chat.Tag, (s, q) =>
@@ -697,7 +670,7 @@ namespace GameServerStandIn
                         g.ChatNotRead.Add(q.chat_id);
                     }
                 }
-                return new req_show_frd_chat.response { error_code = Ok, frd_id = g.Id, chat_id = q.chat_id };
+                return new req_show_frd_chat.response { frd_id = g.Id, chat_id = q.chat_id };
             });
 
             On<req_read_frd_chat.request>(C2SProtocol.req_read_frd_chat.Tag, (s, q) =>
@@ -714,14 +687,14 @@ namespace GameServerStandIn
                         AddGold(s, gold);
                     }
                 }
-                return new req_read_frd_chat.response { error_code = Ok, frd_id = g.Id, chat_id = q.chat_id, gold = gold };
+                return new req_read_frd_chat.response { frd_id = g.Id, chat_id = q.chat_id, gold = gold };
             });
             #endregion
 
             #region Secretaries
             On<req_secretary_data.request>(C2SProtocol.req_secretary_data.Tag, (s, q) => new req_secretary_data.response
             {
-                error_code = Ok, info = s.Account.Secretaries.Select(kv => new secretary_info { id = kv.Key, lvl = kv.Value }).ToList(),
+                info = s.Account.Secretaries.Select(kv => new secretary_info { id = kv.Key, lvl = kv.Value }).ToList(),
             });
 
             On<req_unlock_secretary.request>(C2SProtocol.req_unlock_secretary.Tag, (s, q) =>
@@ -731,7 +704,7 @@ namespace GameServerStandIn
                 Check(!s.Account.Secretaries.ContainsKey(row.Id), ERROR_CODE.PARAM_ERROR);
                 Check(s.Account.EarnLvl >= row.UnlockLevel, ERROR_CODE.LEVEL_NOT_ENOUGH);
                 s.Account.Secretaries[row.Id] = 1;
-                return new req_unlock_secretary.response { error_code = Ok, id = row.Id };
+                return new req_unlock_secretary.response { id = row.Id };
             });
 
             On<req_update_secretary_level.request>(C2SProtocol.req_update_secretary_level.Tag, (s, q) =>
@@ -746,7 +719,7 @@ namespace GameServerStandIn
                 Check(s.Account.Gold >= cost, ERROR_CODE.GOLD_NOT_ENOUGH);
                 AddGold(s, -cost);
                 s.Account.Secretaries[(int)q.id] = q.lvl;
-                return new req_update_secretary_level.response { error_code = Ok, id = q.id, lvl = q.lvl, gold = cost };
+                return new req_update_secretary_level.response { id = q.id, lvl = q.lvl, gold = cost };
             });
 
             On<req_update_user_secretary_mq_lvl.request>(C2SProtocol.req_update_user_secretary_mq_lvl.Tag, (s, q) =>
@@ -754,7 +727,7 @@ namespace GameServerStandIn
                 Check(Tables.Agreement.Exists(r => r.Leved == q.lvl), ERROR_CODE.LEVEL_MAX);
                 Check(q.lvl == s.Account.SecretaryMqLvl + 1, ERROR_CODE.PARAM_ERROR);
                 s.Account.SecretaryMqLvl = q.lvl;
-                return new req_update_user_secretary_mq_lvl.response { error_code = Ok, lvl = q.lvl };
+                return new req_update_user_secretary_mq_lvl.response { lvl = q.lvl };
             });
             #endregion
 
@@ -776,38 +749,38 @@ namespace GameServerStandIn
                     cost = 0;
                 }
                 a.EarnLvl = q.lvl;
-                return new req_update_user_earn_lvl.response { error_code = Ok, lvl = a.EarnLvl, gold = cost };
+                return new req_update_user_earn_lvl.response { lvl = a.EarnLvl, gold = cost };
             });
 
             On<req_update_user_auto_earn_lvl.request>(C2SProtocol.req_update_user_auto_earn_lvl.Tag, (s, q) =>
             {
                 Check(q.lvl >= 0, ERROR_CODE.PARAM_ERROR);
                 s.Account.AutoEarnLvl = q.lvl;
-                return new req_update_user_auto_earn_lvl.response { error_code = Ok, lvl = q.lvl };
+                return new req_update_user_auto_earn_lvl.response { lvl = q.lvl };
             });
 
             On<req_update_user_income_lvl.request>(C2SProtocol.req_update_user_income_lvl.Tag, (s, q) =>
             {
                 Check(q.lvl > s.Account.IncomeLvl, ERROR_CODE.PARAM_ERROR);
                 s.Account.IncomeLvl = q.lvl;
-                return new req_update_user_income_lvl.response { error_code = Ok, lvl = q.lvl };
+                return new req_update_user_income_lvl.response { lvl = q.lvl };
             });
 
             On<req_get_zq_video_data.request>(C2SProtocol.req_get_zq_video_data.Tag, (s, q) =>
-                new req_get_zq_video_data.response { error_code = Ok, watch_count = s.Account.ZqWatchCount });
+                new req_get_zq_video_data.response { watch_count = s.Account.ZqWatchCount });
 
             On<req_update_zq_video_watch_count.request>(C2SProtocol.req_update_zq_video_watch_count.Tag, (s, q) =>
             {
                 Check(q.watch_count >= 0, ERROR_CODE.PARAM_ERROR);
                 s.Account.ZqWatchCount = q.watch_count;
-                return new req_update_zq_video_watch_count.response { error_code = Ok, watch_count = q.watch_count };
+                return new req_update_zq_video_watch_count.response { watch_count = q.watch_count };
             });
             #endregion
 
             #region Tasks
             On<req_task_data.request>(C2SProtocol.req_task_data.Tag, (s, q) => new req_task_data.response
             {
-                error_code = Ok, task_info = s.Account.Tasks.Select(kv => TaskInfo(kv.Key, kv.Value)).ToList(),
+                task_info = s.Account.Tasks.Select(kv => TaskInfo(kv.Key, kv.Value)).ToList(),
             });
 
             On<req_update_task_data.request>(C2SProtocol.req_update_task_data.Tag, (s, q) =>
@@ -818,12 +791,11 @@ namespace GameServerStandIn
                 }
                 t.Conds[q.cond] = q.cond_num.ToString();
                 t.Status = q.status;
-                return new req_update_task_data.response { error_code = Ok, task_info = TaskInfo(q.task_id, t) };
+                return new req_update_task_data.response { task_info = TaskInfo(q.task_id, t) };
             });
 
             On<req_get_time_task_data.request>(C2SProtocol.req_get_time_task_data.Tag, (s, q) => new req_get_time_task_data.response
             {
-                error_code = Ok,
                 task_data = s.Account.TimeTasks.Select(kv => new time_task_data { task_id = kv.Key, status = kv.Value.Status, end_time = kv.Value.EndTime }).ToList(),
             });
 
@@ -843,11 +815,11 @@ namespace GameServerStandIn
                 {
                     // Finished: the first girlfriend reached RoleLvEnd before the end time.
                     Check(q.status == (long)time_task_status.finish && t != null && t.Status == (long)time_task_status.doing, ERROR_CODE.PARAM_ERROR);
-                    Girl first = a.Girls.OrderBy(g => g.CreateTime).FirstOrDefault();
+                    Girl first = a.Girls.FirstOrDefault();
                     Check(first != null && first.Lvl >= row.RoleLvEnd && Now < t.EndTime, ERROR_CODE.TASK_NOT_FINISHED);
                     t.Status = q.status;
                 }
-                return new req_set_time_task_data.response { error_code = Ok, task_id = q.task_id, status = t.Status, end_time = t.EndTime };
+                return new req_set_time_task_data.response { task_id = q.task_id, status = t.Status, end_time = t.EndTime };
             });
 
             On<req_recive_time_task_reward.request>(C2SProtocol.req_recive_time_task_reward.Tag, (s, q) =>
@@ -859,7 +831,7 @@ namespace GameServerStandIn
                 Check(t.Status == (long)time_task_status.finish, ERROR_CODE.TASK_NOT_FINISHED);
                 t.Status = (long)time_task_status.claim;
                 AddItem(s, row.ItemId, row.ItemNum);
-                return new req_recive_time_task_reward.response { error_code = Ok, task_id = q.task_id, status = t.Status, end_time = t.EndTime };
+                return new req_recive_time_task_reward.response { task_id = q.task_id, status = t.Status, end_time = t.EndTime };
             });
 
             On<req_get_online_task_data.request>(C2SProtocol.req_get_online_task_data.Tag, (s, q) =>
@@ -867,7 +839,7 @@ namespace GameServerStandIn
                 s.Account.OnlineReportTime = Now;
                 return new req_get_online_task_data.response
                 {
-                    error_code = Ok, online_time = s.Account.OnlineSeconds,
+                    online_time = s.Account.OnlineSeconds,
                     task_data = s.Account.OnlineClaimed.Select(id => new online_task { id = id, status = 1 }).ToList(),
                 };
             });
@@ -879,7 +851,7 @@ namespace GameServerStandIn
                 long bound = a.OnlineSeconds + Math.Max(0, Now - a.OnlineReportTime) + 60;
                 a.OnlineSeconds = Math.Max(a.OnlineSeconds, Math.Min(q.online_time, bound));
                 a.OnlineReportTime = Now;
-                return new req_update_online_time.response { error_code = Ok, online_time = a.OnlineSeconds };
+                return new req_update_online_time.response { online_time = a.OnlineSeconds };
             });
 
             On<req_update_online_task.request>(C2SProtocol.req_update_online_task.Tag, (s, q) =>
@@ -892,7 +864,7 @@ namespace GameServerStandIn
                 Check(online >= row.Time * 60L, ERROR_CODE.TASK_NOT_FINISHED);
                 a.OnlineClaimed.Add(row.Id);
                 // The reward itself is asked for by the client (ItemSpecialModel.GetReward).
-                return new req_update_online_task.response { error_code = Ok, task_data = new online_task { id = row.Id, status = 1 } };
+                return new req_update_online_task.response { task_data = new online_task { id = row.Id, status = 1 } };
             });
             #endregion
 
@@ -901,7 +873,7 @@ namespace GameServerStandIn
             {
                 Girl g = s.Account.GetGirl(q.frd_id);
                 var info = g == null ? new List<frd_cap_info>() : g.Caps.Select(kv => CapInfo(kv.Key, kv.Value)).ToList();
-                return new req_frd_cap_data.response { error_code = Ok, frd_id = q.frd_id, info = info };
+                return new req_frd_cap_data.response { frd_id = q.frd_id, info = info };
             });
 
             On<req_start_frd_cap_data.request>(C2SProtocol.req_start_frd_cap_data.Tag, (s, q) =>
@@ -914,7 +886,7 @@ namespace GameServerStandIn
                 Check(c.BeginTime == 0, ERROR_CODE.PARAM_ERROR);
                 Check(s.Account.Gold >= ex.ConsumeGoldCoins, ERROR_CODE.GOLD_NOT_ENOUGH);
                 c.BeginTime = Now;
-                return new req_start_frd_cap_data.response { error_code = Ok, frd_id = g.Id, cap_id = ex.Type, info = CapInfo(ex.Type, c) };
+                return new req_start_frd_cap_data.response { frd_id = g.Id, cap_id = ex.Type, info = CapInfo(ex.Type, c) };
             });
 
             On<req_update_frd_cap_data.request>(C2SProtocol.req_update_frd_cap_data.Tag, (s, q) =>
@@ -937,7 +909,7 @@ namespace GameServerStandIn
                 Check(add >= 0, ERROR_CODE.PARAM_ERROR);
                 c.Num += add;
                 c.BeginTime = 0;
-                return new req_update_frd_cap_data.response { error_code = Ok, frd_id = g.Id, cap_id = ex.Type, info = CapInfo(ex.Type, c), gold = cost };
+                return new req_update_frd_cap_data.response { frd_id = g.Id, cap_id = ex.Type, info = CapInfo(ex.Type, c), gold = cost };
             });
             #endregion
 
@@ -945,7 +917,7 @@ namespace GameServerStandIn
             On<req_get_frd_personal_pofile_data.request>(C2SProtocol.req_get_frd_personal_pofile_data.Tag, (s, q) =>
             {
                 long[] p = OwnedGirl(s.Account, q.frd_id).Profile;
-                return new req_get_frd_personal_pofile_data.response { error_code = Ok, career = p[0], birthday = p[1], hw = p[2], measurements = p[3], hobby = p[4] };
+                return new req_get_frd_personal_pofile_data.response { career = p[0], birthday = p[1], hw = p[2], measurements = p[3], hobby = p[4] };
             });
 
             On<req_set_frd_personal_pofile_data.request>(C2SProtocol.req_set_frd_personal_pofile_data.Tag, (s, q) =>
@@ -956,11 +928,11 @@ namespace GameServerStandIn
                 {
                     p[i] = Math.Max(p[i], set[i] != 0 ? 1 : 0);    // a field once shown stays shown
                 }
-                return new req_set_frd_personal_pofile_data.response { error_code = Ok, career = p[0], birthday = p[1], hw = p[2], measurements = p[3], hobby = p[4] };
+                return new req_set_frd_personal_pofile_data.response { career = p[0], birthday = p[1], hw = p[2], measurements = p[3], hobby = p[4] };
             });
 
             On<req_get_guide_data.request>(C2SProtocol.req_get_guide_data.Tag, (s, q) =>
-                new req_get_guide_data.response { error_code = Ok, guide_id = s.Account.Guides.ToList() });
+                new req_get_guide_data.response { guide_id = s.Account.Guides.ToList() });
 
             On<req_set_guide_data.request>(C2SProtocol.req_set_guide_data.Tag, (s, q) =>
             {
@@ -968,14 +940,14 @@ namespace GameServerStandIn
                 {
                     s.Account.Guides.Add(q.guide_id);
                 }
-                return new req_set_guide_data.response { error_code = Ok, guide_id = q.guide_id };
+                return new req_set_guide_data.response { guide_id = q.guide_id };
             });
 
             On<req_get_clip_times_info_data.request>(C2SProtocol.req_get_clip_times_info_data.Tag, (s, q) =>
             {
                 Girl g = s.Account.GetGirl(q.frd_id);
                 var info = g == null ? new List<clip_times_info>() : g.ClipTimes.Select(kv => new clip_times_info { id = kv.Key, num = kv.Value }).ToList();
-                return new req_get_clip_times_info_data.response { error_code = Ok, frd_id = q.frd_id, info = info };
+                return new req_get_clip_times_info_data.response { frd_id = q.frd_id, info = info };
             });
 
             On<req_update_clip_times_data.request>(C2SProtocol.req_update_clip_times_data.Tag, (s, q) =>
@@ -984,7 +956,7 @@ namespace GameServerStandIn
                 Check(q.num > 0, ERROR_CODE.PARAM_ERROR);
                 g.ClipTimes.TryGetValue(q.id, out long num);
                 g.ClipTimes[q.id] = num + q.num;
-                return new req_update_clip_times_data.response { error_code = Ok, frd_id = g.Id, id = q.id, num = g.ClipTimes[q.id] };
+                return new req_update_clip_times_data.response { frd_id = g.Id, id = q.id, num = g.ClipTimes[q.id] };
             });
             #endregion
 
@@ -995,7 +967,7 @@ namespace GameServerStandIn
                 long remain = ItemNum(s.Account, UniversalFragment);
                 var info = g == null ? new List<clo_info>()
                     : g.Clothes.Select(kv => new clo_info { clo_id = kv.Key, status = kv.Value.Status, num = kv.Value.Num, remain_num = remain }).ToList();
-                return new req_get_frd_clo_fragment_data.response { error_code = Ok, frd_id = q.frd_id, info = info };
+                return new req_get_frd_clo_fragment_data.response { frd_id = q.frd_id, info = info };
             });
 
             On<req_frd_clo_fragment_data.request>(C2SProtocol.req_frd_clo_fragment_data.Tag, (s, q) =>
@@ -1005,9 +977,9 @@ namespace GameServerStandIn
                 TChangeClothesData row = Tables.Clothes.Find(c => c.Id == q.clo_id && c.CorrespondID == g.Id);
                 Check(row != null, ERROR_CODE.CONFIG_NOT_FOUND);
                 g.Clothes.TryGetValue(row.Id, out Clo clo);
-                Check(clo == null || clo.Status == 0, ERROR_CODE.PARAM_ERROR);
+                Check(clo == null, ERROR_CODE.PARAM_ERROR);
                 // RehanDlingContentItem.OnUnLockBtn: the outfit's own fragments first, then universal ones (48).
-                long need = row.UnlockingCondition - (clo?.Num ?? 0);
+                long need = row.UnlockingCondition;
                 long own = Math.Min(ItemNum(a, row.Fragment), need);
                 long universal = need - own;
                 Check(universal <= ItemNum(a, UniversalFragment), ERROR_CODE.ITEM_NOT_ENOUGH);
@@ -1024,26 +996,26 @@ namespace GameServerStandIn
                 g.Clothes[row.Id] = clo = new Clo { Status = 1, Num = row.UnlockingCondition };
                 return new req_frd_clo_fragment_data.response
                 {
-                    error_code = Ok, frd_id = g.Id, clo_id = row.Id, num = clo.Num, status = clo.Status, remain_num = ItemNum(a, UniversalFragment),
+                    frd_id = g.Id, clo_id = row.Id, num = clo.Num, status = clo.Status, remain_num = ItemNum(a, UniversalFragment),
                 };
             });
 
             On<req_update_frd_clo_data.request>(C2SProtocol.req_update_frd_clo_data.Tag, (s, q) =>
             {
                 Girl g = OwnedGirl(s.Account, q.frd_id);
-                Check(g.Clothes.TryGetValue((int)q.clo_id, out Clo clo) && clo.Status >= 1, ERROR_CODE.PARAM_ERROR);
+                Check(g.Clothes.TryGetValue((int)q.clo_id, out Clo clo), ERROR_CODE.PARAM_ERROR);
                 foreach (Clo other in g.Clothes.Values.Where(c => c.Status == 2))
                 {
                     other.Status = 1;
                 }
                 clo.Status = 2;
-                return new req_update_frd_clo_data.response { error_code = Ok, frd_id = g.Id, clo_id = q.clo_id };
+                return new req_update_frd_clo_data.response { frd_id = g.Id, clo_id = q.clo_id };
             });
 
             On<req_get_prize_draw_data.request>(C2SProtocol.req_get_prize_draw_data.Tag, (s, q) =>
             {
                 Girl g = s.Account.GetGirl(q.frd_id);
-                return new req_get_prize_draw_data.response { error_code = Ok, frd_id = q.frd_id, info = g == null ? new List<prize_draw_info>() : PrizeInfo(g) };
+                return new req_get_prize_draw_data.response { frd_id = q.frd_id, info = g == null ? new List<prize_draw_info>() : PrizeInfo(g) };
             });
 
             On<req_set_prize_draw_data.request>(C2SProtocol.req_set_prize_draw_data.Tag, (s, q) =>
@@ -1062,13 +1034,13 @@ namespace GameServerStandIn
                         g.PrizeDraw.TryAdd(p.pd_id, p.status);
                     }
                 }
-                return new req_set_prize_draw_data.response { error_code = Ok, frd_id = g.Id, info = PrizeInfo(g), type = q.type };
+                return new req_set_prize_draw_data.response { frd_id = g.Id, info = PrizeInfo(g), type = q.type };
             });
             #endregion
 
             #region Stock market
             On<req_get_stock_market_info_data.request>(C2SProtocol.req_get_stock_market_info_data.Tag, (s, q) =>
-                new req_get_stock_market_info_data.response { error_code = Ok, info = StockList(s.Account) });
+                new req_get_stock_market_info_data.response { info = StockList(s.Account) });
 
             On<req_buy_stock_market_data.request>(C2SProtocol.req_buy_stock_market_data.Tag, (s, q) =>
             {
@@ -1080,14 +1052,14 @@ namespace GameServerStandIn
                 AddGold(s, -price);
                 var st = new Stock { Gold = price, BuyTime = Now };
                 s.Account.Stocks[row.Id] = st;
-                return new req_buy_stock_market_data.response { error_code = Ok, info = new List<stock_market_info> { StockInfo(row.Id, st) } };
+                return new req_buy_stock_market_data.response { info = new List<stock_market_info> { StockInfo(row.Id, st) } };
             });
 
             On<req_sell_single_stock_market_data.request>(C2SProtocol.req_sell_single_stock_market_data.Tag, (s, q) =>
             {
                 Check(s.Account.Stocks.ContainsKey((int)q.buy_id), ERROR_CODE.STOCK_NOT_ENOUGH);
                 SellStock(s, (int)q.buy_id);
-                return new req_sell_single_stock_market_data.response { error_code = Ok, info = StockList(s.Account) };
+                return new req_sell_single_stock_market_data.response { info = StockList(s.Account) };
             });
 
             On<req_sell_stock_market_data.request>(C2SProtocol.req_sell_stock_market_data.Tag, (s, q) =>
@@ -1097,28 +1069,28 @@ namespace GameServerStandIn
                 {
                     SellStock(s, id);
                 }
-                return new req_sell_stock_market_data.response { error_code = Ok, info = StockList(s.Account) };
+                return new req_sell_stock_market_data.response { info = StockList(s.Account) };
             });
             #endregion
 
             #region Welfare videos
             On<req_get_fl_video_data.request>(C2SProtocol.req_get_fl_video_data.Tag, (s, q) => new req_get_fl_video_data.response
             {
-                error_code = Ok, discount_flag = s.Account.FlDiscount, watch_count = s.Account.FlWatchCount,
+                discount_flag = s.Account.FlDiscount, watch_count = s.Account.FlWatchCount,
             });
 
             On<req_update_fl_video_disc.request>(C2SProtocol.req_update_fl_video_disc.Tag, (s, q) =>
             {
                 Check(q.discount_flag == 0 || q.discount_flag == 1, ERROR_CODE.PARAM_ERROR);
                 s.Account.FlDiscount = q.discount_flag;
-                return new req_update_fl_video_disc.response { error_code = Ok, discount_flag = q.discount_flag };
+                return new req_update_fl_video_disc.response { discount_flag = q.discount_flag };
             });
 
             On<req_update_fl_video_watch_count.request>(C2SProtocol.req_update_fl_video_watch_count.Tag, (s, q) =>
             {
                 Check(q.watch_count >= 0, ERROR_CODE.PARAM_ERROR);
                 s.Account.FlWatchCount = q.watch_count;
-                return new req_update_fl_video_watch_count.response { error_code = Ok, watch_count = q.watch_count };
+                return new req_update_fl_video_watch_count.response { watch_count = q.watch_count };
             });
             #endregion
 
@@ -1142,15 +1114,16 @@ namespace GameServerStandIn
                         rank_third = a.Worshipped.Contains(board * 10 + 3) ? 1 : 0,
                     });
                 }
-                return new req_get_girl_frd_data.response { error_code = Ok, frd_data = list };
+                return new req_get_girl_frd_data.response { frd_data = list };
             });
 
             On<req_rank_info.request>(C2SProtocol.req_rank_info.Tag, (s, q) =>
             {
-                Check(RankBoard(q.rank_type).girl != 0, ERROR_CODE.PARAM_ERROR);
-                List<rank_info> rows = RankRows(q.rank_type);
+                (int girl, bool week) board = RankBoard(q.rank_type);
+                Check(board.girl != 0, ERROR_CODE.PARAM_ERROR);
+                List<rank_info> rows = RankRows(board);
                 rank_info mine = rows.Find(r => r.account_id == s.Account.AccountId);
-                Girl g = s.Account.GetGirl(RankBoard(q.rank_type).girl);
+                Girl g = s.Account.GetGirl(board.girl);
                 // The rows follow the answer as pushes: start, the rows in parts, end (RankHandler).
                 s.Push(S2CProtocol.send_rank_data_start.Tag, new send_rank_data_start.request());
                 for (int i = 0; i < rows.Count; i += 50)
@@ -1160,7 +1133,7 @@ namespace GameServerStandIn
                 s.Push(S2CProtocol.send_rank_data_end.Tag, new send_rank_data_end.request());
                 return new req_rank_info.response
                 {
-                    score = (g == null ? 0 : Score(g, RankBoard(q.rank_type).week)).ToString(), user_rank = mine?.rank ?? -1,
+                    score = (g == null ? 0 : Score(g, board.week)).ToString(), user_rank = mine?.rank ?? -1,
                 };
             });
 
@@ -1168,11 +1141,12 @@ namespace GameServerStandIn
             {
                 Account a = s.Account;
                 ResetWorshipDaily(a);
-                Check(RankBoard(q.rank_type).girl != 0 && q.index >= 1 && q.index <= 3, ERROR_CODE.PARAM_ERROR);
-                Check(RankRows(q.rank_type).Count >= q.index, ERROR_CODE.RANK_NO_DATA);
+                (int girl, bool week) board = RankBoard(q.rank_type);
+                Check(board.girl != 0 && q.index >= 1 && q.index <= 3, ERROR_CODE.PARAM_ERROR);
+                Check(RankRows(board).Count >= q.index, ERROR_CODE.RANK_NO_DATA);
                 Check(a.Worshipped.Add(q.rank_type * 10 + q.index), ERROR_CODE.REWARD_HAVE_RECEIVED);
                 AddGold(s, Config.WorshipGold);
-                return new req_worship_frd_data.response { error_code = Ok, rank_type = q.rank_type, index = q.index, gold = Config.WorshipGold };
+                return new req_worship_frd_data.response { rank_type = q.rank_type, index = q.index, gold = Config.WorshipGold };
             });
             #endregion
         }
@@ -1216,7 +1190,7 @@ namespace GameServerStandIn
         }
 
         /// <summary> StockView's value: buying price + Income for every second held. </summary>
-        private void SellStock(IClientSession s, int id)
+        private void SellStock(ClientSession s, int id)
         {
             Stock st = s.Account.Stocks[id];
             long income = ToLong(Tables.Stock.Find(r => r.Id == id)?.Income);

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Text.Encodings.Web;
@@ -99,7 +98,7 @@ namespace GameServerStandIn
             }
             else if (method == "GET" && path == "/api/game/qrcode.png")
             {
-                Send(ctx, 200, "image/png", QrPng());
+                Send(ctx, 200, "image/png", QrPng);
                 Console.WriteLine($"[web] {method} {path} -> 200");
                 return;
             }
@@ -122,62 +121,11 @@ namespace GameServerStandIn
             ctx.Response.Close();
         }
 
-        #region The QR image: a small black and white PNG
-        private static byte[] QrPng()
+        /// <summary> The QR image: placeholder art, a blank 1x1 PNG (white, 8-bit grey). </summary>
+        private static readonly byte[] QrPng =
         {
-            const int size = 21;
-            var raw = new MemoryStream();
-            for (int y = 0; y < size; y++)
-            {
-                raw.WriteByte(0);    // filter: none
-                for (int x = 0; x < size; x++)
-                {
-                    // The three corner squares of a QR code, and a fixed scatter of dots between them.
-                    int lx = x < 7 ? x : x - (size - 7), ly = y < 7 ? y : y - (size - 7);
-                    bool corner = lx >= 0 && lx < 7 && ly >= 0 && ly < 7 && !(x >= 7 && y >= 7);
-                    bool dark = corner ? Math.Max(Math.Abs(lx - 3), Math.Abs(ly - 3)) != 2 : (x * 7 + y * 13) % 5 < 2;
-                    raw.WriteByte(dark ? (byte)0 : (byte)255);
-                }
-            }
-            var z = new MemoryStream();
-            using (var zs = new ZLibStream(z, CompressionLevel.Optimal, true))
-            {
-                raw.Position = 0;
-                raw.CopyTo(zs);
-            }
-            var png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-            Chunk(png, "IHDR", new byte[] { 0, 0, 0, size, 0, 0, 0, size, 8, 0, 0, 0, 0 });    // 8-bit grey
-            Chunk(png, "IDAT", z.ToArray());
-            Chunk(png, "IEND", Array.Empty<byte>());
-            return png.ToArray();
-        }
-
-        private static void Chunk(Stream s, string type, byte[] data)
-        {
-            byte[] head = Encoding.ASCII.GetBytes(type);
-            WriteBE(s, (uint)data.Length);
-            s.Write(head);
-            s.Write(data);
-            uint crc = 0xFFFFFFFF;
-            byte[] all = new byte[head.Length + data.Length];
-            head.CopyTo(all, 0);
-            data.CopyTo(all, head.Length);
-            foreach (byte b in all)
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++)
-                {
-                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
-                }
-            }
-            WriteBE(s, ~crc);
-        }
-
-        private static void WriteBE(Stream s, uint v)
-        {
-            s.Write(new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v });
-        }
-        #endregion
+            137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 1, 0, 0, 0, 1, 8, 0, 0, 0, 0, 58, 126, 155, 85,
+            0, 0, 0, 10, 73, 68, 65, 84, 120, 218, 99, 248, 15, 0, 1, 1, 1, 0, 28, 176, 140, 153, 0, 0, 0, 0, 73, 69, 78, 68, 174, 66, 96, 130,
+        };
     }
 }

@@ -1,13 +1,13 @@
 // One game for the whole test run, as a player has it: the server stand-in in-process on free ports,
-// GameMain booted through the engine loop, and the same path/click helpers the host uses.
+// GameMain booted through the engine loop, and clicks through the same SimulatedPointer the host uses.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using GameServerStandIn;
+using SuperScrollView;
 using UIFramework;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -28,8 +28,6 @@ public class GameCollection : ICollectionFixture<GameSession> { }
 public sealed class GameSession : IDisposable
 {
     public readonly GameServer Server;
-    public readonly List<string> Errors = new List<string>();
-    public readonly List<string> Logs = new List<string>();
 
     // What the start showed before anyone logged in.
     public readonly Type StageAtLogin;
@@ -43,11 +41,6 @@ public sealed class GameSession : IDisposable
         Server.Start(0, 0);
         Environment.SetEnvironmentVariable("GAME_SERVER_PORT", Server.Port.ToString());
         Environment.SetEnvironmentVariable("GAME_WEB_PATH", "http://127.0.0.1:" + Server.WebPort);
-        Debug.Logged += (type, msg) =>
-        {
-            lock (Logs) Logs.Add(msg);
-            if (type == LogType.Error || type == LogType.Exception) lock (Errors) Errors.Add(msg);
-        };
 
         EngineLoop.Init();
         new GameObject("GameMain").AddComponent<Main.GameMain>();
@@ -94,7 +87,6 @@ public sealed class GameSession : IDisposable
     /// <summary> Ticks frames for that much game time. </summary>
     public void Run(float seconds)
     {
-        EngineLoop.Init();
         for (float t = 0; t < seconds; t += 1f / 30f)
         {
             EngineLoop.Tick(1f / 30f);
@@ -117,6 +109,61 @@ public sealed class GameSession : IDisposable
     }
 
     public void Click(Component c) => Click(c.gameObject);
+
+    /// <summary> Clicks the button, waits for the view it opens and lets it settle for that much game time. </summary>
+    public T Open<T>(GameObject button, float settle = 0.2f) where T : UIWindow
+    {
+        Click(button);
+        Assert.True(RunUntil(() => View<T>() != null), typeof(T).Name + " never showed");
+        Run(settle);
+        return View<T>();
+    }
+
+    /// <summary> The component of a list's shown row. </summary>
+    public T Row<T>(LoopListView2 list, int index) where T : Component => list.GetShownItemByIndex(index).GetComponent<T>();
+
+    /// <summary> The component of a grid's shown item. </summary>
+    public T Row<T>(LoopGridView grid, int index) where T : Component => grid.GetShownItemByItemIndex(index).GetComponent<T>();
+
+    /// <summary> The count of an item on the server. </summary>
+    public long Item(int id)
+    {
+        lock (Server.Logic)
+        {
+            return Account().Items.TryGetValue(id, out long n) ? n : 0;
+        }
+    }
+
+    /// <summary> The girlfriend the client shows at that level (and exp, and whatever `server` sets) on the server,
+    /// then taken again by the client (105) as CityStartNode does; waits for a reply that brings her level and exp
+    /// (checked as it comes: at some levels the client levels her up at once). Returns the level she had. </summary>
+    public long SetLevel(long lvl, long? exp = null, Action<Girl> server = null)
+    {
+        var player = ModelRegister.GetModel<PlayerModel>();
+        long old, e;
+        lock (Server.Logic)
+        {
+            Girl girl = Account().GetGirl(player.GetGfId());
+            old = girl.Lvl;
+            girl.Lvl = lvl;
+            girl.Exp = exp ?? girl.Exp;
+            server?.Invoke(girl);
+            e = girl.Exp;
+        }
+        bool came = false;
+        Action taken = () => came |= player.GetFrdData()?.lvl == lvl && player.GetFrdData().exp == e;
+        EventMgr.AddEventListener("S2CGetFriendData", taken);
+        try
+        {
+            MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(0);
+            Assert.True(RunUntil(() => came), "her level never came");
+        }
+        finally
+        {
+            EventMgr.RemoveEventListener("S2CGetFriendData", taken);
+        }
+        return old;
+    }
 
     /// <summary> The text of the pop-up that the action shows, or null. </summary>
     public string Pop(Action act)

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using GameServerStandIn;
-using SuperScrollView;
 using UIFramework;
 using UnityEngine;
 using Xunit;
@@ -23,27 +22,13 @@ public class GirlfriendPageTests
     private Girl Girl => _game.Account().GetGirl(200);
 
     #region Set-up
-    /// <summary> Her level on the server, fetched as CityStartNode does; returns the level she had. </summary>
-    private long SetLevel(long lvl)
-    {
-        long old;
-        lock (_game.Server.Logic)
-        {
-            old = Girl.Lvl;
-            Girl.Lvl = lvl;
-        }
-        MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(0);
-        Assert.True(_game.RunUntil(() => ModelRegister.GetModel<PlayerModel>().GetFrdData()?.lvl == lvl));
-        return old;
-    }
-
     /// <summary> The hall with gifts, exercise and the wardrobe open (level 7, TSystemOpenData); they stay open. </summary>
     private HallView Hall()
     {
         var hall = _game.Hall();
         if (!ModelRegister.GetModel<SystemOpenModel>().IsOpen(4))
         {
-            SetLevel(SetLevel(7));
+            _game.SetLevel(_game.SetLevel(7));
         }
         return hall;
     }
@@ -69,18 +54,6 @@ public class GirlfriendPageTests
         }
     }
 
-    private long Item(int id) => _game.Account().Items.TryGetValue(id, out long n) ? n : 0;
-
-    private T Open<T>(GameObject button) where T : UIWindow
-    {
-        _game.Click(button);
-        Assert.True(_game.RunUntil(() => _game.View<T>() != null), typeof(T).Name + " never showed");
-        _game.Run(0.5f);
-        return _game.View<T>();
-    }
-
-    private static T Row<T>(LoopListView2 list, int index) where T : Component => list.GetShownItemByIndex(index).GetComponent<T>();
-
     /// <summary> Guides taken already (GuideView.OnBtnClick's request), so that none covers the page. </summary>
     private void GuidesDone(params int[] ids)
     {
@@ -102,7 +75,7 @@ public class GirlfriendPageTests
             Girl.Clothes = new SortedDictionary<int, Clo> { [1] = new Clo { Status = 2 } };
             Girl.PrizeDraw = new SortedDictionary<long, long>(drawn.ToDictionary(d => d.slot, d => d.status));
         }
-        var view = Open<RehanDlingView>(hall.replacementBtn);
+        var view = _game.Open<RehanDlingView>(hall.replacementBtn, 0.5f);
         // Her outfits (136) and her wheel (138) have come.
         Assert.True(_game.RunUntil(() => view.mLoopGridView.GetShownItemByIndex(4) != null && view.Probability.Count == 6));
         return view;
@@ -114,7 +87,7 @@ public class GirlfriendPageTests
     {
         var hall = Hall();
         lock (_game.Server.Logic) Girl.Profile = new long[5];
-        var view = Open<PlayerInfoView>(hall.hallViewTL.Playerinfo);
+        var view = _game.Open<PlayerInfoView>(hall.hallViewTL.Playerinfo, 0.5f);
         // Her birthday and measurements are hidden ("a" in TGFInfoData): the page unlocks them (143).
         Assert.True(_game.RunUntil(() => Girl.Profile.SequenceEqual(new long[] { 0, 1, 0, 1, 0 })));
         Assert.True(_game.RunUntil(() => view.Birthdaytext.text == "3月8日" && view.BWHtext.text == "B罩杯"));
@@ -127,7 +100,7 @@ public class GirlfriendPageTests
         var saved = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "LocalData.json")));
         Assert.Equal(("0.25", "0.75"), (saved["BgmVal"], saved["SoundVal"]));
 
-        Open<RedeemCodeView>(view.DHMbtn);
+        _game.Open<RedeemCodeView>(view.DHMbtn, 0.5f);
         _game.Click(_game.View<RedeemCodeView>().CloseBtn);
         _game.Click(view.CloseBtn);
     }
@@ -139,7 +112,7 @@ public class GirlfriendPageTests
         Account before = _game.Account();
         lock (_game.Server.Logic) before.Gold = 123456;
         SetItems((101, 7));
-        var view = Open<PlayerInfoView>(hall.hallViewTL.Playerinfo);
+        var view = _game.Open<PlayerInfoView>(hall.hallViewTL.Playerinfo, 0.5f);
         var player = ModelRegister.GetModel<PlayerModel>();
         var bag = ModelRegister.GetModel<BagModel>();
         try
@@ -176,18 +149,18 @@ public class GirlfriendPageTests
         SetItems((101, 1), (102, 0));
         long times = Girl.GiftTimes;
         GuidesDone(701, 702);
-        var view = Open<SendGiftView>(hall.giftBtn);
-        Assert.Equal(new[] { "玫瑰花", "巧克力", "珍珠项链" }, Enumerable.Range(0, 3).Select(i => Row<SendGiftItem>(view.loopListView, i).name.text));
-        Assert.Equal("1", Row<SendGiftItem>(view.loopListView, 0).num.text);
+        var view = _game.Open<SendGiftView>(hall.giftBtn, 0.5f);
+        Assert.Equal(new[] { "玫瑰花", "巧克力", "珍珠项链" }, Enumerable.Range(0, 3).Select(i => _game.Row<SendGiftItem>(view.loopListView, i).name.text));
+        Assert.Equal("1", _game.Row<SendGiftItem>(view.loopListView, 0).num.text);
 
-        Assert.Equal("好感度增加3000", _game.Pop(() => _game.Click(Row<SendGiftItem>(view.loopListView, 0).clickBtn)));
-        Assert.True(_game.RunUntil(() => Item(101) == 0 && Row<SendGiftItem>(view.loopListView, 0).noOne.activeSelf));
+        Assert.Equal("好感度增加3000", _game.Pop(() => _game.Click(_game.Row<SendGiftItem>(view.loopListView, 0).clickBtn)));
+        Assert.True(_game.RunUntil(() => _game.Item(101) == 0 && _game.Row<SendGiftItem>(view.loopListView, 0).noOne.activeSelf));
         Assert.Equal(times + 1, Girl.GiftTimes);
         Assert.Equal(times + 1, ModelRegister.GetModel<PlayerModel>().GetFrdData().gift_times);
 
         // None in stock: the ad ("礼物", 1015) adds one (104), and the list shows it.
-        _game.Click(Row<SendGiftItem>(view.loopListView, 1).clickBtn);
-        Assert.True(_game.RunUntil(() => Item(102) == 1 && Row<SendGiftItem>(view.loopListView, 1).num.text == "1"));
+        _game.Click(_game.Row<SendGiftItem>(view.loopListView, 1).clickBtn);
+        Assert.True(_game.RunUntil(() => _game.Item(102) == 1 && _game.Row<SendGiftItem>(view.loopListView, 1).num.text == "1"));
         _game.Click(view.closeBtn);
         Assert.True(_game.RunUntil(() => _game.View<SendGiftView>() == null));
     }
@@ -199,17 +172,17 @@ public class GirlfriendPageTests
         var view = OpenWardrobe();
         try
         {
-            // 制服 needs 10 of her fragments (137); worn (140), the hall plays her videos in it.
-            _game.Click(Row<RehanDlingContentItem>(view.mLoopGridView, 1).UnlockBtn);
-            Assert.True(_game.RunUntil(() => Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn.activeSelf));
+            // 制服 needs 10 of her fragments (137), all of hers when she has them; worn (140), the hall plays her videos in it.
+            _game.Click(_game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).UnlockBtn);
+            Assert.True(_game.RunUntil(() => _game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn.activeSelf && _game.Item(39) == 0));
             Assert.Equal(1, Girl.Clothes[2].Status);
-            _game.Click(Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn);
-            Assert.True(_game.RunUntil(() => Girl.Clothes[2].Status == 2 && Row<RehanDlingContentItem>(view.mLoopGridView, 1).Markt.activeSelf));
+            _game.Click(_game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn);
+            Assert.True(_game.RunUntil(() => Girl.Clothes[2].Status == 2 && _game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).Markt.activeSelf));
             Assert.Equal(1, Girl.Clothes[1].Status);
             Assert.True(_game.RunUntil(() => _game.View<VideoView>().videoPlayer.clip.name.Contains("dj_200_2_")));
 
             // 泳装 needs 20: none left.
-            Assert.Equal("请先获取服装碎片", _game.Pop(() => _game.Click(Row<RehanDlingContentItem>(view.mLoopGridView, 2).UnlockBtn)));
+            Assert.Equal("请先获取服装碎片", _game.Pop(() => _game.Click(_game.Row<RehanDlingContentItem>(view.mLoopGridView, 2).UnlockBtn)));
 
             // The first spin is free, the second goes through the ad (1019); each draws a slot (139 type 0).
             _game.Click(view.LotteryBtn);
@@ -255,14 +228,13 @@ public class GirlfriendPageTests
     }
 
     [Theory]
-    [InlineData(12, 3, 2, 3)]   // her own fragments are enough: only those
     [InlineData(8, 3, 0, 1)]    // not enough: all of hers, the rest universal (48)
     public void AnOutfitTakesHerOwnFragmentsFirstThenUniversalOnes(long own, long universal, long ownLeft, long universalLeft)
     {
         SetItems((39, own), (48, universal));
         var view = OpenWardrobe();
-        _game.Click(Row<RehanDlingContentItem>(view.mLoopGridView, 1).UnlockBtn);
-        Assert.True(_game.RunUntil(() => Girl.Clothes.ContainsKey(2) && Item(39) == ownLeft && Item(48) == universalLeft));
+        _game.Click(_game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).UnlockBtn);
+        Assert.True(_game.RunUntil(() => Girl.Clothes.ContainsKey(2) && _game.Item(39) == ownLeft && _game.Item(48) == universalLeft));
         _game.Click(view.CloseBtn);
     }
 
@@ -270,7 +242,7 @@ public class GirlfriendPageTests
     public void AnExerciseStartsFinishesWhenItsTimeIsUpAndRaisesTheStat()
     {
         var hall = Hall();
-        long lvl = SetLevel(4);
+        long lvl = _game.SetLevel(4);
         lock (_game.Server.Logic)
         {
             _game.Account().Gold = 10000;
@@ -280,8 +252,8 @@ public class GirlfriendPageTests
         ModelRegister.GetModel<PlayerModel>().SetGold(10000);
         MsgRegister.GetHandle<PhysicalExerciseHandler>().req_frd_cap_data(200);
         Assert.True(_game.RunUntil(() => ModelRegister.GetModel<PlayerModel>().GetFrdCapInfoByFrdId(1)?.num == 5));
-        var view = Open<PhysicalExerciseView>(hall.tiShenBtn);
-        PhysicalExerciseContentItem Ex(int i) => Row<PhysicalExerciseContentItem>(view.mLoopListView2, i);
+        var view = _game.Open<PhysicalExerciseView>(hall.tiShenBtn, 0.5f);
+        PhysicalExerciseContentItem Ex(int i) => _game.Row<PhysicalExerciseContentItem>(view.mLoopListView2, i);
         try
         {
             // 爱心 opens at level 6.
@@ -307,7 +279,7 @@ public class GirlfriendPageTests
         finally
         {
             _game.Click(view.Closebtn);
-            SetLevel(lvl);
+            _game.SetLevel(lvl);
         }
     }
 

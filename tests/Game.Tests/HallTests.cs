@@ -56,17 +56,7 @@ public class HallTests : IDisposable
     /// The exp comes last, so that no state in between completes the level's tasks. </summary>
     private void Set(long lvl, long exp, long gold, int likability = 0, long[] guides = null, Action<Girl> server = null)
     {
-        void Frd(long e)
-        {
-            lock (_game.Server.Logic)
-            {
-                _girl.Lvl = lvl;
-                _girl.Exp = e;
-            }
-            MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(Gf);
-            Assert.True(_game.RunUntil(() => _player.GetFrdData().lvl == lvl && _player.GetFrdData().exp == e));
-        }
-        Frd(0);
+        _game.SetLevel(lvl, 0);
         lock (_game.Server.Logic)
         {
             _account.Gold = gold;
@@ -78,16 +68,8 @@ public class HallTests : IDisposable
         _player.SetGold(gold);
         _player.SetLikabilityLvl(likability);
         MsgRegister.GetHandle<GuideHandler>().ReqGetGuideData();
-        Frd(exp);
+        _game.SetLevel(lvl, exp);
         _game.Run(0.3f);
-    }
-
-    private T Open<T>(GameObject button) where T : UIWindow
-    {
-        _game.Click(button);
-        Assert.True(_game.RunUntil(() => _game.View<T>() != null), typeof(T).Name + " never showed");
-        _game.Run(0.2f);
-        return _game.View<T>();
     }
 
     private void Tap(int times = 1)
@@ -134,7 +116,7 @@ public class HallTests : IDisposable
     {
         Set(2, 100, 1000);
         _hall.startLoveMask.SetActive(false);    // a romance waiting to start pauses it (A5)
-        var view = Open<AutoExpView>(_hall.autoBtn);
+        var view = _game.Open<AutoExpView>(_hall.autoBtn);
         _game.Click(view.freeBtn);
         Assert.True(_game.RunUntil(() => _account.AutoExpLvl == 1 && _hall.IntervalTime.text == "间隔2秒"));
         long exp = _player.GetFrdData().exp;
@@ -152,7 +134,7 @@ public class HallTests : IDisposable
     public void LikabilityRisesByOneForGoldAndByTenThroughTheFreeButton()
     {
         Set(2, 100, 300);
-        var view = Open<GoodOpinionView>(_hall.haoGanBtn);
+        var view = _game.Open<GoodOpinionView>(_hall.haoGanBtn);
         Assert.Equal(("X1", "100"), (view.betNumText.text, view.costNumText.text));
         _game.Click(view.sureBtn);
         Assert.True(_game.RunUntil(() => _account.LikabilityLvl == 1 && view.lvl.text == "Lv.1"));
@@ -171,7 +153,7 @@ public class HallTests : IDisposable
     public void TheMultiplierCyclesOneTenHundredAndStopsAtTheTablesEnd()
     {
         Set(2, 100, 0);
-        var view = Open<GoodOpinionView>(_hall.haoGanBtn);
+        var view = _game.Open<GoodOpinionView>(_hall.haoGanBtn);
         var seen = new List<(string, long)>();
         for (int i = 0; i < 3; i++)
         {
@@ -194,7 +176,7 @@ public class HallTests : IDisposable
         Set(2, 290, 1000, 1);
         var tasks = _hall.hallViewTR.taskTrans;
         Assert.Equal("心动加倍等级达到2", tasks.GetChild(1).GetComponent<HallTaskItem>().taskDesc.text);
-        var view = Open<GoodOpinionView>(tasks.GetChild(1).gameObject);
+        var view = _game.Open<GoodOpinionView>(tasks.GetChild(1).gameObject);
         _game.Click(view.sureBtn);
         Assert.True(_game.RunUntil(() => _account.LikabilityLvl == 2 && view.lvl.text == "Lv.2"));
         _game.Click(view.closeBtn);
@@ -235,7 +217,7 @@ public class HallTests : IDisposable
         Assert.Equal(0.5f, tl.goodOpinionSlider.value, 3);
         void Opens<T>(GameObject button) where T : UIWindow
         {
-            Open<T>(button);
+            _game.Open<T>(button);
             UIManager.Instance.Hide<T>();
             _game.Run(0.2f);
         }
@@ -301,7 +283,7 @@ public class HallTests : IDisposable
     {
         Set(2, 100, 1000, guides: new long[0]);
         // The hall starts guide 100 when it is shown again, e.g. after the girlfriend choice closes.
-        var choose = Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
+        var choose = _game.Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
         _game.Click(choose.closeBtn);
         string Tips() => _game.View<GuideView>()?.guideTips.text;
         Assert.True(_game.RunUntil(() => Tips() == "点击爱心，增加女友的心动值"));
@@ -319,16 +301,17 @@ public class HallTests : IDisposable
     public void AtHerLevelTheSecondGirlfriendUnlocksAndTheHallTurnsToHer()
     {
         Set(3, 300, 1000, 2);
-        var view = Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
+        var view = _game.Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
         _game.Click(view.rightBtn);
         Assert.Equal("苏晴", view.girlname.text);
+        Assert.False(view.unLockTips.activeSelf);
         _game.Click(view.sureBtn);
         Assert.True(_game.RunUntil(() => _account.GirlFriend == 201 && _hall.hallViewTL.friendName.text == "苏晴" && _game.View<ChooseGirlFriendView>() == null));
         Assert.Equal("1级", _hall.hallViewTL.lvNum.text);
         Assert.Equal(2, _player.GetFrdInfos().Count);
         Assert.True(_game.RunUntil(() => _player.GetFrdCapInfo(201) != null));
         // Back to the first: she is owned, so 109.
-        view = Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
+        view = _game.Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
         _game.Click(view.leftBtn);
         _game.Click(view.sureBtn);
         Assert.True(_game.RunUntil(() => _account.GirlFriend == Gf && _hall.hallViewTL.friendName.text == "林小雨"));
@@ -338,7 +321,7 @@ public class HallTests : IDisposable
     public void AGirlfriendIsLockedUntilTheOnesBeforeHerReachHerLevel()
     {
         Set(2, 100, 1000);
-        var view = Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
+        var view = _game.Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
         var locks = new List<(string, string, bool)>();
         for (int i = 0; i < 2; i++)
         {
@@ -347,10 +330,6 @@ public class HallTests : IDisposable
         }
         Assert.Equal(new List<(string, string, bool)> { ("苏晴", "林小雨3级解锁", false), ("冷月", "林小雨5级解锁", false) }, locks);
         _game.Click(view.closeBtn);
-        Set(3, 300, 1000, 2);
-        view = Open<ChooseGirlFriendView>(_hall.hallViewTL.SwitchFriend);
-        _game.Click(view.rightBtn);
-        Assert.True(view.sureBtn.activeSelf && !view.unLockTips.activeSelf);
     }
     #endregion
 }

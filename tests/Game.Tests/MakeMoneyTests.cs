@@ -27,14 +27,9 @@ public class MakeMoneyTests
         var open = ModelRegister.GetModel<SystemOpenModel>();
         if (!open.IsOpen(10))
         {
-            Girl girl = Server.Girls[0];
-            long lvl = girl.Lvl;
-            lock (_game.Server.Logic) girl.Lvl = 5;
-            MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(0);
+            long lvl = _game.SetLevel(5);
             Assert.True(_game.RunUntil(() => open.IsOpen(10)));
-            lock (_game.Server.Logic) girl.Lvl = lvl;
-            MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(0);
-            _game.RunUntil(() => ModelRegister.GetModel<PlayerModel>().GetFrdData().lvl == lvl);
+            _game.SetLevel(lvl);
         }
         return hall;
     }
@@ -60,31 +55,12 @@ public class MakeMoneyTests
         }
     }
 
-    private T Open<T>(GameObject button) where T : UIWindow
-    {
-        _game.Click(button);
-        Assert.True(_game.RunUntil(() => _game.View<T>() != null), typeof(T).Name + " never showed");
-        _game.Run(0.5f);
-        return _game.View<T>();
-    }
-
-    private MakeMoneyView OpenMakeMoney() => Open<MakeMoneyView>(Hall().makeMoneyBtn);
+    private MakeMoneyView OpenMakeMoney() => _game.Open<MakeMoneyView>(Hall().makeMoneyBtn, 0.5f);
 
     private void CloseWin()
     {
         Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null));
         _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
-    }
-
-    [Fact]
-    public void TapEarnsCoinsOnTheServerAndTheGoldLabelFollowsThePush()
-    {
-        SetMoney(2000, 0, 0);
-        var view = OpenMakeMoney();
-        _game.Click(view.MakeMoneyBtn);
-        Assert.True(_game.RunUntil(() => view.ICONnum.text == "2010"));
-        Assert.Equal(2010, Server.Gold);
-        _game.Click(view.quitBtn);
     }
 
     [Fact]
@@ -112,7 +88,7 @@ public class MakeMoneyTests
     {
         SetMoney(0, 0, 0);
         var view = OpenMakeMoney();
-        var auto = Open<AutomaticEarningView>(view.voluntarilyBtn);
+        var auto = _game.Open<AutomaticEarningView>(view.voluntarilyBtn, 0.5f);
         Assert.Equal("待激活", auto.DelayTime.text);
         _game.Click(auto.overtimeBtn);
         _game.Click(auto.defoultBtn);
@@ -128,7 +104,7 @@ public class MakeMoneyTests
         SetMoney(0, 0, 0);
         lock (_game.Server.Logic) Server.ZqWatchCount = 9;
         var view = OpenMakeMoney();
-        var doubling = Open<DoubleEarningsView>(view.earningsBtn);
+        var doubling = _game.Open<DoubleEarningsView>(view.earningsBtn, 0.5f);
         Assert.Equal("9/10", doubling.tenUpText.text);
         _game.Click(doubling.UpBtn);
         Assert.True(_game.RunUntil(() => view.FanbeiMakeMoney.text == "当前2倍"));
@@ -201,7 +177,7 @@ public class MakeMoneyTests
     public void FreeCoinsByAdPayTheirRow()
     {
         SetMoney(0, 0, 0);
-        var view = Open<FreeCoinView>(Hall().freeCoinBtn);
+        var view = _game.Open<FreeCoinView>(Hall().freeCoinBtn, 0.5f);
         Assert.Equal("1000", view.coinnum.text);
         _game.Click(view.getCoinBtn);
         Assert.True(_game.RunUntil(() => Server.Gold == 1000));
@@ -216,7 +192,7 @@ public class MakeMoneyTests
     public void FreeCoinsAreTheRowOfTheEarnLevelOrTheLastRowAboveThem(long earnLvl, long gold)
     {
         SetMoney(0, earnLvl, 0);
-        var view = Open<FreeCoinView>(Hall().freeCoinBtn);
+        var view = _game.Open<FreeCoinView>(Hall().freeCoinBtn, 0.5f);
         Assert.Equal(gold, view.gold);
         _game.Click(view.closeBtn);
         SetMoney(0, 0, 0);
@@ -247,6 +223,8 @@ public class MakeMoneyTests
         Assert.Equal(10, Server.Gold);
         _game.Click(view.MakeMoneyBtn);
         Assert.True(_game.RunUntil(() => Server.Gold == 40));
+        // The gold arrives by the sync_game_currency push, and the label follows it.
+        Assert.True(_game.RunUntil(() => view.ICONnum.text == "40"));
         _game.Click(view.quitBtn);
     }
 
@@ -255,11 +233,11 @@ public class MakeMoneyTests
     {
         var hall = Hall();
         const int fragment = 39;    // TItemData: 林小雨's outfit fragment (Type 5)
-        Server.Items.TryGetValue(fragment, out long before);
-        var view = Open<LoveGodGiftView>(hall.loveGodGift);
+        long before = _game.Item(fragment);
+        var view = _game.Open<LoveGodGiftView>(hall.loveGodGift, 0.5f);
         _game.Click(view.GetBtn);
-        Assert.True(_game.RunUntil(() => Server.Items.GetValueOrDefault(fragment) > before));
-        Assert.InRange(Server.Items[fragment] - before, 2, 4);
+        Assert.True(_game.RunUntil(() => _game.Item(fragment) > before));
+        Assert.InRange(_game.Item(fragment) - before, 2, 4);
         Assert.False(hall.loveGodGift.activeSelf);
         CloseWin();
         Assert.Null(_game.View<LoveGodGiftView>());
@@ -271,12 +249,12 @@ public class MakeMoneyTests
         SetMoney(0, 0, 0);
         LocalDataMgr.SetStr("ShareTime", "");
         var hall = Hall();
-        var view = Open<ShareView>(hall.hallViewTL.shareBtn);
+        var view = _game.Open<ShareView>(hall.hallViewTL.shareBtn, 0.5f);
         _game.Click(view.ShareBtn);
         Assert.True(_game.RunUntil(() => Server.Gold == 1000));
         CloseWin();
         _game.Click(view.ConsureBtn);
-        view = Open<ShareView>(hall.hallViewTL.shareBtn);
+        view = _game.Open<ShareView>(hall.hallViewTL.shareBtn, 0.5f);
         Assert.False(view.ShareBtn.activeSelf);
         _game.Click(view.NoShareBtn);
         Assert.Null(_game.View<ShareView>());
@@ -287,7 +265,7 @@ public class MakeMoneyTests
     {
         LocalDataMgr.SetInt("AddSidebarEntryAward", 0);
         long gold = Server.Gold;
-        var view = Open<AddCourtesyView>(Hall().hallViewTL.AddGiftBtn);
+        var view = _game.Open<AddCourtesyView>(Hall().hallViewTL.AddGiftBtn, 0.5f);
         Assert.False(view.GetPanle.activeSelf);
         _game.Click(view.ConsureBtn);
         Assert.Null(_game.View<AddCourtesyView>());

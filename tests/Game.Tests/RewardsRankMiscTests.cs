@@ -2,7 +2,6 @@
 // strategy pages and the shared pop-up views, reached from the hall against the server stand-in.
 using System;
 using GameServerStandIn;
-using UnityEngine;
 using Xunit;
 
 [Collection("game")]
@@ -54,14 +53,8 @@ public class RewardsRankMiscTests
     /// <summary> Sets the girlfriend's level on the server; the client fetches it and the time tasks as CityStartNode does. </summary>
     private void SetLevel(long lvl, Action<Account> more = null)
     {
-        lock (_game.Server.Logic)
-        {
-            _game.Account().Girls[0].Lvl = lvl;
-            more?.Invoke(_game.Account());
-        }
-        MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(0);
+        _game.SetLevel(lvl, server: more == null ? null : _ => more(_game.Account()));
         MsgRegister.GetHandle<LimitTaskHandle>().ReqTaskData();
-        Assert.True(_game.RunUntil(() => ModelRegister.GetModel<PlayerModel>().GetFrdData()?.lvl == lvl));
         _game.Run(0.2f);
     }
 
@@ -95,26 +88,9 @@ public class RewardsRankMiscTests
         return model;
     }
 
-    private T Open<T>(GameObject button) where T : UIWindow
-    {
-        _game.Click(button);
-        Assert.True(_game.RunUntil(() => _game.View<T>() != null));
-        return _game.View<T>();
-    }
-
     private OnLineRewardItem OnlineItem(int index)
     {
-        return _game.View<OnLineRewardView>().mLoopListView2.GetShownItemByIndex(index).GetComponent<OnLineRewardItem>();
-    }
-
-    private RankContentItem Row(RankView view, int index)
-    {
-        return view.mLoopListView2.GetShownItemByIndex(index).GetComponent<RankContentItem>();
-    }
-
-    private long Item(int id)
-    {
-        return Read(a => a.Items.TryGetValue(id, out long n) ? n : 0);
+        return _game.Row<OnLineRewardItem>(_game.View<OnLineRewardView>().mLoopListView2, index);
     }
     #endregion
 
@@ -125,7 +101,7 @@ public class RewardsRankMiscTests
         var me = _game.Account();
         Rival("rank-rival", 1_000_000, 0);    // her girlfriend 200 leads the podium
         lock (_game.Server.Logic) me.Worshipped.Clear();
-        var view = Open<RankView>(hall.RankBtn);
+        var view = _game.Open<RankView>(hall.RankBtn, 0);
         Assert.True(_game.RunUntil(() => view.PlayerRankInfo?.Count >= 2 && view.mLoopListView2.GetShownItemByIndex(1) != null));
         Assert.Equal(11, view.PlayerType);
         for (int i = 1; i < view.PlayerRankInfo.Count; i++)
@@ -135,7 +111,7 @@ public class RewardsRankMiscTests
         Assert.Equal(view.PlayerRankInfo.FindIndex(r => r.account_id == me.AccountId) + 1, long.Parse(view.MyRank.text));
 
         long gold = Read(a => a.Gold);
-        _game.Click(Row(view, 0).MobaiBtn);
+        _game.Click(_game.Row<RankContentItem>(view.mLoopListView2, 0).MobaiBtn);
         Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null && Read(a => a.Gold) == gold + 8888));
         Assert.Equal("金币：8888", _game.View<CongratulationsOnWinningView>().CoinNum.text);
         var model = ModelRegister.GetModel<RankModel>();
@@ -150,17 +126,17 @@ public class RewardsRankMiscTests
         var hall = Hall();
         Rival("rank-all", 2_000_000_000, 0);
         Rival("rank-week", 1_000_000_000, 1_000_000_000);
-        var view = Open<RankView>(hall.RankBtn);
-        Assert.True(_game.RunUntil(() => view.PlayerRankInfo?.Count >= 2 && Row(view, 0).Name.text == "rank-all"));
-        Assert.Equal("rank-week", Row(view, 1).Name.text);
+        var view = _game.Open<RankView>(hall.RankBtn, 0);
+        Assert.True(_game.RunUntil(() => view.PlayerRankInfo?.Count >= 2 && _game.Row<RankContentItem>(view.mLoopListView2, 0).Name.text == "rank-all"));
+        Assert.Equal("rank-week", _game.Row<RankContentItem>(view.mLoopListView2, 1).Name.text);
 
         _game.Click(view.MonthRankUnChoseBtn);
-        Assert.True(_game.RunUntil(() => view.PlayerType == 1 && view.PlayerRankInfo?.Count >= 2 && Row(view, 0).Name.text == "rank-week"));
+        Assert.True(_game.RunUntil(() => view.PlayerType == 1 && view.PlayerRankInfo?.Count >= 2 && _game.Row<RankContentItem>(view.mLoopListView2, 0).Name.text == "rank-week"));
         Assert.True(view.PlayerRankInfo.FindIndex(r => r.account_id == "rank-all") > 0);
         Assert.True(view.MonthRankChoseBtn.activeSelf && !view.AllRankChoseBtn.activeSelf);
 
         _game.Click(view.AllRankUnChoseBtn);
-        Assert.True(_game.RunUntil(() => view.PlayerType == 11 && Row(view, 0).Name.text == "rank-all"));
+        Assert.True(_game.RunUntil(() => view.PlayerType == 11 && _game.Row<RankContentItem>(view.mLoopListView2, 0).Name.text == "rank-all"));
         _game.Click(view.CloseBtn);
     }
 
@@ -171,7 +147,7 @@ public class RewardsRankMiscTests
         Online(60);
         Assert.True(_game.RunUntil(() => hall.OnLineRedDot.activeSelf));
         long gold = Read(a => a.Gold);
-        Open<OnLineRewardView>(hall.OnLineReward);
+        _game.Open<OnLineRewardView>(hall.OnLineReward, 0);
         var first = OnlineItem(0);
         Assert.Equal("在线1分钟", first.titleText.text);
         _game.Click(first.getBtn);
@@ -187,7 +163,7 @@ public class RewardsRankMiscTests
     {
         var hall = Hall();
         var model = Online(30);
-        Open<OnLineRewardView>(hall.OnLineReward);
+        _game.Open<OnLineRewardView>(hall.OnLineReward, 0);
         Assert.True(OnlineItem(0).lockBtn.activeSelf);
         Assert.False(OnlineItem(0).getBtn.activeSelf);
         Assert.False(model.CheckIsRed());
@@ -203,12 +179,12 @@ public class RewardsRankMiscTests
     public void TheFinishedLimitedTaskIsClaimedFromTheHallEntry()
     {
         var hall = Hall();
-        long pieces = Item(39), lvl = Read(a => a.Girls[0].Lvl);
+        long pieces = _game.Item(39), lvl = Read(a => a.Girls[0].Lvl);
         try
         {
             SetLevel(5, a => a.TimeTasks[1] = new TimeTask { Status = (long)time_task_status.finish, EndTime = ServerLogic.Now + 600 });
             Assert.True(_game.RunUntil(() => hall.hallViewTR.limitTask.activeSelf && hall.hallViewTR.taskTime.text == "已完成"));
-            var view = Open<LimitTaskView>(hall.hallViewTR.limitTask);
+            var view = _game.Open<LimitTaskView>(hall.hallViewTR.limitTask, 0);
             Assert.True(view.getBtn.activeSelf && !view.addTimeBtn.activeSelf);
             _game.Click(view.getBtn);
             // The reward's video plays first; its closing brings the congratulations (LimitTaskView.OnClosePanel).
@@ -216,7 +192,7 @@ public class RewardsRankMiscTests
             Assert.Equal("服装碎片：10", _game.View<CongratulationsOnWinningView>().CoinNum.text);
             Assert.Null(_game.View<LimitTaskView>());
             Assert.Equal((long)time_task_status.claim, Read(a => a.TimeTasks[1].Status));
-            Assert.Equal(pieces + 10, Item(39));
+            Assert.Equal(pieces + 10, _game.Item(39));
             Assert.False(hall.hallViewTR.limitTask.activeSelf);
             _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
         }
@@ -262,14 +238,14 @@ public class RewardsRankMiscTests
     {
         var hall = Hall();
         lock (_game.Server.Logic) _game.Account().UsedCodes.Clear();
-        var info = Open<PlayerInfoView>(hall.hallViewTL.Playerinfo);
-        var view = Open<RedeemCodeView>(info.DHMbtn);
+        var info = _game.Open<PlayerInfoView>(hall.hallViewTL.Playerinfo, 0);
+        var view = _game.Open<RedeemCodeView>(info.DHMbtn, 0);
         Assert.Equal("验证码不可为空", _game.Pop(() => _game.Click(view.SureBtn)));
 
-        long pieces = Item(48);
+        long pieces = _game.Item(48);
         view.RedeemCode.text = "WELCOME";
         _game.Click(view.SureBtn);
-        Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null && Item(48) == pieces + 25));
+        Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null && _game.Item(48) == pieces + 25));
         Assert.Equal("服装碎片：25", _game.View<CongratulationsOnWinningView>().CoinNum.text);
         _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
         _game.Click(view.SureBtn);
@@ -278,7 +254,7 @@ public class RewardsRankMiscTests
         view.RedeemCode.text = "NO-SUCH-CODE";
         _game.Click(view.SureBtn);
         Assert.True(_game.RunUntil(() => _game.View<PopView>()?.lb_content.text == "验证码错误"));
-        Assert.Equal(pieces + 25, Item(48));
+        Assert.Equal(pieces + 25, _game.Item(48));
         _game.Click(view.CloseBtn);
         _game.Click(info.CloseBtn);
     }
@@ -289,7 +265,7 @@ public class RewardsRankMiscTests
         var hall = Hall();
         AtLevel(5, () =>
         {
-            var view = Open<CommunityView>(hall.hallViewTL.Commounity);
+            var view = _game.Open<CommunityView>(hall.hallViewTL.Commounity, 0);
             Assert.True(_game.RunUntil(() => view.WxMa.sprite != null));
             _game.Click(view.CloseBtn);
         });
@@ -301,7 +277,7 @@ public class RewardsRankMiscTests
         var hall = Hall();
         AtLevel(5, () =>
         {
-            var view = Open<FeedbackComplaintView>(hall.hallViewTL.feedBack);
+            var view = _game.Open<FeedbackComplaintView>(hall.hallViewTL.feedBack, 0);
             Assert.Equal("请选择反馈类型", _game.Pop(() => _game.Click(view.SubmitBtn)));
             _game.Click(view.toggle2);
             Assert.Equal("请输入反馈内容", _game.Pop(() => _game.Click(view.SubmitBtn)));
@@ -323,7 +299,7 @@ public class RewardsRankMiscTests
         var hall = Hall();
         AtLevel(2, () =>
         {
-            var view = Open<StrategyView>(hall.hallViewTL.Introduction);
+            var view = _game.Open<StrategyView>(hall.hallViewTL.Introduction, 0);
             Assert.Equal("心动值", view.BG.transform.Find("name1").GetComponent<TMPro.TextMeshProUGUI>().text);
             Assert.StartsWith("在转盘中抽取服装碎片", view.BG.transform.Find("name4/content").GetComponent<TMPro.TextMeshProUGUI>().text);
             _game.Click(view.CloseBtn);
@@ -335,7 +311,7 @@ public class RewardsRankMiscTests
     {
         var hall = Hall();
         Online(20 * 60);
-        Open<OnLineRewardView>(hall.OnLineReward);
+        _game.Open<OnLineRewardView>(hall.OnLineReward, 0);
         _game.Click(OnlineItem(7).getBtn);
         Assert.True(_game.RunUntil(() => _game.View<MagnifyPictureView>() != null));
         var photo = _game.View<MagnifyPictureView>();

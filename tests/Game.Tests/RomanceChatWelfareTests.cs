@@ -22,9 +22,6 @@ public class RomanceChatWelfareTests : IDisposable
     public RomanceChatWelfareTests(GameSession game)
     {
         _game = game;
-        // A frame first: it makes the engine's context current on this thread (a test starts on xunit's), so that
-        // async code a click starts resumes in the frame loop.
-        _game.Run(0.1f);
         _hall = _game.Hall();
         _player = ModelRegister.GetModel<PlayerModel>();
         _account = _game.Account();
@@ -43,24 +40,8 @@ public class RomanceChatWelfareTests : IDisposable
     /// <summary> The girlfriend at that level on the server, then taken again by the client (105, and 134 after it). </summary>
     private void SetGirl(long lvl, long exp = 0, Action<Girl> server = null)
     {
-        lock (_game.Server.Logic)
-        {
-            _girl.Lvl = lvl;
-            _girl.Exp = exp;
-            server?.Invoke(_girl);
-        }
-        MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(Gf);
-        Assert.True(_game.RunUntil(() => _player.GetFrdData().lvl == lvl));
+        _game.SetLevel(lvl, exp, server);
         _game.Run(0.3f);
-    }
-
-    private T Open<T>(UnityEngine.GameObject button) where T : UIWindow
-    {
-        _game.Run(0.1f);    // as in the constructor: the test method may run on another thread
-        _game.Click(button);
-        Assert.True(_game.RunUntil(() => _game.View<T>() != null));
-        _game.Run(0.2f);
-        return _game.View<T>();
     }
 
     #region Romance videos and the gallery
@@ -82,13 +63,10 @@ public class RomanceChatWelfareTests : IDisposable
 
     private InLoveView OpenGallery(int tab)
     {
-        var view = Open<InLoveView>(_hall.loveBtn);
-        _game.Click(view.tabListView.GetShownItemByIndex(tab).GetComponent<TabSelectItem>().clickObj);
+        var view = _game.Open<InLoveView>(_hall.loveBtn);
+        _game.Click(_game.Row<TabSelectItem>(view.tabListView, tab).clickObj);
         return view;
     }
-
-    private static InLoveCoverItem Cover(InLoveView view, int index) =>
-        view.coverGridView.GetShownItemByItemIndex(index).GetComponent<InLoveCoverItem>();
 
     [Fact]
     public void TheGalleryCountsTheOpenVideosAndUnlocksABlurredPhotoThroughTheAd()
@@ -100,12 +78,12 @@ public class RomanceChatWelfareTests : IDisposable
         // The 恋爱历程 tab counted the videos the level opens (1-3 at level 6).
         Assert.True(_game.RunUntil(() => _girl.ClipTimes.ContainsKey(3)));
         Assert.False(_girl.ClipTimes.ContainsKey(4));
-        Assert.True(Cover(view, 0).blurObj.activeSelf);
-        _game.Click(Cover(view, 0).clickBtn);
-        Assert.True(_game.RunUntil(() => !Cover(view, 0).blurObj.activeSelf));
+        Assert.True(_game.Row<InLoveCoverItem>(view.coverGridView, 0).blurObj.activeSelf);
+        _game.Click(_game.Row<InLoveCoverItem>(view.coverGridView, 0).clickBtn);
+        Assert.True(_game.RunUntil(() => !_game.Row<InLoveCoverItem>(view.coverGridView, 0).blurObj.activeSelf));
         Assert.Equal(1, _girl.ClipTimes[200004]);
-        Assert.Equal("1/1", Cover(view, 0).adNum.text);
-        _game.Click(Cover(view, 0).clickBtn);
+        Assert.Equal("1/1", _game.Row<InLoveCoverItem>(view.coverGridView, 0).adNum.text);
+        _game.Click(_game.Row<InLoveCoverItem>(view.coverGridView, 0).clickBtn);
         Assert.True(_game.RunUntil(() => _game.View<MagnifyPictureView>() != null));
     }
 
@@ -119,11 +97,11 @@ public class RomanceChatWelfareTests : IDisposable
             g.ClipTimes[300009] = 3;    // 会议室, ADTimes 3
         });
         var view = OpenGallery(3);    // 办公室
-        Assert.True(Cover(view, 1).blurObj.activeSelf);
-        Assert.False(Cover(view, 2).blurObj.activeSelf);
-        Assert.Equal("未达到解锁条件", _game.Pop(() => _game.Click(Cover(view, 0).clickBtn)));    // ADTimes 0
-        _game.Click(view.tabListView.GetShownItemByIndex(1).GetComponent<TabSelectItem>().clickObj);
-        Assert.Equal("第一次送出礼物后自动解锁", _game.Pop(() => _game.Click(Cover(view, 0).clickBtn)));
+        Assert.True(_game.Row<InLoveCoverItem>(view.coverGridView, 1).blurObj.activeSelf);
+        Assert.False(_game.Row<InLoveCoverItem>(view.coverGridView, 2).blurObj.activeSelf);
+        Assert.Equal("未达到解锁条件", _game.Pop(() => _game.Click(_game.Row<InLoveCoverItem>(view.coverGridView, 0).clickBtn)));    // ADTimes 0
+        _game.Click(_game.Row<TabSelectItem>(view.tabListView, 1).clickObj);
+        Assert.Equal("第一次送出礼物后自动解锁", _game.Pop(() => _game.Click(_game.Row<InLoveCoverItem>(view.coverGridView, 0).clickBtn)));
         _game.Run(0.5f);
         Assert.False(_girl.ClipTimes.ContainsKey(300007) || _girl.ClipTimes.ContainsKey(100001));
     }
@@ -132,9 +110,9 @@ public class RomanceChatWelfareTests : IDisposable
     #region Chat and the banner
     private ChatView OpenChat()
     {
-        var view = Open<ChatView>(_hall.chatMsgBtn);
+        var view = _game.Open<ChatView>(_hall.chatMsgBtn);
         Assert.True(_game.RunUntil(() => view.mChatListView.GetShownItemByIndex(0) != null));
-        _game.Click(view.mChatListView.GetShownItemByIndex(0).GetComponent<ChatItem>().clickBtn);
+        _game.Click(_game.Row<ChatItem>(view.mChatListView, 0).clickBtn);
         return view;
     }
 
@@ -146,18 +124,18 @@ public class RomanceChatWelfareTests : IDisposable
             g.ChatShown = new List<long> { 20001, 20002, 20004, 20005 };
             g.ChatNotRead = new List<long> { 20005 };
         });
-        var view = Open<ChatView>(_hall.chatMsgBtn);
+        var view = _game.Open<ChatView>(_hall.chatMsgBtn);
         Assert.True(_game.RunUntil(() => view.mChatListView.GetShownItemByIndex(0) != null));
-        Assert.True(view.mChatListView.GetShownItemByIndex(0).GetComponent<ChatItem>().redObj.activeSelf);
+        Assert.True(_game.Row<ChatItem>(view.mChatListView, 0).redObj.activeSelf);
         Assert.True(_hall.chatMsgBtnRed.activeSelf);
-        _game.Click(view.mChatListView.GetShownItemByIndex(0).GetComponent<ChatItem>().clickBtn);
+        _game.Click(_game.Row<ChatItem>(view.mChatListView, 0).clickBtn);
         Assert.True(_game.RunUntil(() => view.mContentListView.GetShownItemByIndex(3) != null));
         long gold = _account.Gold;
-        _game.Click(view.mContentListView.GetShownItemByIndex(3).GetComponent<ChatContentItem>().getBagBtn);
+        _game.Click(_game.Row<ChatContentItem>(view.mContentListView, 3).getBagBtn);
         Assert.True(_game.RunUntil(() => _player.GetGold() == gold + 500));
         Assert.Empty(_girl.ChatNotRead);
         _game.Click(view.backBtn);
-        Assert.True(_game.RunUntil(() => !view.mChatListView.GetShownItemByIndex(0).GetComponent<ChatItem>().redObj.activeSelf));
+        Assert.True(_game.RunUntil(() => !_game.Row<ChatItem>(view.mChatListView, 0).redObj.activeSelf));
     }
 
     [Fact]
@@ -219,14 +197,14 @@ public class RomanceChatWelfareTests : IDisposable
         Assert.True(_game.RunUntil(() => model.advertisingWelfareData.videoCount == count && model.advertisingWelfareData.isDiscount == (discount == 1)));
     }
 
-    private static bool Blurred(AdvertisingWelfareView view, int index) =>
-        view.loopGridView.GetShownItemByItemIndex(index).GetComponent<AdvertisingWelfareCoverItem>().blur.activeSelf;
+    private bool Blurred(AdvertisingWelfareView view, int index) =>
+        _game.Row<AdvertisingWelfareCoverItem>(view.loopGridView, index).blur.activeSelf;
 
     [Fact]
     public void WatchingWelfareVideosAtTheDiscountUnlocksTheFirstStage()
     {
         Welfare(0, 0);
-        var view = Open<AdvertisingWelfareView>(_hall.hallViewTL.girlFriendReward);
+        var view = _game.Open<AdvertisingWelfareView>(_hall.hallViewTL.girlFriendReward);
         Assert.True(Blurred(view, 1));
         // No discount yet: the discount view counts 3 s down, sets it (153) and plays the first ad (154).
         _game.Click(view.videoBtn);
@@ -245,7 +223,7 @@ public class RomanceChatWelfareTests : IDisposable
     public void WelfareStagesFillOneAfterAnotherAtTheirThresholds()
     {
         Welfare(0, 2);
-        var view = Open<AdvertisingWelfareView>(_hall.hallViewTL.girlFriendReward);
+        var view = _game.Open<AdvertisingWelfareView>(_hall.hallViewTL.girlFriendReward);
         Assert.True(Blurred(view, 1));
         Assert.Equal("2/3", view.videoProgress.text);
         Welfare(0, 3);

@@ -60,24 +60,18 @@ public class SecretaryStockTests : IDisposable
     private StockView OpenStocks() =>
         OpenFromMakeMoney<StockView>(v => v.stockBtn, v => v.mLoopListView2.GetShownItemByIndex(0) != null);
 
-    private static SecretaryContentItem SecretaryItem(SecretaryView view, int index) =>
-        view.mLoopGridView.GetShownItemByItemIndex(index).GetComponent<SecretaryContentItem>();
-
-    private static StockContentItem StockItem(StockView view, int index) =>
-        view.mLoopListView2.GetShownItemByIndex(index).GetComponent<StockContentItem>();
-
     [Fact]
     public void SecretariesAreUnlockedLevelledAndGivenRapportFromMakeMoney()
     {
         Start(50, 5000);
         var view = OpenSecretaries();
         // Each row turns to Lv.1 with its up button once the client has the new list.
-        _game.Click(SecretaryItem(view, 0).UnLockBtn);
-        Assert.True(_game.RunUntil(() => SecretaryItem(view, 0).level.text == "Lv.1" && _account.Secretaries.ContainsKey(1)));
-        _game.Click(SecretaryItem(view, 1).UnLockBtn);
-        Assert.True(_game.RunUntil(() => SecretaryItem(view, 1).level.text == "Lv.1" && _account.Secretaries.ContainsKey(2)));
-        _game.Click(SecretaryItem(view, 0).UpBtn);
-        Assert.True(_game.RunUntil(() => SecretaryItem(view, 0).level.text == "Lv.2"));
+        _game.Click(_game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UnLockBtn);
+        Assert.True(_game.RunUntil(() => _game.Row<SecretaryContentItem>(view.mLoopGridView, 0).level.text == "Lv.1" && _account.Secretaries.ContainsKey(1)));
+        _game.Click(_game.Row<SecretaryContentItem>(view.mLoopGridView, 1).UnLockBtn);
+        Assert.True(_game.RunUntil(() => _game.Row<SecretaryContentItem>(view.mLoopGridView, 1).level.text == "Lv.1" && _account.Secretaries.ContainsKey(2)));
+        _game.Click(_game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UpBtn);
+        Assert.True(_game.RunUntil(() => _game.Row<SecretaryContentItem>(view.mLoopGridView, 0).level.text == "Lv.2"));
         Assert.Equal(2, _account.Secretaries[1]);
         _game.Click(view.mqBtn);
         _game.Click(view.mqUpBtn);
@@ -105,16 +99,16 @@ public class SecretaryStockTests : IDisposable
     {
         Start(50, 9500, 0, (1, 9), (2, 1));
         var view = OpenSecretaries();
-        Assert.Equal("9000", SecretaryItem(view, 0).UpLevelCost.text);
+        Assert.Equal("9000", _game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UpLevelCost.text);
         float t = UnityEngine.Time.time;
-        _game.Click(SecretaryItem(view, 0).UpBtn);
-        Assert.True(_game.RunUntil(() => SecretaryItem(view, 0).level.text == "Lv.10" && _player.GetGold() < 9000));
+        _game.Click(_game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UpBtn);
+        Assert.True(_game.RunUntil(() => _game.Row<SecretaryContentItem>(view.mLoopGridView, 0).level.text == "Lv.10" && _player.GetGold() < 9000));
         // 9500 - 9000, plus what the hall paid meanwhile (at most 120/s).
         Assert.InRange(_account.Gold, 500, 500 + 120 * (long)(UnityEngine.Time.time - t + 1));
         // 小美's last level: the row's "已满级" and no up button.
-        Assert.Equal("已满级", SecretaryItem(view, 0).UpLevelCost.text);
-        Assert.False(SecretaryItem(view, 0).UpBtn.activeSelf);
-        Assert.Equal("金币不足", _game.Pop(() => _game.Click(SecretaryItem(view, 1).UpBtn)));
+        Assert.Equal("已满级", _game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UpLevelCost.text);
+        Assert.False(_game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UpBtn.activeSelf);
+        Assert.Equal("金币不足", _game.Pop(() => _game.Click(_game.Row<SecretaryContentItem>(view.mLoopGridView, 1).UpBtn)));
         _game.Run(0.5f);
         Assert.Equal(1, _account.Secretaries[2]);
     }
@@ -124,16 +118,16 @@ public class SecretaryStockTests : IDisposable
     {
         Start(1000, 70000);
         var view = OpenStocks();
-        _game.Click(StockItem(view, 0).BuyStock);
+        _game.Click(_game.Row<StockContentItem>(view.mLoopListView2, 0).BuyStock);
         Assert.True(_game.RunUntil(() => _account.Stocks.ContainsKey(1)));
-        _game.Click(StockItem(view, 1).BuyStock);
+        _game.Click(_game.Row<StockContentItem>(view.mLoopListView2, 1).BuyStock);
         Assert.True(_game.RunUntil(() => _account.Stocks.ContainsKey(2) && _player.GetGold() == 10000));
-        Assert.Equal("金币不足", _game.Pop(() => _game.Click(StockItem(view, 2).BuyStock)));
-        _game.Click(StockItem(view, 0).SaleStock);
+        Assert.Equal("金币不足", _game.Pop(() => _game.Click(_game.Row<StockContentItem>(view.mLoopListView2, 2).BuyStock)));
+        _game.Click(_game.Row<StockContentItem>(view.mLoopListView2, 0).SaleStock);
         // The sell-one reply refreshes the view itself (S2CSellSingleStock), not only its 1 s timer.
         var stocks = ModelRegister.GetModel<StockModel>();
         Assert.True(_game.RunUntil(() => stocks.GetStockinfo().Count == 1));
-        Assert.True(StockItem(view, 0).BuyStock.activeSelf);
+        Assert.True(_game.Row<StockContentItem>(view.mLoopListView2, 0).BuyStock.activeSelf);
         Assert.InRange(_account.Gold, 20000, 20100);
         _game.Click(view.AllSalebtn);
         Assert.True(_game.RunUntil(() => _account.Stocks.Count == 0 && _player.GetGold() == _account.Gold && view.BuyOnnum.text == "0"));
@@ -148,9 +142,9 @@ public class SecretaryStockTests : IDisposable
         _account.Stocks[1] = new Stock { Gold = 10000, BuyTime = ServerLogic.Now - 100 };
         var view = OpenStocks();
         long held = ServerLogic.Now - _account.Stocks[1].BuyTime;
-        Assert.InRange(StockItem(view, 0).gold, 10000 + 10 * (held - 1), 10000 + 10 * (held + 1));
-        Assert.Equal((StockItem(view, 0).gold - 10000).ToString(), view.Allpricenum.text);
-        _game.Click(StockItem(view, 0).SaleStock);
+        Assert.InRange(_game.Row<StockContentItem>(view.mLoopListView2, 0).gold, 10000 + 10 * (held - 1), 10000 + 10 * (held + 1));
+        Assert.Equal((_game.Row<StockContentItem>(view.mLoopListView2, 0).gold - 10000).ToString(), view.Allpricenum.text);
+        _game.Click(_game.Row<StockContentItem>(view.mLoopListView2, 0).SaleStock);
         Assert.True(_game.RunUntil(() => _account.Stocks.Count == 0 && _player.GetGold() >= 10000));
         Assert.InRange(_account.Gold, 10000 + 10 * held, 10000 + 10 * (held + 2));
     }

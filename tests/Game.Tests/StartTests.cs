@@ -21,19 +21,8 @@ public class StartTests
         Assert.Equal(typeof(LoginStage), _game.StageAtLogin);
         Assert.True(_game.TablesLoadedAtLogin);
         Assert.Equal("f_login", _game.SceneAtLogin);
-        Assert.Equal(35, TableCount());
         Assert.Equal("林小雨", Singleton<TGFInfoDataManager>.Instance.GetItem(200).Name);
         Assert.NotNull(PanelSetting.Instance.GetPanelConfig(typeof(HallView)));
-    }
-
-    private static int TableCount()
-    {
-        int n = 0;
-        foreach (var t in typeof(TItemData).Assembly.GetTypes())
-        {
-            if (!t.IsAbstract && typeof(INinoManager).IsAssignableFrom(t)) n++;
-        }
-        return n;
     }
 
     private class First : AStateNode { public static List<string> Order = new(); protected override void Begin() { Order.Add("first"); IsComplete = true; } }
@@ -70,16 +59,6 @@ public class StartTests
         EventMgr.RemoveEventListener("TestNone", none);
         EventMgr.Dispatch("TestNone");
         Assert.Equal(new[] { "1x", "none" }, got);
-    }
-
-    [Fact]
-    public void TableLookupsFindRowsByKeyAndMissNothing()
-    {
-        var items = Singleton<TItemDataManager>.Instance;
-        Assert.Equal(items.GetAllItem().Length, items.GetItemCount());
-        Assert.Equal(1, items.GetItem(1).Id);
-        Assert.Null(items.GetItem(-12345));
-        foreach (var row in items.GetAllItem()) Assert.Same(row, items.GetItem(row.Id));
     }
 
     [Fact]

@@ -11,25 +11,13 @@ namespace DG.Tweening
     {
         private static readonly List<Tween> _tweens = new List<Tween>();
 
-        public static Ease defaultEaseType = Ease.OutQuad;
-        public static bool defaultAutoKill = true;
-        public static LoopType defaultLoopType = LoopType.Restart;
-        public static float timeScale = 1f;
-
-        internal static int TweenersCapacity { get; private set; } = 200;
-        internal static int SequencesCapacity { get; private set; } = 50;
-
-        // Capacities only size DOTween's pools; the stand-in keeps them for reference.
+        // Capacities only size DOTween's pools; the stand-in has none.
         public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity)
         {
-            TweenersCapacity = tweenersCapacity;
-            SequencesCapacity = sequencesCapacity;
         }
 
         internal static T Register<T>(T t) where T : Tween
         {
-            t.autoKill = defaultAutoKill;
-            t.loopType = defaultLoopType;
             _tweens.Add(t);
             return t;
         }
@@ -44,32 +32,7 @@ namespace DG.Tweening
             return Register(new Sequence());
         }
 
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-        {
-            return Register(new ValueTweener<float>(getter, setter, endValue, duration, Lerp));
-        }
-
-        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        {
-            return Register(new ValueTweener<int>(getter, setter, endValue, duration, (a, b, k) => (int)Math.Round(a + (b - a) * k)));
-        }
-
-        public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-        {
-            return Register(new ValueTweener<Vector2>(getter, setter, endValue, duration, Lerp));
-        }
-
-        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            return Register(new ValueTweener<Vector3>(getter, setter, endValue, duration, Lerp));
-        }
-
-        public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-        {
-            return Register(new ValueTweener<Color>(getter, setter, endValue, duration, Lerp));
-        }
-
-        // Tweens with end values that depend on the start value (rotations, partial axes, strings).
+        // Tweens with end values that depend on the start value (partial axes).
         internal static Tweener To<T>(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp, Func<T, T> prepareEnd)
         {
             return Register(new ValueTweener<T>(getter, setter, endValue, duration, lerp, prepareEnd));
@@ -78,44 +41,8 @@ namespace DG.Tweening
         internal static float Lerp(float a, float b, float k) => a + (b - a) * k;
         internal static Vector2 Lerp(Vector2 a, Vector2 b, float k) => new Vector2(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k);
         internal static Vector3 Lerp(Vector3 a, Vector3 b, float k) => new Vector3(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k, a.z + (b.z - a.z) * k);
-        internal static Color Lerp(Color a, Color b, float k) => new Color(a.r + (b.r - a.r) * k, a.g + (b.g - a.g) * k, a.b + (b.b - a.b) * k, a.a + (b.a - a.a) * k);
 
-        // Kills the playing (not nested) tweens whose target or id is targetOrId; returns how many.
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            if (targetOrId == null)
-            {
-                return 0;
-            }
-            int count = 0;
-            foreach (var t in _tweens.ToArray())
-            {
-                if (t.active && (ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId)))
-                {
-                    t.Kill(complete);
-                    count++;
-                }
-            }
-            return count;
-        }
-
-        public static int TotalPlayingTweens()
-        {
-            return _tweens.FindAll(t => t.active && t.isPlaying).Count;
-        }
-
-        // Drops every tween without callbacks (tests / engine reset).
-        public static void Clear(bool destroy = false)
-        {
-            foreach (var t in _tweens)
-            {
-                t.active = false;
-            }
-            _tweens.Clear();
-        }
-
-        // Stand-in only: one frame. deltaTime is the frame's unscaled time; tweens with SetUpdate(true)
-        // ignore DOTween.timeScale.
+        // Stand-in only: one frame. deltaTime is the frame's time.
         public static void EngineTick(float deltaTime)
         {
             if (_tweens.Count == 0)
@@ -124,7 +51,7 @@ namespace DG.Tweening
             }
             foreach (var t in _tweens.ToArray())
             {
-                if (!t.active || t.parent != null)
+                if (!t.active)
                 {
                     continue;
                 }
@@ -133,14 +60,9 @@ namespace DG.Tweening
                     t.active = false;
                     continue;
                 }
-                if (!t.isPlaying)
-                {
-                    continue;
-                }
-                float dt = deltaTime * t.timeScale * (t.isIndependentUpdate ? 1f : timeScale);
                 try
                 {
-                    t.DoGoto(t.position + dt);
+                    t.DoGoto(t.position + deltaTime);
                 }
                 catch (Exception e)
                 {
@@ -163,77 +85,14 @@ namespace DG.Tweening
             {
                 return;
             }
-            if (complete)
-            {
-                t.Complete();
-            }
             t.DoKill();
         }
 
+        // Tweens play from creation until they complete and are killed, so there is nothing to resume.
         public static T Play<T>(this T t) where T : Tween
         {
-            if (Controllable(t) && !t.isPlaying && !t.completed)
-            {
-                t.isPlaying = true;
-                t.onPlay?.Invoke();
-            }
             return t;
         }
-
-        public static T Pause<T>(this T t) where T : Tween
-        {
-            if (Controllable(t) && t.isPlaying)
-            {
-                t.isPlaying = false;
-                t.onPause?.Invoke();
-            }
-            return t;
-        }
-
-        public static void Complete(this Tween t)
-        {
-            if (Controllable(t) && t.loops >= 0)
-            {
-                t.DoGoto(t.FullDuration);
-            }
-        }
-
-        public static void Rewind(this Tween t, bool includeDelay = true)
-        {
-            if (!Controllable(t))
-            {
-                return;
-            }
-            if (t.started)
-            {
-                t.DoGoto(0f, false);
-            }
-            (t as Sequence)?.ResetCycles();
-            t.position = includeDelay ? 0f : Math.Min(t.delay, t.position);
-            t.completed = false;
-            t.completedLoops = 0;
-            t.isPlaying = false;
-            t.onRewind?.Invoke();
-        }
-
-        public static void Restart(this Tween t, bool includeDelay = true)
-        {
-            if (!Controllable(t))
-            {
-                return;
-            }
-            t.Rewind();
-            t.position = includeDelay ? 0f : t.delay;
-            t.Play();
-        }
-
-        public static bool IsActive(this Tween t) => t != null && t.active;
-        public static bool IsPlaying(this Tween t) => t != null && t.active && t.isPlaying;
-        public static bool IsComplete(this Tween t) => t != null && t.active && t.completed;
-        public static float Delay(this Tween t) => t.delay;
-        public static float Duration(this Tween t, bool includeLoops = true) => includeLoops ? (t.loops < 0 ? float.PositiveInfinity : t.duration * t.loops) : t.duration;
-        public static float Elapsed(this Tween t, bool includeLoops = true) => Math.Max(0f, t.position - t.delay) - (includeLoops ? 0f : t.completedLoops * t.duration);
-        public static int CompletedLoops(this Tween t) => t.completedLoops;
     }
 
     public static class TweenSettingsExtensions
@@ -266,65 +125,13 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetDelay<T>(this T t, float delay) where T : Tween
-        {
-            if (t != null && !t.started)
-            {
-                t.delay = Math.Max(0f, delay);
-            }
-            return t;
-        }
-
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween
-        {
-            if (t != null)
-            {
-                t.autoKill = autoKillOnCompletion;
-            }
-            return t;
-        }
-
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            if (t != null)
-            {
-                t.isIndependentUpdate = isIndependentUpdate;
-            }
-            return t;
-        }
-
-        public static T SetTarget<T>(this T t, object target) where T : Tween
-        {
-            if (t != null)
-            {
-                t.target = target;
-            }
-            return t;
-        }
-
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onStart = action; return t; }
-        public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onPlay = action; return t; }
-        public static T OnPause<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onPause = action; return t; }
-        public static T OnRewind<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onRewind = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onUpdate = action; return t; }
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onComplete = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onKill = action; return t; }
 
         public static Sequence Append(this Sequence s, Tween t)
         {
             if (s != null && s.CanBuild)
             {
                 s.DoAppend(t);
-            }
-            return s;
-        }
-
-        public static Sequence Join(this Sequence s, Tween t)
-        {
-            if (s != null && s.CanBuild)
-            {
-                s.DoJoin(t);
             }
             return s;
         }

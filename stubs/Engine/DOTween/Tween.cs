@@ -1,31 +1,21 @@
 // Stand-in for DOTween's tween types (DG.Tweening: Tween, Tweener, Sequence, Ease, LoopType, RotateMode and
 // the callback delegates). Tweens advance in DOTween.EngineTick, once per frame: each one interpolates its
-// value with its ease (common eases; Elastic and Flash fall back to linear), applies it through its setter
-// and fires its callbacks.
+// value with its ease (the eases the game uses), applies it through its setter and fires its callbacks.
 using System;
 using System.Collections.Generic;
 
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public delegate void TweenCallback<in T>(T value);
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
     public enum Ease
     {
-        Unset, Linear,
-        InSine, OutSine, InOutSine,
-        InQuad, OutQuad, InOutQuad,
-        InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart,
-        InQuint, OutQuint, InOutQuint,
-        InExpo, OutExpo, InOutExpo,
-        InCirc, OutCirc, InOutCirc,
-        InElastic, OutElastic, InOutElastic,
-        InBack, OutBack, InOutBack,
-        InBounce, OutBounce, InOutBounce,
-        Flash, InFlash, OutFlash, InOutFlash
+        Linear,
+        OutQuad,
+        OutExpo,
+        OutBack, InOutBack
     }
 
     public enum LoopType
@@ -46,25 +36,12 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public object target;
-        public object id;
-        public float timeScale = 1f;
-        public TweenCallback onPlay;
-        public TweenCallback onPause;
-        public TweenCallback onRewind;
-        public TweenCallback onStart;
-        public TweenCallback onUpdate;
-        public TweenCallback onStepComplete;
         public TweenCallback onComplete;
-        public TweenCallback onKill;
 
-        internal float delay;
         internal float duration;
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
         internal Ease ease;
-        internal bool autoKill = true;
-        internal bool isIndependentUpdate;
-        internal bool isPlaying = true;
         internal bool active = true;
         internal bool started;
         internal bool completed;
@@ -72,10 +49,10 @@ namespace DG.Tweening
         internal float position;
         internal Sequence parent;
 
-        internal float FullDuration => loops < 0 ? float.PositiveInfinity : delay + duration * loops;
+        internal float FullDuration => loops < 0 ? float.PositiveInfinity : duration * loops;
 
         // Span inside a parent sequence, where infinite loops count once.
-        internal float Span => delay + duration * Math.Max(loops, 1);
+        internal float Span => duration * Math.Max(loops, 1);
 
         // Captures start values the first time the tween plays.
         protected virtual void Startup() { }
@@ -88,7 +65,7 @@ namespace DG.Tweening
             return target is UnityEngine.Object o && o == null;
         }
 
-        // Moves the tween to a position (delay included) and fires the callbacks crossed on the way forward.
+        // Moves the tween to a position and fires the callbacks crossed on the way forward.
         internal void DoGoto(float to, bool fire = true)
         {
             if (!active)
@@ -100,22 +77,9 @@ namespace DG.Tweening
             position = to;
             if (!started)
             {
-                if (to < delay)
-                {
-                    return;
-                }
                 started = true;
                 Startup();
-                if (fire)
-                {
-                    onStart?.Invoke();
-                }
-                if (!active)
-                {
-                    return;
-                }
             }
-            float p = Math.Max(0f, to - delay);
             int loop;
             float inLoop;
             bool atEnd = false;
@@ -127,8 +91,8 @@ namespace DG.Tweening
             }
             else
             {
-                loop = (int)(p / duration);
-                inLoop = p - loop * duration;
+                loop = (int)(to / duration);
+                inLoop = to - loop * duration;
                 if (loops >= 0 && loop >= loops)
                 {
                     loop = loops - 1;
@@ -147,36 +111,23 @@ namespace DG.Tweening
             {
                 ApplyState(completedLoops, duration, fire);
                 completedLoops++;
-                if (fire)
-                {
-                    onStepComplete?.Invoke();
-                }
                 if (!active)
                 {
                     return;
                 }
             }
             ApplyState(loop, inLoop, fire);
-            if (fire)
-            {
-                onUpdate?.Invoke();
-            }
             if (!active || !atEnd || completed)
             {
                 return;
             }
             completed = true;
             completedLoops = Math.Max(loops, 1);
-            if (parent == null)
-            {
-                isPlaying = false;
-            }
             if (fire)
             {
-                onStepComplete?.Invoke();
                 onComplete?.Invoke();
             }
-            if (parent == null && active && autoKill)
+            if (parent == null && active)
             {
                 DoKill();
             }
@@ -189,68 +140,26 @@ namespace DG.Tweening
                 return;
             }
             active = false;
-            isPlaying = false;
             OnKilled();
-            onKill?.Invoke();
         }
 
         internal virtual void OnKilled() { }
 
         internal static float Evaluate(Ease ease, float t)
         {
-            const float pi = (float)Math.PI;
             const float s = 1.70158f;
             switch (ease)
             {
-                case Ease.InSine: return 1f - (float)Math.Cos(t * pi / 2f);
-                case Ease.OutSine: return (float)Math.Sin(t * pi / 2f);
-                case Ease.InOutSine: return -((float)Math.Cos(pi * t) - 1f) / 2f;
-                case Ease.InQuad: return In(t, 2);
-                case Ease.OutQuad: return Out(t, 2);
-                case Ease.InOutQuad: return InOut(t, 2);
-                case Ease.InCubic: return In(t, 3);
-                case Ease.OutCubic: return Out(t, 3);
-                case Ease.InOutCubic: return InOut(t, 3);
-                case Ease.InQuart: return In(t, 4);
-                case Ease.OutQuart: return Out(t, 4);
-                case Ease.InOutQuart: return InOut(t, 4);
-                case Ease.InQuint: return In(t, 5);
-                case Ease.OutQuint: return Out(t, 5);
-                case Ease.InOutQuint: return InOut(t, 5);
-                case Ease.InExpo: return t <= 0f ? 0f : (float)Math.Pow(2, 10 * t - 10);
+                case Ease.OutQuad: return 1f - (float)Math.Pow(1 - t, 2);
                 case Ease.OutExpo: return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
-                case Ease.InOutExpo:
-                    if (t <= 0f || t >= 1f) return t <= 0f ? 0f : 1f;
-                    return t < 0.5f ? (float)Math.Pow(2, 20 * t - 10) / 2f : (2f - (float)Math.Pow(2, -20 * t + 10)) / 2f;
-                case Ease.InCirc: return 1f - (float)Math.Sqrt(1 - t * t);
-                case Ease.OutCirc: return (float)Math.Sqrt(1 - (t - 1) * (t - 1));
-                case Ease.InOutCirc:
-                    return t < 0.5f ? (1f - (float)Math.Sqrt(1 - 4 * t * t)) / 2f : ((float)Math.Sqrt(1 - (-2 * t + 2) * (-2 * t + 2)) + 1f) / 2f;
-                case Ease.InBack: return (s + 1f) * t * t * t - s * t * t;
                 case Ease.OutBack: return 1f + (s + 1f) * (t - 1f) * (t - 1f) * (t - 1f) + s * (t - 1f) * (t - 1f);
                 case Ease.InOutBack:
                     const float s2 = s * 1.525f;
                     return t < 0.5f
                         ? (2 * t) * (2 * t) * ((s2 + 1) * 2 * t - s2) / 2f
                         : ((2 * t - 2) * (2 * t - 2) * ((s2 + 1) * (2 * t - 2) + s2) + 2) / 2f;
-                case Ease.InBounce: return 1f - Bounce(1f - t);
-                case Ease.OutBounce: return Bounce(t);
-                case Ease.InOutBounce: return t < 0.5f ? (1f - Bounce(1f - 2 * t)) / 2f : (1f + Bounce(2 * t - 1)) / 2f;
                 default: return t;
             }
-        }
-
-        private static float In(float t, int n) => (float)Math.Pow(t, n);
-        private static float Out(float t, int n) => 1f - (float)Math.Pow(1 - t, n);
-        private static float InOut(float t, int n) => t < 0.5f ? (float)Math.Pow(2, n - 1) * (float)Math.Pow(t, n) : 1f - (float)Math.Pow(-2 * t + 2, n) / 2f;
-
-        private static float Bounce(float t)
-        {
-            const float n = 7.5625f, d = 2.75f;
-            if (t < 1 / d) return n * t * t;
-            if (t < 2 / d) return n * (t -= 1.5f / d) * t + 0.75f;
-            if (t < 2.5 / d) return n * (t -= 2.25f / d) * t + 0.9375f;
-            return n * (t -= 2.625f / d) * t + 0.984375f;
         }
     }
 
@@ -258,7 +167,7 @@ namespace DG.Tweening
     {
         internal Tweener()
         {
-            ease = DOTween.defaultEaseType;
+            ease = Ease.OutQuad;
         }
     }
 
@@ -293,21 +202,8 @@ namespace DG.Tweening
 
         internal override void ApplyState(int loop, float p, bool fire)
         {
-            if (TargetDestroyed())
-            {
-                return;
-            }
             float t = duration <= 0f ? 1f : p / duration;
-            if (loopType == LoopType.Yoyo && (loop & 1) == 1)
-            {
-                t = 1f - t;
-            }
-            float k = Evaluate(ease, t);
-            if (loopType == LoopType.Incremental)
-            {
-                k += loop;
-            }
-            _setter(_lerp(_start, _end, k));
+            _setter(_lerp(_start, _end, Evaluate(ease, t)));
         }
     }
 
@@ -322,7 +218,6 @@ namespace DG.Tweening
         }
 
         private readonly List<Item> _items = new List<Item>();
-        private float _lastTweenStart;
         private int _cycle = -1;
         private float _cyclePos;
         private bool _fresh;
@@ -342,13 +237,11 @@ namespace DG.Tweening
             }
             DOTween.Detach(t);
             t.parent = this;
-            t.isPlaying = false;
             if (t.loops < 0)
             {
                 t.loops = 1;
             }
             _items.Add(new Item { start = at, tween = t });
-            _lastTweenStart = at;
             duration = Math.Max(duration, at + t.Span);
         }
 
@@ -359,29 +252,7 @@ namespace DG.Tweening
         }
 
         internal void DoAppend(Tween t) => DoInsert(duration, t);
-        internal void DoJoin(Tween t) => DoInsert(_lastTweenStart, t);
         internal void DoAppendInterval(float interval) => duration += Math.Max(0f, interval);
-
-        internal void DoPrepend(Tween t, float interval = 0f)
-        {
-            float shift = t != null ? t.Span : interval;
-            if (t != null && (!t.active || t.parent != null || t == this))
-            {
-                return;
-            }
-            foreach (var item in _items)
-            {
-                item.start += shift;
-            }
-            _lastTweenStart += shift;
-            duration += shift;
-            if (t != null)
-            {
-                float last = _lastTweenStart;
-                DoInsert(0f, t);
-                _lastTweenStart = last;
-            }
-        }
 
         internal override bool TargetDestroyed()
         {
@@ -484,12 +355,6 @@ namespace DG.Tweening
                     }
                 }
             }
-        }
-
-        internal void ResetCycles()
-        {
-            _cycle = -1;
-            _cyclePos = 0f;
         }
     }
 }

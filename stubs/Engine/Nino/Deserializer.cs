@@ -1,6 +1,5 @@
 // Stand-in for Nino's Deserializer: the tables are stored as UTF-8 JSON (kept readable), so this reads JSON
 // into the public fields of the row classes, matching property names exactly; unknown properties are ignored.
-using System;
 using System.Text.Json;
 
 namespace Nino.Serialization
@@ -11,12 +10,7 @@ namespace Nino.Serialization
 
         public static T Deserialize<T>(byte[] data)
         {
-            ReadOnlySpan<byte> json = data;
-            if (json.StartsWith(new byte[] { 0xEF, 0xBB, 0xBF }))
-            {
-                json = json.Slice(3);
-            }
-            return JsonSerializer.Deserialize<T>(json, _options);
+            return JsonSerializer.Deserialize<T>(data, _options);
         }
     }
 }

@@ -8,10 +8,7 @@ namespace Nino.Serialization
     {
         public NinoSerializeAttribute(bool autoCollect = true)
         {
-            AutoCollect = autoCollect;
         }
-
-        public bool AutoCollect { get; }
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
@@ -19,9 +16,6 @@ namespace Nino.Serialization
     {
         public NinoMemberAttribute(ushort index)
         {
-            Index = index;
         }
-
-        public ushort Index { get; }
     }
 }

@@ -5,18 +5,13 @@ namespace Spine.Unity
 {
     public class SkeletonGraphic : MaskableGraphic
     {
-        public Skeleton Skeleton { get; private set; } = new Skeleton();
+        public Skeleton Skeleton { get; } = new Skeleton();
 
-        public AnimationState AnimationState { get; private set; } = new AnimationState();
+        public AnimationState AnimationState { get; } = new AnimationState();
 
-        /// <summary>With overwrite, starts again from a fresh skeleton and animation state.</summary>
+        /// <summary>Nothing to reset: the skeleton and animation state hold no state.</summary>
         public void Initialize(bool overwrite)
         {
-            if (overwrite)
-            {
-                Skeleton = new Skeleton();
-                AnimationState = new AnimationState();
-            }
         }
 
         /// <summary>Advances the animation by deltaTime; there is no pose to compute here.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the sproto runtime's ProtocolBase and ProtocolFunctionDictionary: the tag table of
-// one direction (C2SProtocol / S2CProtocol in src/RPC.cs). Each tag ties a marker type and, when
-// the message has them, a request and a response body type.
+// one direction (C2SProtocol / S2CProtocol in src/RPC.cs). Each tag ties, when the message has
+// them, a request and a response body type; GetTag finds a request type's tag.
 using System;
 using System.Collections.Generic;
 
@@ -35,7 +35,6 @@ namespace Sproto
         public void SetProtocol<T>(int tag)
         {
             Get(tag);
-            _tagByType[typeof(T)] = tag;
         }
 
         public void SetRequest<T>(int tag) where T : SprotoTypeBase, new()
@@ -49,10 +48,9 @@ namespace Sproto
         {
             MetaInfo info = Get(tag);
             info.NewResponse = () => new T();
-            _tagByType[typeof(T)] = tag;
         }
 
-        /// <summary>Tag of a marker, request or response type; -1 when the type is not in the table.</summary>
+        /// <summary>Tag of a request type; -1 when the type is not in the table.</summary>
         public int GetTag(Type type)
         {
             return type != null && _tagByType.TryGetValue(type, out int tag) ? tag : -1;

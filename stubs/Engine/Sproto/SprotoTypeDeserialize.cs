@@ -119,40 +119,10 @@ namespace Sproto
             return list;
         }
 
-        public bool read_boolean()
-        {
-            if (_value == 0)
-                SprotoTypeSize.error("sproto: boolean in the data part");
-            return _value / 2 - 1 != 0;
-        }
-
-        public List<bool> read_boolean_list()
-        {
-            TakeData(out int start, out int length);
-            List<bool> list = new List<bool>(length);
-            for (int i = 0; i < length; i++)
-                list.Add(_data[start + i] != 0);
-            return list;
-        }
-
         public string read_string()
         {
             TakeData(out int start, out int length);
             return Encoding.UTF8.GetString(_data, start, length);
-        }
-
-        public List<string> read_string_list()
-        {
-            TakeData(out int start, out int length);
-            List<string> list = new List<string>();
-            int end = start + length;
-            for (int pos = start; pos < end;)
-            {
-                int itemLength = ItemLength(pos, end);
-                list.Add(Encoding.UTF8.GetString(_data, pos + 4, itemLength));
-                pos += 4 + itemLength;
-            }
-            return list;
         }
 
         public T read_obj<T>() where T : SprotoTypeBase, new()

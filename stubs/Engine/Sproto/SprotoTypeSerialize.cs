@@ -1,6 +1,6 @@
 // Stand-in for the sproto runtime's SprotoTypeSerialize: writes one message in the sproto wire
 // format. Header = field count (uint16) + one uint16 slot per field; a slot (v+1)*2 holds a small
-// integer or boolean inline, 0 means "value in the data part", an odd slot 2n-1 skips n tags.
+// integer inline, 0 means "value in the data part", an odd slot 2n-1 skips n tags.
 // The data part holds, per data field in slot order, a uint32 length and the bytes: an integer
 // as 4 or 8 bytes, a string as UTF-8, a message as its encoding, an array as its elements
 // (integer arrays start with one byte giving the element size 4 or 8). All numbers little-endian.
@@ -105,42 +105,10 @@ namespace Sproto
             EndData(pos);
         }
 
-        public void write_boolean(bool value, int tag)
-        {
-            AddSlot(tag, value ? 4 : 2);
-        }
-
-        public void write_boolean(List<bool> values, int tag)
-        {
-            int pos = BeginData(tag);
-            if (values != null)
-            {
-                foreach (bool v in values)
-                    _data.WriteByte((byte)(v ? 1 : 0));
-            }
-            EndData(pos);
-        }
-
         public void write_string(string value, int tag)
         {
             int pos = BeginData(tag);
             WriteUtf8(value);
-            EndData(pos);
-        }
-
-        public void write_string(List<string> values, int tag)
-        {
-            int pos = BeginData(tag);
-            if (values != null)
-            {
-                foreach (string v in values)
-                {
-                    int itemPos = _data.Position;
-                    _data.WriteInt32(0);
-                    WriteUtf8(v);
-                    EndData(itemPos);
-                }
-            }
             EndData(pos);
         }
 

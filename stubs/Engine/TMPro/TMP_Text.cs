@@ -2,7 +2,6 @@
 // (TMP_TextInfo, TMP_LinkInfo, TMP_TextUtilities). Nothing is drawn: sizes and link areas come from a
 // plain monospaced layout inside the RectTransform's rect (narrow glyphs 0.5 em, CJK 1 em, lines 1.2 em),
 // so they are estimates in canvas units, not measured pixels.
-using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -12,14 +11,9 @@ namespace TMPro
 {
     public struct TMP_LinkInfo
     {
-        public TMP_Text textComponent;
-        public int hashCode;
-        public int linkIdFirstCharacterIndex;
-        public int linkIdLength;
         public int linkTextfirstCharacterIndex;
         public int linkTextLength;
         internal string linkId;
-        internal string linkText;
         // Areas of the link's text in the text's local space: x0, y0, x1, y1 per line.
         internal List<float[]> areas;
 
@@ -27,25 +21,12 @@ namespace TMPro
         {
             return linkId ?? string.Empty;
         }
-
-        public string GetLinkText()
-        {
-            return linkText ?? string.Empty;
-        }
     }
 
     public class TMP_TextInfo
     {
-        public TMP_Text textComponent;
-        public int characterCount;
-        public int lineCount;
         public int linkCount;
         public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
-
-        public TMP_TextInfo(TMP_Text textComponent)
-        {
-            this.textComponent = textComponent;
-        }
     }
 
     public abstract class TMP_Text : MaskableGraphic
@@ -64,13 +45,6 @@ namespace TMPro
         }
 
         public float fontSize { get; set; } = 36f;
-        public bool richText { get; set; } = true;
-        public bool enableWordWrapping { get; set; } = true;
-
-        public void SetText(string sourceText)
-        {
-            text = sourceText;
-        }
 
         public TMP_TextInfo textInfo
         {
@@ -78,27 +52,6 @@ namespace TMPro
             {
                 ForceMeshUpdate();
                 return _textInfo;
-            }
-        }
-
-        // Width of the longest line without wrapping.
-        public float preferredWidth
-        {
-            get
-            {
-                var parsed = Parse(out _);
-                float max = 0f, x = 0f;
-                foreach (char c in parsed)
-                {
-                    if (c == '\n')
-                    {
-                        x = 0f;
-                        continue;
-                    }
-                    x += Advance(c);
-                    max = Math.Max(max, x);
-                }
-                return max;
             }
         }
 
@@ -112,22 +65,14 @@ namespace TMPro
             }
         }
 
-        public string GetParsedText()
-        {
-            return Parse(out _);
-        }
-
         public void ForceMeshUpdate()
         {
-            _textInfo ??= new TMP_TextInfo(this);
+            _textInfo ??= new TMP_TextInfo();
             string parsed = Parse(out var links);
-            var positions = Layout(parsed, out int lineCount);
-            _textInfo.characterCount = parsed.Length;
-            _textInfo.lineCount = parsed.Length == 0 ? 0 : lineCount;
+            var positions = Layout(parsed, out _);
             for (int i = 0; i < links.Count; i++)
             {
                 var link = links[i];
-                link.textComponent = this;
                 link.areas = new List<float[]>();
                 for (int c = link.linkTextfirstCharacterIndex; c < link.linkTextfirstCharacterIndex + link.linkTextLength; c++)
                 {
@@ -194,7 +139,7 @@ namespace TMPro
             foreach (char c in parsed)
             {
                 float advance = c == '\n' ? 0f : Advance(c);
-                if (enableWordWrapping && width > 0f && x > 0f && x + advance > width)
+                if (width > 0f && x > 0f && x + advance > width)
                 {
                     line++;
                     x = 0f;
@@ -224,7 +169,7 @@ namespace TMPro
             for (int i = 0; i < s.Length; i++)
             {
                 char c = s[i];
-                int close = c == '<' && richText ? s.IndexOf('>', i + 1) : -1;
+                int close = c == '<' ? s.IndexOf('>', i + 1) : -1;
                 if (close < 0 || close == i + 1 || !(char.IsLetter(s[i + 1]) || s[i + 1] == '/' || s[i + 1] == '#'))
                 {
                     sb.Append(c);
@@ -239,10 +184,7 @@ namespace TMPro
                     openLink = links.Count;
                     links.Add(new TMP_LinkInfo
                     {
-                        hashCode = id.GetHashCode(),
                         linkId = id,
-                        linkIdFirstCharacterIndex = i + 6 + (value.StartsWith("\"") || value.StartsWith("'") ? 1 : 0),
-                        linkIdLength = id.Length,
                         linkTextfirstCharacterIndex = sb.Length
                     });
                 }
@@ -250,7 +192,6 @@ namespace TMPro
                 {
                     var link = links[openLink];
                     link.linkTextLength = sb.Length - link.linkTextfirstCharacterIndex;
-                    link.linkText = sb.ToString(link.linkTextfirstCharacterIndex, link.linkTextLength);
                     links[openLink] = link;
                     openLink = -1;
                 }
@@ -264,7 +205,6 @@ namespace TMPro
             {
                 var link = links[openLink];
                 link.linkTextLength = sb.Length - link.linkTextfirstCharacterIndex;
-                link.linkText = sb.ToString(link.linkTextfirstCharacterIndex, link.linkTextLength);
                 links[openLink] = link;
             }
             return sb.ToString();

@@ -1,13 +1,10 @@
-// Stand-in for UniFramework's UniPooling: initialisation only records that it happened.
+// Stand-in for UniFramework's UniPooling: there is nothing to initialise.
 namespace UniFramework.Pooling
 {
     public static class UniPooling
     {
-        private static bool _isInitialize;
-
         public static void Initalize()
         {
-            _isInitialize = true;
         }
     }
 }

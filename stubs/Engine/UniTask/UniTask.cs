@@ -21,25 +21,9 @@ namespace Cysharp.Threading.Tasks
             _task = task;
         }
 
-        public static UniTask CompletedTask => default;
-
         public Task AsTask() => _task ?? Task.CompletedTask;
 
         public Awaiter GetAwaiter() => new Awaiter(AsTask());
-
-        /// <summary>Completes with true instead of throwing when the task was cancelled.</summary>
-        public UniTask<bool> SuppressCancellationThrow()
-        {
-            return new UniTask<bool>(AsTask().ContinueWith(t =>
-            {
-                if (t.IsCanceled)
-                {
-                    return true;
-                }
-                t.GetAwaiter().GetResult();
-                return false;
-            }, TaskContinuationOptions.ExecuteSynchronously));
-        }
 
         public readonly struct Awaiter : ICriticalNotifyCompletion
         {
@@ -61,22 +45,12 @@ namespace Cysharp.Threading.Tasks
 
         #region Factories
 
-        public static UniTask<T> FromResult<T>(T value) => new UniTask<T>(Task.FromResult(value));
-
         public static UniTask FromCanceled(CancellationToken cancellationToken = default) =>
             new UniTask(Task.FromCanceled(cancellationToken.IsCancellationRequested ? cancellationToken : new CancellationToken(true)));
-
-        public static UniTask WhenAll(params UniTask[] tasks) => WhenAll((IEnumerable<UniTask>)tasks);
 
         public static UniTask WhenAll(IEnumerable<UniTask> tasks) =>
             new UniTask(Task.WhenAll(tasks.Select(t => t.AsTask()).ToArray()));
 
-        public static UniTask<T[]> WhenAll<T>(params UniTask<T>[] tasks) => WhenAll((IEnumerable<UniTask<T>>)tasks);
-
-        public static UniTask<T[]> WhenAll<T>(IEnumerable<UniTask<T>> tasks) =>
-            new UniTask<T[]>(Task.WhenAll(tasks.Select(t => t.AsTask()).ToArray()));
-
-        /// <summary>Completes with the index of the first task that finished.</summary>
         #endregion
 
         #region Engine-time waits
@@ -84,13 +58,7 @@ namespace Cysharp.Threading.Tasks
         public static UniTask Delay(int millisecondsDelay, bool ignoreTimeScale = false,
             PlayerLoopTiming delayTiming = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
         {
-            return Delay(TimeSpan.FromMilliseconds(millisecondsDelay), ignoreTimeScale, delayTiming, cancellationToken);
-        }
-
-        public static UniTask Delay(TimeSpan delayTimeSpan, bool ignoreTimeScale = false,
-            PlayerLoopTiming delayTiming = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
-        {
-            float seconds = (float)delayTimeSpan.TotalSeconds;
+            float seconds = (float)(millisecondsDelay / 1000.0);
             float start = ignoreTimeScale ? Time.unscaledTime : Time.time;
             return Wait(() => (ignoreTimeScale ? Time.unscaledTime : Time.time) - start >= seconds, cancellationToken);
         }
@@ -101,22 +69,6 @@ namespace Cysharp.Threading.Tasks
             int target = Time.frameCount + delayFrameCount;
             return Wait(() => Time.frameCount >= target, cancellationToken);
         }
-
-        /// <summary>Resumes at the next engine tick (possibly later in the same frame).</summary>
-        public static UniTask Yield(PlayerLoopTiming timing = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
-        {
-            return Wait(() => true, cancellationToken);
-        }
-
-        public static UniTask Yield(CancellationToken cancellationToken) => Yield(PlayerLoopTiming.Update, cancellationToken);
-
-        /// <summary>Resumes in a later frame.</summary>
-        public static UniTask NextFrame(PlayerLoopTiming timing = PlayerLoopTiming.Update, CancellationToken cancellationToken = default)
-        {
-            return DelayFrame(1, timing, cancellationToken);
-        }
-
-        public static UniTask NextFrame(CancellationToken cancellationToken) => NextFrame(PlayerLoopTiming.Update, cancellationToken);
 
         public static UniTask WaitUntil(Func<bool> predicate, PlayerLoopTiming timing = PlayerLoopTiming.Update,
             CancellationToken cancellationToken = default)

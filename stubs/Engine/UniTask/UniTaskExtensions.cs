@@ -10,11 +10,7 @@ namespace Cysharp.Threading.Tasks
     {
         public static void Forget(this UniTask task) => ReportWhenDone(task.AsTask());
 
-        public static void Forget<T>(this UniTask<T> task) => ReportWhenDone(task.AsTask());
-
         public static UniTask AsUniTask(this Task task) => new UniTask(task);
-
-        public static UniTask<T> AsUniTask<T>(this Task<T> task) => new UniTask<T>(task);
 
         private static void ReportWhenDone(Task task)
         {

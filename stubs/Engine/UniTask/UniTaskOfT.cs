@@ -21,13 +21,6 @@ namespace Cysharp.Threading.Tasks
 
         public static implicit operator UniTask(UniTask<T> task) => new UniTask(task.AsTask());
 
-        /// <summary>Completes with (true, default) instead of throwing when the task was cancelled.</summary>
-        public UniTask<(bool IsCanceled, T Result)> SuppressCancellationThrow()
-        {
-            return new UniTask<(bool, T)>(AsTask().ContinueWith(t => t.IsCanceled ? (true, default(T)) : (false, t.GetAwaiter().GetResult()),
-                TaskContinuationOptions.ExecuteSynchronously));
-        }
-
         public readonly struct Awaiter : ICriticalNotifyCompletion
         {
             private readonly Task<T> _task;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.AudioSource and AudioListener: play state and settings; nothing is heard.
+// Stand-in for Unity's UnityEngine.AudioSource and AudioListener: settings only; nothing is heard.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -6,15 +6,12 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public bool isPlaying { get; private set; }
 
-        public void Play() => isPlaying = true;
+        public void Play() { }
 
-        public void Pause() => isPlaying = false;
+        public void Pause() { }
 
-        public void Stop() => isPlaying = false;
-
-        private void OnDisable() => isPlaying = false;
+        public void Stop() { }
     }
 
     public sealed class AudioListener : Behaviour { }

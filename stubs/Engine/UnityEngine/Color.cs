@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Color and ColorUtility: RGBA floats and "#RGB[A]" / "#RRGGBB[AA]" parsing.
+// Stand-in for Unity's UnityEngine.Color and ColorUtility: RGBA floats and "#RRGGBB[AA]" parsing.
 using System;
 using System.Globalization;
 
@@ -38,12 +38,6 @@ namespace UnityEngine
             color = new Color(1f, 1f, 1f);
             if (string.IsNullOrEmpty(htmlString) || htmlString[0] != '#') return false;
             var hex = htmlString.Substring(1);
-            if (hex.Length == 3 || hex.Length == 4)
-            {
-                var wide = "";
-                foreach (var ch in hex) wide += new string(ch, 2);
-                hex = wide;
-            }
             if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var v))
                 return false;
             if (hex.Length == 6) v = (v << 8) | 0xFF;

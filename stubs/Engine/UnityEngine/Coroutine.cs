@@ -1,11 +1,9 @@
 // Stand-in for Unity's coroutines and yield instructions: StartCoroutine runs to the first yield at once, then
-// EngineLoop steps each routine once a frame. Understood yields: null (next frame), WaitForSeconds (Time.time),
-// a nested IEnumerator, another Coroutine, AsyncOperation (isDone), and anything with a bool keepWaiting.
-// A routine ends with its owner's destruction or deactivation.
+// EngineLoop steps each routine once a frame. Understood yields: WaitForSeconds (Time.time) and AsyncOperation
+// (isDone); anything else waits for the next frame. A routine ends with its owner's destruction or deactivation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -21,50 +19,18 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour _owner;
-        internal readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
+        internal IEnumerator _routine;
         internal Func<bool> _wait;
         internal int _resumeFrame;
         internal bool _done;
     }
 
-    // Completes on the main thread; `completed` added after completion runs at once. Yieldable and awaitable.
+    // Completes on the main thread. Yieldable.
     public class AsyncOperation : YieldInstruction
     {
-        private Action<AsyncOperation> _completed;
-
         public bool isDone { get; private set; }
 
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (isDone) value?.Invoke(this);
-                else _completed += value;
-            }
-            remove => _completed -= value;
-        }
-
-        internal void SetDone()
-        {
-            if (isDone) return;
-            isDone = true;
-            var handlers = _completed;
-            _completed = null;
-            handlers?.Invoke(this);
-        }
-
-        public Awaiter GetAwaiter() => new Awaiter(this);
-
-        public readonly struct Awaiter : INotifyCompletion
-        {
-            private readonly AsyncOperation _op;
-
-            public Awaiter(AsyncOperation op) => _op = op;
-
-            public bool IsCompleted => _op.isDone;
-            public void OnCompleted(Action continuation) => _op.completed += _ => continuation();
-            public void GetResult() { }
-        }
+        internal void SetDone() => isDone = true;
     }
 
     internal static class CoroutineScheduler
@@ -79,8 +45,7 @@ namespace UnityEngine
                 Debug.LogError($"Coroutine couldn't be started because the game object '{owner.name}' is inactive!");
                 return null;
             }
-            var c = new Coroutine { _owner = owner };
-            c._stack.Push(routine);
+            var c = new Coroutine { _owner = owner, _routine = routine };
             _running.Add(c);
             Step(c);
             return c;
@@ -102,8 +67,6 @@ namespace UnityEngine
             _running.RemoveAll(c => c._done);
         }
 
-        public static void Clear() => _running.Clear();
-
         private static void Step(Coroutine c)
         {
             if (c._wait != null)
@@ -111,51 +74,33 @@ namespace UnityEngine
                 if (c._wait()) return;
                 c._wait = null;
             }
-            while (!c._done)
+            bool moved;
+            try
             {
-                var top = c._stack.Peek();
-                bool moved;
-                try
-                {
-                    moved = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                    c._done = true;
+                moved = c._routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                c._done = true;
+                return;
+            }
+            if (c._done) return;
+            if (!moved)
+            {
+                c._done = true;
+                return;
+            }
+            c._resumeFrame = Time.frameCount + 1;
+            switch (c._routine.Current)
+            {
+                case WaitForSeconds w:
+                    float until = Time.time + w._seconds;
+                    c._wait = () => Time.time < until;
                     return;
-                }
-                if (c._done) return;
-                if (!moved)
-                {
-                    c._stack.Pop();
-                    if (c._stack.Count == 0) c._done = true;
-                    continue;
-                }
-                var cur = top.Current;
-                c._resumeFrame = Time.frameCount + 1;
-                switch (cur)
-                {
-                    case WaitForSeconds w:
-                        float until = Time.time + w._seconds;
-                        c._wait = () => Time.time < until;
-                        return;
-                    case Coroutine other:
-                        c._wait = () => !other._done;
-                        return;
-                    case AsyncOperation op:
-                        c._wait = () => !op.isDone;
-                        return;
-                    case IEnumerator nested:
-                        c._stack.Push(nested);
-                        continue;
-                    case null:
-                        return;
-                    default:
-                        var p = cur.GetType().GetProperty("keepWaiting");
-                        if (p != null && p.PropertyType == typeof(bool)) c._wait = () => (bool)p.GetValue(cur);
-                        return;
-                }
+                case AsyncOperation op:
+                    c._wait = () => !op.isDone;
+                    return;
             }
         }
     }

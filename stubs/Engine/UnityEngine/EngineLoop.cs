@@ -13,22 +13,6 @@ namespace UnityEngine
         {
             public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue(() => d(state));
 
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (Thread.CurrentThread == _mainThread)
-                {
-                    d(state);
-                    return;
-                }
-                using var done = new ManualResetEventSlim();
-                _posted.Enqueue(() =>
-                {
-                    try { d(state); }
-                    finally { done.Set(); }
-                });
-                done.Wait();
-            }
-
             public override SynchronizationContext CreateCopy() => this;
         }
 
@@ -36,7 +20,6 @@ namespace UnityEngine
         private static readonly List<GameObject> _roots = new List<GameObject>();
         private static readonly List<Component> _ticking = new List<Component>();
         private static readonly List<(Object obj, float at)> _toDestroy = new List<(Object, float)>();
-        private static Thread _mainThread;
         private static float _fixedTime;
 
         public static SynchronizationContext Context { get; private set; }
@@ -46,7 +29,6 @@ namespace UnityEngine
         public static void Init()
         {
             Context ??= new MainThreadContext();
-            _mainThread = Thread.CurrentThread;
             SynchronizationContext.SetSynchronizationContext(Context);
         }
 
@@ -86,25 +68,6 @@ namespace UnityEngine
             RunPosted();
             DestroyDue();
             _ticking.RemoveAll(c => c._destroyed);
-        }
-
-        public static void Run(float seconds, float step = 1f / 30f)
-        {
-            for (float t = 0f; t < seconds - 1e-5f; t += step) Tick(step);
-        }
-
-        public static void Reset()
-        {
-            foreach (var root in _roots.ToArray()) root.DestroyNow();
-            _roots.Clear();
-            _ticking.Clear();
-            _toDestroy.Clear();
-            while (_posted.TryDequeue(out _)) { }
-            CoroutineScheduler.Clear();
-            Video.VideoPlayer.ResetAll();
-            SceneManagement.SceneManager.ResetScene();
-            Time.Reset();
-            _fixedTime = 0f;
         }
 
         private static void CallOnStarted(Component[] behaviours, Func<Lifecycle, System.Reflection.MethodInfo> pick)

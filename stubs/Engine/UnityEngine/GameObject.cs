@@ -15,7 +15,7 @@ namespace UnityEngine
         internal bool _live;
         internal bool _dontDestroyOnLoad;
 
-        // Stand-in only: made by CreatePlaceholder/CreatePlaceholderPrefab; Find/GetChild/GetComponent make what is missing.
+        // Stand-in only: made by CreatePlaceholderPrefab; Find/GetChild/GetComponent make what is missing.
         public bool IsPlaceholder { get; internal set; }
         // A placeholder filled in for a Transform field: a prefab's container, which holds one blank item.
         internal bool _container;
@@ -127,13 +127,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            var all = GetComponentsInChildren<T>(includeInactive);
-            if (all.Length > 0) return all[0];
-            return IsPlaceholder && Placeholders.CanAdd(typeof(T)) ? GetComponent<T>() : default;
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -165,9 +158,6 @@ namespace UnityEngine
 
         // Stand-in only: a template that Instantiate turns into a live placeholder; never awake, not a scene root.
         public static GameObject CreatePlaceholderPrefab(string name) => MakePlaceholder(name, null, false, true);
-
-        // Stand-in only: a live, active placeholder carrying the component whose class is named `name`, if any.
-        public static GameObject CreatePlaceholder(string name) => MakePlaceholder(name, null, true, true);
 
         internal static GameObject MakePlaceholder(string name, Transform parent, bool live, bool withNamedComponent)
         {

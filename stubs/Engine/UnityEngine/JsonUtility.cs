@@ -11,21 +11,15 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        private static readonly JsonSerializerOptions _compact = CreateOptions(false);
-        private static readonly JsonSerializerOptions _pretty = CreateOptions(true);
-
-        private static JsonSerializerOptions CreateOptions(bool indented) => new JsonSerializerOptions
+        private static readonly JsonSerializerOptions _compact = new JsonSerializerOptions
         {
             IncludeFields = true,
-            WriteIndented = indented,
             NumberHandling = JsonNumberHandling.AllowReadingFromString | JsonNumberHandling.AllowNamedFloatingPointLiterals,
             TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { SerializedFieldsOnly } },
         };
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? _pretty : _compact);
+        public static string ToJson(object obj) =>
+            obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), _compact);
 
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 
@@ -73,8 +67,7 @@ namespace UnityEngine
 
         private static bool Serialized(FieldInfo f)
         {
-            if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) return false;
-            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField))) return false;
+            if (!Placeholders.IsSerialized(f)) return false;
             var t = f.FieldType.IsArray ? f.FieldType.GetElementType()
                 : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0]
                 : f.FieldType;

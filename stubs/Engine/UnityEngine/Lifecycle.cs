@@ -1,7 +1,6 @@
 // Stand-in for Unity's message calls (Awake, OnEnable, Start, Update, ...): the methods are found by reflection on
 // the component's class and its bases, public or private, without parameters, and cached per class.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -47,14 +46,13 @@ namespace UnityEngine
             return null;
         }
 
-        // Exceptions are logged and swallowed, as the engine does; an IEnumerator result runs as a coroutine.
+        // Exceptions are logged and swallowed, as the engine does.
         public static void Call(MethodInfo method, object target)
         {
             if (method == null) return;
             try
             {
-                var result = method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
-                if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
+                method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
             }
             catch (Exception e)
             {

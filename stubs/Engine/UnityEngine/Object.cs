@@ -40,16 +40,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !Same(a, b);
         public static implicit operator bool(Object o) => !IsNull(o);
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
-            if (!IsNull(obj)) EngineLoop.QueueDestroy(obj, Time.time + t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj)) obj.DestroyNow();
+            if (!IsNull(obj)) EngineLoop.QueueDestroy(obj, Time.time);
         }
 
         internal virtual void DestroyNow()
@@ -73,16 +66,9 @@ namespace UnityEngine
         private static Object Clone(Object original, Transform parent, bool worldStays)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            var go = original as GameObject ?? (original as Component)?.gameObject;
-            if (go != null)
-            {
-                var cloneGo = go.CloneHierarchy(parent, worldStays, out var map);
-                return original is GameObject ? cloneGo : (Object)map[original];
-            }
-            var copy = (Object)original.MemberwiseClone();
-            copy._id = ++_nextId;
-            copy._name = original._name + "(Clone)";
-            return copy;
+            var go = original as GameObject ?? ((Component)original).gameObject;
+            var cloneGo = go.CloneHierarchy(parent, worldStays, out var map);
+            return original is GameObject ? cloneGo : (Object)map[original];
         }
     }
 

@@ -5,8 +5,8 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
+        public static float unscaledTime => time;
+        public static float realtimeSinceStartup => time;
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime => 0.02f;
 
@@ -14,15 +14,7 @@ namespace UnityEngine
         {
             deltaTime = dt;
             time += dt;
-            unscaledTime += dt;
-            realtimeSinceStartup += dt;
             frameCount++;
-        }
-
-        internal static void Reset()
-        {
-            deltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
-            frameCount = 0;
         }
     }
 }

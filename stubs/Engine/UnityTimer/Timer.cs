@@ -1,5 +1,5 @@
 // Stand-in for the UnityTimer library (UnityTimer.Timer, TimerExtensions): timers that call back after a
-// duration of game time (Time.time) or real time (Time.realtimeSinceStartup). The stand-in-only
+// duration of game time (Time.time; real time is the same clock in the stand-in). The stand-in-only
 // Timer.EngineTick() is called by EngineLoop once per frame; a timer attached to an owner behaviour
 // ends when the owner is destroyed.
 using System;
@@ -19,53 +19,33 @@ namespace UnityTimer
         private readonly bool _hasAutoDestroyOwner;
         private float _startTime;
         private float? _timeElapsedBeforeCancel;
-        private float? _timeElapsedBeforePause;
 
         public float duration { get; private set; }
         public bool isLooped { get; set; }
         public bool isCompleted { get; private set; }
-        public bool usesRealTime { get; private set; }
-        public bool isPaused => _timeElapsedBeforePause.HasValue;
         public bool isCancelled => _timeElapsedBeforeCancel.HasValue;
         public bool isDone => isCompleted || isCancelled || isOwnerDestroyed;
 
         private bool isOwnerDestroyed => _hasAutoDestroyOwner && _autoDestroyOwner == null;
 
-        private Timer(float duration, Action onComplete, Action<float> onUpdate, bool isLooped, bool usesRealTime, MonoBehaviour autoDestroyOwner)
+        private Timer(float duration, Action onComplete, Action<float> onUpdate, bool isLooped, MonoBehaviour autoDestroyOwner)
         {
             this.duration = duration;
             _onComplete = onComplete;
             _onUpdate = onUpdate;
             this.isLooped = isLooped;
-            this.usesRealTime = usesRealTime;
             _autoDestroyOwner = autoDestroyOwner;
             _hasAutoDestroyOwner = autoDestroyOwner != null;
             _startTime = GetWorldTime();
         }
 
-        // Starts a timer; it is first updated on the next frame.
+        // Starts a timer; it is first updated on the next frame. useRealTime is accepted and ignored.
         public static Timer Register(float duration, Action onComplete, Action<float> onUpdate = null,
             bool isLooped = false, bool useRealTime = false, MonoBehaviour autoDestroyOwner = null)
         {
-            var timer = new Timer(duration, onComplete, onUpdate, isLooped, useRealTime, autoDestroyOwner);
+            var timer = new Timer(duration, onComplete, onUpdate, isLooped, autoDestroyOwner);
             _timersToAdd.Add(timer);
             return timer;
-        }
-
-        public static void Cancel(Timer timer) => timer?.Cancel();
-        public static void Pause(Timer timer) => timer?.Pause();
-        public static void Resume(Timer timer) => timer?.Resume();
-
-        public static void PauseAllRegisteredTimers()
-        {
-            _timers.ForEach(t => t.Pause());
-            _timersToAdd.ForEach(t => t.Pause());
-        }
-
-        public static void ResumeAllRegisteredTimers()
-        {
-            _timers.ForEach(t => t.Resume());
-            _timersToAdd.ForEach(t => t.Resume());
         }
 
         public void Cancel()
@@ -75,27 +55,6 @@ namespace UnityTimer
                 return;
             }
             _timeElapsedBeforeCancel = GetTimeElapsed();
-            _timeElapsedBeforePause = null;
-        }
-
-        public void Pause()
-        {
-            if (isPaused || isDone)
-            {
-                return;
-            }
-            _timeElapsedBeforePause = GetTimeElapsed();
-        }
-
-        public void Resume()
-        {
-            if (!isPaused || isDone)
-            {
-                return;
-            }
-            // Paused time does not count: the start moves by it.
-            _startTime = GetWorldTime() - _timeElapsedBeforePause.Value;
-            _timeElapsedBeforePause = null;
         }
 
         public float GetTimeElapsed()
@@ -104,20 +63,18 @@ namespace UnityTimer
             {
                 return duration;
             }
-            float elapsed = _timeElapsedBeforeCancel ?? _timeElapsedBeforePause ?? GetWorldTime() - _startTime;
+            float elapsed = _timeElapsedBeforeCancel ?? GetWorldTime() - _startTime;
             return Math.Min(elapsed, duration);
         }
 
         public float GetTimeRemaining() => duration - GetTimeElapsed();
-        public float GetRatioComplete() => duration <= 0f ? 1f : GetTimeElapsed() / duration;
-        public float GetRatioRemaining() => duration <= 0f ? 0f : GetTimeRemaining() / duration;
 
-        private float GetWorldTime() => usesRealTime ? Time.realtimeSinceStartup : Time.time;
+        private float GetWorldTime() => Time.time;
         private float GetFireTime() => _startTime + duration;
 
         private void Update()
         {
-            if (isDone || isPaused)
+            if (isDone)
             {
                 return;
             }

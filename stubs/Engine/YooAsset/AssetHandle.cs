@@ -10,7 +10,6 @@ namespace YooAsset
         private readonly string _location;
         private readonly Type _type;
         private UnityEngine.Object _asset;
-        private Action<AssetHandle> _completed;
 
         internal AssetHandle(string location, Type type)
         {
@@ -21,50 +20,21 @@ namespace YooAsset
         /// <summary>Null once the handle is released or when the load failed.</summary>
         public UnityEngine.Object AssetObject => IsValid ? _asset : null;
 
-        public event Action<AssetHandle> Completed
-        {
-            add
-            {
-                if (IsDone)
-                {
-                    value(this);
-                }
-                else
-                {
-                    _completed += value;
-                }
-            }
-            remove
-            {
-                _completed -= value;
-            }
-        }
-
         public TAsset GetAssetObject<TAsset>() where TAsset : UnityEngine.Object => AssetObject as TAsset;
 
-        public GameObject InstantiateSync() => InstantiateSync(null, false);
-
-        public GameObject InstantiateSync(Transform parent, bool worldPositionStays = false)
+        public GameObject InstantiateSync()
         {
             GameObject template = AssetObject as GameObject;
             if (template == null)
             {
                 return null;
             }
-            return parent == null
-                ? UnityEngine.Object.Instantiate(template) as GameObject
-                : UnityEngine.Object.Instantiate(template, parent, worldPositionStays) as GameObject;
+            return UnityEngine.Object.Instantiate(template) as GameObject;
         }
 
         internal override void Load()
         {
             _asset = YooAssets.CreateAsset(_location, _type);
-        }
-
-        internal override void OnFinished()
-        {
-            _completed?.Invoke(this);
-            _completed = null;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the UniTask bridge of YooAsset handles: awaiting a handle waits for its Task.
+// Stand-in for the UniTask bridge of YooAsset handles: ToUniTask waits for the handle's Task.
 using YooAsset;
 
 namespace Cysharp.Threading.Tasks
@@ -6,7 +6,5 @@ namespace Cysharp.Threading.Tasks
     public static class OperationHandleBaseExtensions
     {
         public static UniTask ToUniTask(this HandleBase handle) => handle.Task.AsUniTask();
-
-        public static UniTask.Awaiter GetAwaiter(this HandleBase handle) => handle.ToUniTask().GetAwaiter();
     }
 }

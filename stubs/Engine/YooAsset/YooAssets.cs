@@ -17,12 +17,9 @@ namespace YooAsset
 
         public static string RootPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "assets");
 
-        public static bool Initialized { get; private set; }
-
         /// <summary>Nothing to set up: files are read straight from RootPath.</summary>
         public static void Initialize()
         {
-            Initialized = true;
         }
 
         #region Asset infos
@@ -64,8 +61,6 @@ namespace YooAsset
 
         public static AssetHandle LoadAssetSync<TObject>(string location) where TObject : UnityEngine.Object =>
             LoadAssetSync(location, typeof(TObject));
-
-        public static AssetHandle LoadAssetSync(AssetInfo assetInfo) => LoadAssetSync(assetInfo.AssetPath, assetInfo.AssetType);
 
         public static AssetHandle LoadAssetSync(string location, Type type) => Start(new AssetHandle(location, type), true);
 
@@ -136,10 +131,6 @@ namespace YooAsset
 
         private static ScriptableObject LoadSetting(string location, string stem, Type type)
         {
-            if (type.IsAbstract || type == typeof(ScriptableObject))
-            {
-                type = FindType(stem, typeof(ScriptableObject)) ?? throw new TypeLoadException("no ScriptableObject class named " + stem);
-            }
             string file = FindFile(location) ?? throw new FileNotFoundException("asset not found: " + location);
             ScriptableObject asset = ScriptableObject.CreateInstance(type);
             JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);

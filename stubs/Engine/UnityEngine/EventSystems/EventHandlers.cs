@@ -7,8 +7,6 @@ using UnityEngine.Events;
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
@@ -38,8 +36,8 @@ namespace UnityEngine.EventSystems
     }
 
     // Forwards the pointer events it receives to the callbacks registered per event type.
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler,
-        IPointerUpHandler, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler,
+        IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public class TriggerEvent : UnityEvent<BaseEventData> { }
 
@@ -51,11 +49,7 @@ namespace UnityEngine.EventSystems
 
         private List<Entry> _triggers;
 
-        public List<Entry> triggers
-        {
-            get => _triggers ??= new List<Entry>();
-            set => _triggers = value;
-        }
+        public List<Entry> triggers => _triggers ??= new List<Entry>();
 
         private void Execute(EventTriggerType id, BaseEventData eventData)
         {
@@ -72,8 +66,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public virtual void OnPointerEnter(PointerEventData eventData) { Execute(EventTriggerType.PointerEnter, eventData); }
-        public virtual void OnPointerExit(PointerEventData eventData) { Execute(EventTriggerType.PointerExit, eventData); }
         public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
         public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
         public virtual void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
@@ -96,8 +88,6 @@ namespace UnityEngine.EventSystems
             throw new ArgumentException($"Invalid type: {data?.GetType()} passed to event expecting {typeof(T)}");
         }
 
-        public static readonly EventFunction<IPointerEnterHandler> pointerEnterHandler = (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
-        public static readonly EventFunction<IPointerExitHandler> pointerExitHandler = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IPointerDownHandler> pointerDownHandler = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IPointerUpHandler> pointerUpHandler = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
         public static readonly EventFunction<IPointerClickHandler> pointerClickHandler = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
@@ -174,42 +164,19 @@ namespace UnityEngine.EventSystems
         private static PointerEventData NewData(GameObject go)
         {
             Vector3 p = go.transform.position;
-            var data = new PointerEventData(EventSystem.current)
+            return new PointerEventData
             {
-                pointerId = -1,
-                button = PointerEventData.InputButton.Left,
                 position = new Vector2(p.x, p.y),
-                eligibleForClick = true,
-                clickCount = 1,
-                clickTime = Time.unscaledTime,
-                pointerEnter = go,
                 rawPointerPress = go
             };
-            data.pressPosition = data.position;
-            return data;
         }
 
         // Press and release over go: PointerDown, PointerUp and PointerClick, each to the nearest
         // handler upwards (Button and Toggle handle PointerClick). Returns false when nothing handled it.
         public static bool Click(GameObject go)
         {
-            if (go == null || !go.activeInHierarchy)
-            {
-                return false;
-            }
-            var data = NewData(go);
-            var pressed = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
-            var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
-            data.pointerPress = pressed ?? clickHandler;
-            if (data.pointerPress != null)
-            {
-                ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
-            }
-            if (clickHandler != null)
-            {
-                ExecuteEvents.Execute(clickHandler, data, ExecuteEvents.pointerClickHandler);
-            }
-            return pressed != null || clickHandler != null;
+            var d = Press(go);
+            return d != null && Release(d);
         }
 
         // Press over go and keep it down (a long press): PointerDown to the nearest handler upwards. Null when go is inactive.
@@ -224,7 +191,8 @@ namespace UnityEngine.EventSystems
             return data;
         }
 
-        // Let go of a press: PointerUp to what took the press, then PointerClick as Click does.
+        // Let go of a press: PointerUp to what took the press (else to the click handler), then PointerClick
+        // to the nearest handler upwards.
         public static bool Release(PointerEventData data)
         {
             var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(data.rawPointerPress);
@@ -254,7 +222,6 @@ namespace UnityEngine.EventSystems
             data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
             if (data.pointerDrag != null)
             {
-                data.eligibleForClick = false;
                 data.dragging = true;
                 ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
                 data.delta = delta;

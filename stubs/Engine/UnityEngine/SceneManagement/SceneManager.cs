@@ -42,7 +42,5 @@ namespace UnityEngine.SceneManagement
             _active = new Scene(name);
             Debug.Log("scene loaded: " + name);
         }
-
-        internal static void ResetScene() => _active = new Scene(BootScene);
     }
 }

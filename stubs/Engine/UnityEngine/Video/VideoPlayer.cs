@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.Video.VideoPlayer and VideoClip: nothing is decoded. A clip or url "plays" a
-// blank clip of VideoPlayer.BlankClipSeconds: prepareCompleted and started come on the next frames,
+// Stand-in for Unity's UnityEngine.Video.VideoPlayer and VideoClip: nothing is decoded. A clip "plays" as a
+// blank clip of BlankClipSeconds: prepareCompleted comes on the next frame, playing starts on the one after,
 // loopPointReached at the end (then it loops or stops). EngineLoop drives it through EngineTick.
 using System.Collections.Generic;
 
@@ -16,16 +16,14 @@ namespace UnityEngine.Video
         public delegate void ErrorEventHandler(VideoPlayer source, string message);
 
         // Stand-in only: how long every clip plays.
-        public static float BlankClipSeconds = 2f;
+        private const float BlankClipSeconds = 2f;
 
         private static readonly List<VideoPlayer> _busy = new List<VideoPlayer>();
         private VideoClip _clip;
-        private string _url;
         private bool _preparing, _prepared, _playRequested;
         private float _time;
 
         public event EventHandler prepareCompleted;
-        public event EventHandler started;
         public event EventHandler loopPointReached;
         public event ErrorEventHandler errorReceived; // a blank clip never fails to load
 
@@ -38,34 +36,22 @@ namespace UnityEngine.Video
             set
             {
                 _clip = value;
-                _url = null;
-                Stop();
-            }
-        }
-
-        public string url
-        {
-            get => _url;
-            set
-            {
-                _url = value;
-                _clip = null;
                 Stop();
             }
         }
 
         public void Prepare()
         {
-            if (_prepared || (_clip == null && string.IsNullOrEmpty(_url))) return;
+            if (_prepared || _clip == null) return;
             _preparing = true;
             Track();
         }
 
         public void Play()
         {
-            if (_clip == null && string.IsNullOrEmpty(_url))
+            if (_clip == null)
             {
-                Debug.LogWarning("VideoPlayer cannot play: no clip or url");
+                Debug.LogWarning("VideoPlayer cannot play: no clip");
                 return;
             }
             if (isPlaying) return;
@@ -97,8 +83,6 @@ namespace UnityEngine.Video
             _busy.RemoveAll(vp => !vp || !(vp._preparing || vp._playRequested || vp.isPlaying));
         }
 
-        internal static void ResetAll() => _busy.Clear();
-
         private void Step(float dt)
         {
             if (_preparing)
@@ -112,7 +96,6 @@ namespace UnityEngine.Video
             {
                 _playRequested = false;
                 isPlaying = true;
-                if (_time <= 0f) started?.Invoke(this);
                 return;
             }
             if (!isPlaying) return;
