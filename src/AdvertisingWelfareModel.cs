@@ -79,9 +79,10 @@ public class AdvertisingWelfareModel : AModelBase
 
     public void ReqWelfareDiscount()
     {
-        // 已经打折（比如倒计时在领取之后才结束）就不再请求
+        // 已经打折（比如倒计时结束后又点了关闭）就不再请求，直接往下走
         if (advertisingWelfareData.isDiscount)
         {
+            EventMgr.Dispatch(EventDefine.AdvertisingWelfareDisCount);
             return;
         }
         MsgRegister.GetHandle<AdvertisingWelfareHandler>().Req_update_fl_video_disc();

@@ -230,6 +230,11 @@ public class HallViewSysOpen : UIWidget
         var guideHandler = MsgRegister.GetHandle<GuideHandler>();
         if (openId == 1)
         {
+            if (!hallView.haoGanBtn.activeSelf)
+            {
+                return;
+            }
+
             var cfg = TGuideDataManager.Instance.GetItem(200);
             if (!guideHandler.CheckGuideComplete(cfg.UnlockingCondition))
             {

@@ -3,7 +3,8 @@
  * with its C2S tag and, when the message has a response, a new session whose callback gets the
  * decoded response. Server pushes go to the handlers registered through ATcpHandler.Register.
  * The socket's reader thread only queues payloads; Update (GameMain, every frame) dispatches them
- * on the main thread, sends the heartbeat, and reconnects when the link fails or breaks.
+ * on the main thread, sends the heartbeat, and reconnects when the link fails or breaks. A login
+ * that succeeds sets LoginHandler's count of tries back to 0.
  */
 using System;
 using System.Collections.Concurrent;
@@ -177,6 +178,10 @@ public class NetMgr
         if (header.HasSession && _sessions.Remove(header.session, out var pending))
         {
             SprotoTypeBase resp = C2SProtocol.Instance.Protocol.GenResponse(pending.tag, data, offset);
+            if (resp is login.response loginResp && loginResp.error_code == 100000)
+            {
+                GetHandler<LoginHandler>().loginNum = 0; // 登录成功：重连次数重新计
+            }
             pending.callback?.Invoke(resp);
         }
     }

@@ -19,11 +19,6 @@ public class StateMachine
     /// </summary>
     public object Owner { get; private set; }
 
-    /// <summary>
-    /// 当前运行的结点
-    /// </summary>
-    public IStateNode CurrentNode => _curNode;
-
     public StateMachine(object owner)
     {
         Owner = owner;

@@ -4,7 +4,8 @@
  * and OnCreate the first time, then OnBind, OnRefresh and OnShow, and dispatches PanelCreated;
  * showing an open window again only refreshes it with the new data. Closing runs OnHide and
  * OnUnbind, then OnDied when the window is destroyed (autoDestroy, or a forced destroy), and
- * dispatches PanelClosed. A window that is not destroyed stays cached and is reused.
+ * dispatches PanelClosed. A window that is not destroyed stays cached and is reused. A window
+ * asked to close while Show is still running its hooks closes once Show is done.
  */
 using System;
 using System.Collections.Generic;
@@ -33,6 +34,11 @@ namespace UIFramework
         /// 正在加载的界面类型
         /// </summary>
         private readonly HashSet<Type> _loadingTypes = new HashSet<Type>();
+
+        /// <summary>
+        /// Show 进行中的界面：值为期间是否要求了关闭（在 Show 结束时关闭）
+        /// </summary>
+        private readonly Dictionary<UIWindow, bool> _opening = new Dictionary<UIWindow, bool>();
 
         /// <summary>
         /// 最上层的界面：层级最高的，同层取最后打开的
@@ -69,12 +75,14 @@ namespace UIFramework
                 {
                     return null;
                 }
+                _opening[window] = false;
                 // In the same step as OnBind: no frame, and so no answer to what OnCreate asked for, comes between them.
                 window.InnerOnCreate();
                 _windows[type] = window;
                 _loadingTypes.Remove(type);
             }
 
+            _opening.TryAdd(window, false);
             window.UserData = data;
             bool isOpening = !_showList.Contains(window);
             if (isOpening)
@@ -89,6 +97,10 @@ namespace UIFramework
             if (isOpening)
             {
                 EventMgr.Dispatch<Type>(UIEvent.Panel_Created, type);
+            }
+            if (_opening.Remove(window, out bool hideAsked) && hideAsked)
+            {
+                Hide(window);
             }
             return (T)window;
         }
@@ -137,6 +149,11 @@ namespace UIFramework
 
         public void Hide(UIWindow window, bool isDestroy = false)
         {
+            if (window != null && _opening.ContainsKey(window))
+            {
+                _opening[window] = true;
+                return;
+            }
             if (window == null || !_showList.Remove(window))
             {
                 return;

@@ -165,17 +165,40 @@ namespace GameServerStandIn
                     s.Send(new package { session = head.session }, resp);
                 }
                 Console.WriteLine($"[server] #{s.Account?.AccountId ?? "-"} {tag} {name} -> {code}");
-                s.FlushPushes();
+                if (tag == C2SProtocol.login.Tag && code == (long)ERROR_CODE.SUCCESS)
+                {
+                    KickOlder(s);
+                }
+            }
+        }
+
+        /// <summary> The account has logged in on a new connection: the older connections that hold it get kick_user and are closed. </summary>
+        private void KickOlder(ClientSession s)
+        {
+            List<ClientSession> older;
+            lock (_sessions)
+            {
+                older = _sessions.Where(o => o != s && o.Account?.AccountId == s.Account.AccountId).ToList();
+            }
+            foreach (ClientSession o in older)
+            {
+                try
+                {
+                    o.Push(S2CProtocol.kick_user.Tag, new kick_user.request { reason = (long)KickUserReason.login_other_place });
+                }
+                catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+                {
+                }
+                o.Close();
             }
         }
     }
 
-    /// <summary> One client connection: reads frames, writes frames, queues pushes until the answer is sent. </summary>
+    /// <summary> One client connection: reads frames, writes frames. </summary>
     public class ClientSession
     {
         private readonly TcpClient _client;
         private readonly NetworkStream _stream;
-        private readonly List<(int tag, SprotoTypeBase body)> _pushes = new List<(int, SprotoTypeBase)>();
         public readonly string Remote;
 
         public Account Account { get; set; }
@@ -199,19 +222,11 @@ namespace GameServerStandIn
             NetPackage.WriteFrame(_stream, NetPackage.Pack(head, body));
         }
 
+        /// <summary> Sends a push at once, before the answer to the request that made it. </summary>
         public void Push(int s2cTag, SprotoTypeBase body)
         {
-            _pushes.Add((s2cTag, body));
-        }
-
-        public void FlushPushes()
-        {
-            foreach ((int tag, SprotoTypeBase body) in _pushes)
-            {
-                NetPackage.WriteFrame(_stream, NetPackage.Pack(new package { type = tag }, body));
-                Console.WriteLine($"[server] #{Account?.AccountId ?? "-"}   push {tag} {body.GetType().DeclaringType?.Name}");
-            }
-            _pushes.Clear();
+            NetPackage.WriteFrame(_stream, NetPackage.Pack(new package { type = s2cTag }, body));
+            Console.WriteLine($"[server] #{Account?.AccountId ?? "-"}   push {s2cTag} {body.GetType().DeclaringType?.Name}");
         }
 
         public void Close()

@@ -1124,7 +1124,7 @@ namespace GameServerStandIn
                 List<rank_info> rows = RankRows(board);
                 rank_info mine = rows.Find(r => r.account_id == s.Account.AccountId);
                 Girl g = s.Account.GetGirl(board.girl);
-                // The rows follow the answer as pushes: start, the rows in parts, end (RankHandler).
+                // The rows come as pushes before the answer: start, the rows in parts, end (RankHandler).
                 s.Push(S2CProtocol.send_rank_data_start.Tag, new send_rank_data_start.request());
                 for (int i = 0; i < rows.Count; i += 50)
                 {

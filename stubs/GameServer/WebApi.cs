@@ -15,7 +15,7 @@ namespace GameServerStandIn
     public class WebApi
     {
         private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.Create(UnicodeRanges.All) };
-        private readonly HttpListener _listener = new HttpListener();
+        private HttpListener _listener;
         private readonly ServerConfig _config;
         private int _port;
 
@@ -30,6 +30,7 @@ namespace GameServerStandIn
         public void Start(int port)
         {
             _port = port;
+            _listener = new HttpListener();    // a new one each start, so that a stopped server can start again
             _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             _listener.Start();
             Task.Run(Loop);

@@ -32,7 +32,6 @@ public sealed class GameSession : IDisposable
     // What the start showed before anyone logged in.
     public readonly Type StageAtLogin;
     public readonly bool TablesLoadedAtLogin;
-    public readonly string SceneAtLogin;
 
     public GameSession()
     {
@@ -47,7 +46,6 @@ public sealed class GameSession : IDisposable
         Assert.True(RunUntil(() => View<LoginView>() != null), "LoginView never showed");
         StageAtLogin = GameStageMachine.CurrentStage?.GetType();
         TablesLoadedAtLogin = TableRegister.IsLoadingAll;
-        SceneAtLogin = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
     }
 
     /// <summary> Logs in through LoginView once, and waits for the hall. </summary>
@@ -61,6 +59,30 @@ public sealed class GameSession : IDisposable
             Run(1f);
         }
         return View<HallView>();
+    }
+
+    /// <summary> Stops the server stand-in, so that the client loses its connection; once the server has logged the
+    /// account out, runs `whileDown` and starts the server again on the same ports; returns once the client has
+    /// reconnected, logged in again and shows the hall. </summary>
+    public void RestartServer(Action whileDown = null)
+    {
+        int logins = 0;
+        Action counted = () => logins++;
+        EventMgr.AddEventListener("LoginInSuc", counted);
+        try
+        {
+            lock (Server.Logic) Account().LastLogout = 0;
+            Server.Stop();
+            Assert.True(RunUntil(() => { lock (Server.Logic) return Account().LastLogout != 0; }), "the server kept the session");
+            whileDown?.Invoke();
+            Server.Start(Server.Port, Server.WebPort);
+            Assert.True(RunUntil(() => logins == 1 && View<HallView>() != null), "no login after the restart");
+            Run(1f);
+        }
+        finally
+        {
+            EventMgr.RemoveEventListener("LoginInSuc", counted);
+        }
     }
 
     /// <summary> The server's state of the logged-in account. </summary>

@@ -173,8 +173,10 @@ public class GirlfriendPageTests
         try
         {
             // 制服 needs 10 of her fragments (137), all of hers when she has them; worn (140), the hall plays her videos in it.
+            Assert.Equal("碎片数量:10", view.NumOfClothingDebris.text);
             _game.Click(_game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).UnlockBtn);
-            Assert.True(_game.RunUntil(() => _game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn.activeSelf && _game.Item(39) == 0));
+            Assert.True(_game.RunUntil(() => _game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn.activeSelf));
+            Assert.Equal("碎片数量:0", view.NumOfClothingDebris.text);    // as the answer comes
             Assert.Equal(1, Girl.Clothes[2].Status);
             _game.Click(_game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn);
             Assert.True(_game.RunUntil(() => Girl.Clothes[2].Status == 2 && _game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).Markt.activeSelf));
@@ -234,7 +236,8 @@ public class GirlfriendPageTests
         SetItems((39, own), (48, universal));
         var view = OpenWardrobe();
         _game.Click(_game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).UnlockBtn);
-        Assert.True(_game.RunUntil(() => Girl.Clothes.ContainsKey(2) && _game.Item(39) == ownLeft && _game.Item(48) == universalLeft));
+        Assert.True(_game.RunUntil(() => _game.Row<RehanDlingContentItem>(view.mLoopGridView, 1).GetDressedBtn.activeSelf));
+        Assert.Equal(("碎片数量:" + ownLeft, "万能碎片:" + universalLeft), (view.NumOfClothingDebris.text, view.AllPowerfulDebrisNum.text));
         _game.Click(view.CloseBtn);
     }
 

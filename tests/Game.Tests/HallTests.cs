@@ -294,6 +294,23 @@ public class HallTests : IDisposable
         _game.Click(_game.View<GuideView>().fullBtn);
         Assert.True(_game.RunUntil(() => _account.Guides.SequenceEqual(new long[] { 100, 101, 102 }) && _game.View<GuideView>() == null));
     }
+
+    [Fact]
+    public void TheLikabilityGuideWaitsForItsButtonToFlyIn()
+    {
+        const string Tips = "心动加倍：每次点击获得更多心动值";
+        Set(1, 90, 1000, guides: new long[] { 100, 101, 102 });
+        // Logging in again at level 1: haoGanBtn is closed, and so is its guide (200).
+        CommonHelper.BackToLogin();
+        Assert.True(_game.RunUntil(() => _game.View<LoginView>() != null));
+        var hall = _game.Hall();
+        Assert.False(hall.haoGanBtn.activeSelf);
+        Assert.NotEqual(Tips, _game.View<GuideView>()?.guideTips.text);
+        // Level 2 opens it: the button flies in, then its guide shows.
+        _game.Click(hall.addHeartBtn);
+        Assert.True(_game.RunUntil(() => _girl.Lvl == 2));
+        Assert.True(_game.RunUntil(() => hall.haoGanBtn.activeSelf && _game.View<GuideView>()?.guideTips.text == Tips));
+    }
     #endregion
 
     #region B1 choosing a girlfriend

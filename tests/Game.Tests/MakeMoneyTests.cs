@@ -118,26 +118,32 @@ public class MakeMoneyTests
         SetMoney(0, 0, 0);
     }
 
-    /// <summary> Comes back `away` seconds after the server's last logout with secretaries making 30 a second; returns the offer and what the button paid. </summary>
-    private (long coin, long paid) ComeBack(long away, Func<OffLineRevenueView, GameObject> button)
+    /// <summary> Logs in again (after a server restart) `away` seconds after the last logout, with or without
+    /// secretaries (two, making 30 a second). </summary>
+    private void ComeBack(long away, bool secretaries)
     {
-        var hall = Hall();
-        var player = ModelRegister.GetModel<PlayerModel>();
-        var secretaries = ModelRegister.GetModel<SecretaryModel>();
-        long offline = player.GetOffLineTime();
-        try
+        Hall();
+        _game.RestartServer(() =>
         {
             lock (_game.Server.Logic)
             {
-                Server.Secretaries[1] = 1;
-                Server.Secretaries[2] = 1;
+                Server.Secretaries.Clear();
+                if (secretaries)
+                {
+                    Server.Secretaries[1] = 1;
+                    Server.Secretaries[2] = 1;
+                }
                 Server.LastLogout = ServerLogic.Now - away;
             }
-            MsgRegister.GetHandle<SecretaryHandler>().Req_SecretayLevel(0);
-            Assert.True(_game.RunUntil(() => secretaries.GetSecretaryMoneyAddition() == 30));
-            // What the login's user_info carries, then the hall's refresh.
-            player.SetOffLineTime(Server.LastLogout);
-            UIManager.Instance.Show<HallView>();
+        });
+    }
+
+    /// <summary> Comes back `away` seconds after the last logout with the secretaries; returns the offer and what the button paid. </summary>
+    private (long coin, long paid) ComeBack(long away, Func<OffLineRevenueView, GameObject> button)
+    {
+        try
+        {
+            ComeBack(away, true);
             Assert.True(_game.RunUntil(() => _game.View<OffLineRevenueView>() != null));
             var view = _game.View<OffLineRevenueView>();
             long gold = Server.Gold;
@@ -150,10 +156,30 @@ public class MakeMoneyTests
         }
         finally
         {
-            lock (_game.Server.Logic) Server.Secretaries.Clear();
-            MsgRegister.GetHandle<SecretaryHandler>().Req_SecretayLevel(0);
-            _game.RunUntil(() => secretaries.GetSecretaryMoneyAddition() == 0);
-            player.SetOffLineTime(offline);
+            ComeBack(0, false);
+        }
+    }
+
+    [Fact]
+    public void ComingBackWithNoIncomeClosesTheOfflineViewAsItOpens()
+    {
+        var seen = new List<string>();
+        Action<Type> created = t => { if (t == typeof(OffLineRevenueView)) seen.Add("created"); };
+        Action<Type> closed = t => { if (t == typeof(OffLineRevenueView)) seen.Add("closed"); };
+        EventMgr.AddEventListener("PanelCreated", created);
+        EventMgr.AddEventListener("PanelClosed", closed);
+        try
+        {
+            ComeBack(2 * 3600, false);
+            Assert.True(_game.RunUntil(() => seen.Count == 2));
+            Assert.Equal(new[] { "created", "closed" }, seen);
+            Assert.Null(_game.View<OffLineRevenueView>());
+        }
+        finally
+        {
+            EventMgr.RemoveEventListener("PanelCreated", created);
+            EventMgr.RemoveEventListener("PanelClosed", closed);
+            ComeBack(0, false);
         }
     }
 

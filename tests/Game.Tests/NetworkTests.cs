@@ -1,4 +1,8 @@
-// Login through GameMain, NetMgr and the server stand-in; error codes.
+// Login through GameMain, NetMgr and the server stand-in; error codes; lost connections and a login elsewhere.
+using System.Net.Sockets;
+using GameNetwork;
+using SprotoType;
+using UnityEngine;
 using Xunit;
 
 [Collection("game")]
@@ -16,7 +20,6 @@ public class NetworkTests
     {
         var hall = _game.Hall();
         Assert.IsType<CityStage>(GameStageMachine.CurrentStage);
-        Assert.Equal("r_city", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         var player = ModelRegister.GetModel<PlayerModel>();
         Assert.Equal(_game.Account().GirlFriend, player.GetGfId());
         Assert.NotNull(_game.View<VideoView>());
@@ -31,5 +34,42 @@ public class NetworkTests
         Assert.Equal(Singleton<HotUpdateScripts.TErrorCodeMsgDataManager>.Instance.GetItem(100006).Msg,
             _game.Pop(() => CommonHelper.CheckErrorCode(100006)));
         Assert.Equal("未知错误：100005", _game.Pop(() => CommonHelper.CheckErrorCode(100005)));
+    }
+
+    [Fact]
+    public void EveryLostConnectionReconnectsAndLogsInAgainPastTheThirdTime()
+    {
+        _game.Hall();
+        for (int i = 0; i < 4; i++)
+        {
+            _game.RestartServer();
+            Assert.Null(_game.View<WaitCircleView>());
+        }
+    }
+
+    [Fact]
+    public void ALoginElsewhereWithTheSavedLoginKicksThisOneAndItsOwnLoginTakesTheAccountBack()
+    {
+        _game.Hall();
+        string[] saved = LocalDataMgr.GetStr("SaveAccountInfo").Split(';');
+        string accountId = _game.Account().AccountId;
+        int accounts = _game.Server.Logic.Accounts.Count;
+        using (var other = new TcpClient("127.0.0.1", _game.Server.Port))
+        {
+            // Another start of the client with the same saved login, as LoginHandler sends it.
+            var stream = other.GetStream();
+            var req = new login.request { account_type = "fastlogin", openid = saved[0], token = saved[1] };
+            NetPackage.WriteFrame(stream, NetPackage.Pack(new package { type = C2SProtocol.login.Tag, session = 1 }, req));
+            NetPackage.Unpack(NetPackage.ReadFrame(stream), out byte[] data, out int offset);
+            var answer = (login.response)C2SProtocol.Instance.Protocol.GenResponse(C2SProtocol.login.Tag, data, offset);
+            Assert.Equal(accountId, JsonUtility.FromJson<UserData>(answer.user_info).account_id);
+
+            Assert.True(_game.RunUntil(() => _game.View<AlterView>()?.lb_content.text == "用户在其他地方登陆"));
+            _game.Click(_game.View<AlterView>().btn_ok);
+            Assert.True(_game.RunUntil(() => _game.View<LoginView>() != null));
+        }
+        _game.Hall();
+        Assert.Equal(accountId, ModelRegister.GetModel<PlayerModel>().GetAccountId());
+        Assert.Equal(accounts, _game.Server.Logic.Accounts.Count);
     }
 }

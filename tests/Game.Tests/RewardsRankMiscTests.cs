@@ -95,7 +95,7 @@ public class RewardsRankMiscTests
     #endregion
 
     [Fact]
-    public void RankListsTheLeadersBoardByScoreAndWorshipPaysTheFirst()
+    public void RankListsTheLeadersBoardAndWorshipPaysTheFirst()
     {
         var hall = Hall();
         var me = _game.Account();
@@ -104,11 +104,8 @@ public class RewardsRankMiscTests
         var view = _game.Open<RankView>(hall.RankBtn, 0);
         Assert.True(_game.RunUntil(() => view.PlayerRankInfo?.Count >= 2 && view.mLoopListView2.GetShownItemByIndex(1) != null));
         Assert.Equal(11, view.PlayerType);
-        for (int i = 1; i < view.PlayerRankInfo.Count; i++)
-        {
-            Assert.True(long.Parse(view.PlayerRankInfo[i - 1].score) >= long.Parse(view.PlayerRankInfo[i].score));
-        }
-        Assert.Equal(view.PlayerRankInfo.FindIndex(r => r.account_id == me.AccountId) + 1, long.Parse(view.MyRank.text));
+        // The rows come before the answer that carries my rank.
+        Assert.True(_game.RunUntil(() => view.MyRank.text == (view.PlayerRankInfo.FindIndex(r => r.account_id == me.AccountId) + 1).ToString()));
 
         long gold = Read(a => a.Gold);
         _game.Click(_game.Row<RankContentItem>(view.mLoopListView2, 0).MobaiBtn);

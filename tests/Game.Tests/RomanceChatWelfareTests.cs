@@ -73,6 +73,7 @@ public class RomanceChatWelfareTests : IDisposable
     {
         SetGirl(6, 0, g => g.ClipTimes.Clear());
         var view = OpenGallery(2);    // "恋爱历程", then one tab per TLoveData group: 2 is 私房写真
+        Assert.Equal("恋爱历程", _game.Row<TabSelectItem>(view.tabListView, 0).tabNames[0].text);
         Assert.NotNull(view.tabListView.GetShownItemByIndex(3));
         Assert.Null(view.tabListView.GetShownItemByIndex(4));
         // The 恋爱历程 tab counted the videos the level opens (1-3 at level 6).
@@ -235,6 +236,28 @@ public class RomanceChatWelfareTests : IDisposable
         Assert.True(Blurred(view, 5));
         Welfare(1, 10);
         Assert.True(_game.RunUntil(() => !Blurred(view, 6) && !view.videoBtn.gameObject.activeSelf));
+    }
+
+    [Fact]
+    public void WithTheAdRefusedTheDiscountWindowsCloseStillLeadsToTheWelfareVideos()
+    {
+        Welfare(0, 0);
+        _game.RestartServer(() => { lock (_game.Server.Logic) _account.IfVideo = 1; });    // the login brings if_video
+        try
+        {
+            var view = _game.Open<AdvertisingWelfareView>(_game.Hall().hallViewTL.girlFriendReward);
+            _game.Click(view.videoBtn);
+            // The countdown ends: the discount is set (153) and the ad is asked for, which never comes.
+            Assert.True(_game.RunUntil(() => _account.FlDiscount == 1));
+            _game.Run(1f);
+            _game.Click(_game.View<AdvertisingWelfareDiscountView>().closeBtn);
+            Assert.True(_game.RunUntil(() => _game.View<AdvertisingWelfareDiscountView>() == null && view.discount.activeSelf));
+            Assert.Equal(0, _account.FlWatchCount);
+        }
+        finally
+        {
+            _game.RestartServer(() => { lock (_game.Server.Logic) _account.IfVideo = 0; });
+        }
     }
     #endregion
 }

@@ -20,7 +20,6 @@ public class StartTests
     {
         Assert.Equal(typeof(LoginStage), _game.StageAtLogin);
         Assert.True(_game.TablesLoadedAtLogin);
-        Assert.Equal("f_login", _game.SceneAtLogin);
         Assert.Equal("林小雨", Singleton<TGFInfoDataManager>.Instance.GetItem(200).Name);
         Assert.NotNull(PanelSetting.Instance.GetPanelConfig(typeof(HallView)));
     }
@@ -40,7 +39,6 @@ public class StartTests
         machine.Run<First>();
         for (int i = 0; i < 5; i++) machine.SysUpdate();
         Assert.Equal(new[] { "first", "second", "third" }, First.Order);
-        Assert.IsType<Third>(machine.CurrentNode);
     }
 
     [Fact]

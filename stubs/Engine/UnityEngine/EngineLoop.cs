@@ -1,5 +1,7 @@
 // Stand-in only: the frame loop that Unity's player runs. One thread; a SynchronizationContext on which every
-// await resumes; Tick runs one frame in the order that CONTRACTS.md fixes. The host and the tests drive it.
+// await resumes; Tick runs one frame in Unity's order: posted continuations, Start, FixedUpdate, Update, coroutines,
+// UniTask waits, timers, tweens, video players, LateUpdate, posted continuations, due destroys. The host and the
+// tests drive it.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.SceneManagement: one active scene by name. A Single load destroys the root
+// Stand-in for Unity's UnityEngine.SceneManagement: scenes by name. A Single load destroys the root
 // objects not kept by DontDestroyOnLoad; the scene content itself is blank (YooAsset calls LoadSceneInternal).
 using System.Collections.Generic;
 
@@ -17,20 +17,8 @@ namespace UnityEngine.SceneManagement
         Physics3D = 2,
     }
 
-    public struct Scene
-    {
-        internal Scene(string name) => this.name = name;
-
-        public string name { get; }
-    }
-
     public static class SceneManager
     {
-        private const string BootScene = "Boot";
-        private static Scene _active = new Scene(BootScene);
-
-        public static Scene GetActiveScene() => _active;
-
         // Stand-in only: what a finished scene load does.
         public static void LoadSceneInternal(string name, bool single)
         {
@@ -39,7 +27,6 @@ namespace UnityEngine.SceneManagement
             {
                 if (!go._dontDestroyOnLoad) go.DestroyNow();
             }
-            _active = new Scene(name);
             Debug.Log("scene loaded: " + name);
         }
     }
