@@ -19,8 +19,8 @@ public class AudioPlayer
 
     public async void PlaySound(string path, bool isLoop, float soundVal)
     {
-        // The old handle is released only when the path changes.
-        if (loadHandle != null && this.path != path)
+        // The old handle is released, whatever its path.
+        if (loadHandle != null)
         {
             loadHandle.Release();
         }

@@ -103,6 +103,7 @@ public class ChatContentItem : AItemBase
             voice.SetActive(true);
             voiceNot.SetActive(false);
             voiceNum.text = $"{chatData.VoiceDuration}\'";
+            tf.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, voice.GetComponent<RectTransform>().sizeDelta.y + 70);
             if (!isRead) OnClickVoice();
         }
 

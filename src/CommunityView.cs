@@ -34,8 +34,8 @@ public class CommunityView : UIWindow
 
     IEnumerator RequestUrl()
     {
-        string url = Boot.Config.WebPath+"/api/game/getWechatGroupQrcode?productId= "+ 100001;
-        UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(url);
+        string url = Boot.Config.WebPath+"/api/game/getWechatGroupQrcode?productId="+ 100001;
+        using UnityEngine.Networking.UnityWebRequest www = UnityEngine.Networking.UnityWebRequest.Get(url);
         yield return www.SendWebRequest();
         if (www.isNetworkError || www.isHttpError)
         {

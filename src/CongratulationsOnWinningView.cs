@@ -48,7 +48,7 @@ public class CongratulationsOnWinningView : UIWindow
         else
         {
             var tupleA = _rehanDlingModel.Getdata();
-            if (tupleA.Item1 != 1)
+            if (tupleA.Item1 != 1 && tupleA.Item1 != 48)
             {
                 CoinNum.text = "服装碎片：" + tupleA.Item2;
                 SpriteMgr.SetSprite(Icon, "IconItem", "HZ_TB_01");

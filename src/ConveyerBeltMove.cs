@@ -47,6 +47,7 @@ public class ConveyerBeltMove : MonoBehaviour
     private void Init()
     {
         itemHeight = (itemHeight == 0) ? ((moveTargets.Count > 0) ? moveTargets[0].rect.height : 0) : itemHeight;
+        springBackHeight = itemHeight * 0.5f;
 
         switch (moveType)
         {
@@ -65,7 +66,6 @@ public class ConveyerBeltMove : MonoBehaviour
                 springBackPos = new Vector2(0, -springBackHeight);
                 break;
         }
-        springBackHeight = itemHeight * 0.5f;
         offsetValue = itemHeight / 2;
     }
 

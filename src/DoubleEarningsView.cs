@@ -55,8 +55,7 @@ public class  DoubleEarningsView:UIWindow
     public void ShowAdSucc()
     {
         Debug.Log("成功看完视频");
-        LEVEL++;
-        NetMgr.GetHandler<DoubleEarningHandler>().Req_updateuserincomelvl(LEVEL);
+        NetMgr.GetHandler<DoubleEarningHandler>().Req_updateuserincomelvl(LEVEL + 1);
     }
     public void ShowAdFail()
     {

@@ -19,16 +19,16 @@ public class DynamicsImage : MonoBehaviour
             return;
         }
         _image.enabled = false;
-        // Releases the earlier handle when the path changes.
-        if (loadHandle != null && imagePath != path)
+        // Releases the earlier handle, whatever its path.
+        if (loadHandle != null)
         {
             loadHandle.Release();
         }
         imagePath = path;
         loadHandle = YooAssets.LoadAssetAsync<Sprite>(path);
         await loadHandle.Task;
-        // The Image may be destroyed while the load is awaited.
-        if (_image == null)
+        // The Image, or this component with its handle, may be destroyed while the load is awaited.
+        if (_image == null || loadHandle == null)
         {
             return;
         }

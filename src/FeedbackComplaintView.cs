@@ -43,7 +43,7 @@ public class FeedbackComplaintView : UIWindow
     IEnumerator RequestUrl(string jsonData)
     {
         string url = Boot.Config.WebPath+ "/api/game/feedback";
-        UnityWebRequest webRequest = new UnityWebRequest(url, "POST");
+        using UnityWebRequest webRequest = new UnityWebRequest(url, "POST");
         byte[] bodyRaw = System.Text.Encoding.UTF8.GetBytes(jsonData);
         webRequest.uploadHandler = new UploadHandlerRaw(bodyRaw);
         webRequest.downloadHandler = new DownloadHandlerBuffer();

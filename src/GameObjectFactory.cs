@@ -24,7 +24,7 @@ public class GameObjectFactory
     public static Transform defaultRoot = null;
 
     /// <summary>
-    /// Pool per asset path. GetOrCreate, RegisterAssignRoot and RegisterAsync add entries, and
+    /// Pool per asset path. Register, RegisterAssignRoot and RegisterAsync add entries, and
     /// FindPrefab drops entries whose template is gone.
     /// </summary>
     private static readonly Dictionary<string, GameObjectPool> _poolDict = new Dictionary<string, GameObjectPool>();
@@ -67,8 +67,8 @@ public class GameObjectFactory
             return pool;
         }
 
-        // The new pool is not stored here; GetOrCreate adds it to _poolDict after this returns.
         pool = new GameObjectPool();
+        _poolDict[path] = pool;
         // An empty rootName uses defaultRoot. Any other value passes null, which makes the pool
         // build its own root, so the text of rootName is not used.
         pool.Init(path, string.IsNullOrEmpty(rootName) ? defaultRoot : null);
@@ -146,10 +146,8 @@ public class GameObjectFactory
         GameObject go = null;
         if (!_poolDict.TryGetValue(path, out GameObjectPool pool))
         {
-            // Register returns an unstored pool, so it is added here. The TryGetValue above means
-            // Add never meets an existing key.
+            // Register stores the new pool in _poolDict.
             pool = Register(path);
-            _poolDict.Add(path, pool);
         }
 
         go = pool.GetOrCreate();

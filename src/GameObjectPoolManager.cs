@@ -57,9 +57,13 @@ public class GameObjectPoolManager
             mPath2GoDict.Add(pathName, queue);
         }
 
-        // TryAdd keeps the first handle stored for a path, and later ones, including null, are
-        // ignored.
-        mPath2HandlesDict.TryAdd(pathName, loadHandle);
+        // One handle is kept per path and holds the asset; another handle for the same path is
+        // released.
+        mPath2HandlesDict.TryGetValue(pathName, out var keptHandle);
+        if (keptHandle == null)
+            mPath2HandlesDict[pathName] = loadHandle;
+        else if (keptHandle != loadHandle)
+            loadHandle?.Release();
         queue.Enqueue(go);
         // Passing false keeps the local transform values; the next user sets its own position and
         // rotation.

@@ -192,6 +192,8 @@ public class HallViewSysOpen : UIWidget
         if (sysOpenConfig.ShowAni == 0) //无动画
         {
             target.SetActive(true);
+            StartGuide(openId);
+            nextOpenId = 0;
             return;
         }
 

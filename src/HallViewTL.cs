@@ -26,6 +26,7 @@ public class HallViewTL : UIWidget
     private PlayerModel _playerModel;
     public GameObject AddGiftBtn;
     public GameObject girlFriendReward;
+    private Sequence mySequence;
     protected override void OnCreate()
     {
         base.OnCreate();
@@ -58,11 +59,14 @@ public class HallViewTL : UIWidget
         EventMgr.RemoveEventListener("UpdateFrdExp", RefreshExp);
         EventMgr.RemoveEventListener("ChangeGf", GetFriendData);
         EventMgr.RemoveEventListener<int>("UpdateCurrencyNum", OnCurrencyChanged);
+        mySequence?.Kill();
     }
     protected override void OnRefresh()
     {
         base.OnRefresh();
-        Sequence mySequence = DOTween.Sequence();
+        // One loop at a time: the refresh that shows the widget again starts it anew.
+        mySequence?.Kill();
+        mySequence = DOTween.Sequence();
         //0到10°反复循环
         Quaternion targetRotation = Quaternion.Euler(0, 0, 10);  // 设定最大旋转角度为10度
         Vector3 targetScale = Vector3.one * 1.02f;  // 缩放到1.02倍

@@ -101,9 +101,6 @@ public class LimitTaskHandle : ATcpHandler
     {
         TTimelimitedTaskData timeTask = TTimelimitedTaskDataManager.Instance.GetItem(taskId);
         ReqGetTaskReward(taskId, timeTask.ItemId, timeTask.ItemNum);
-        
-        // 任务领取奖励成功,获得对应角色经验,增加角色心动值
-        ModelRegister.GetModel<InLoveModel>().ReqAddTimes(InLoveTabType.Office, timeTask.LoveId, 1, false);
     }
     
     #region 请求任务列表
@@ -156,9 +153,13 @@ public class LimitTaskHandle : ATcpHandler
         };
         // 添加新任务
         AddNewTask(newTask);
+
+        // 任务领取奖励成功,获得对应角色经验,增加角色心动值
+        TTimelimitedTaskData timeTask = TTimelimitedTaskDataManager.Instance.GetItem((int)ret.task_id);
+        ModelRegister.GetModel<InLoveModel>().ReqAddTimes(InLoveTabType.Office, timeTask.LoveId, 1, false);
         
         EventMgr.Dispatch("S2CGetLimitTaskData");
-        EventMgr.Dispatch("S2CGetLimitTaskReward");
+        EventMgr.Dispatch("S2CGetLimitTaskReward", (int)ret.task_id);
     }
     #endregion
 

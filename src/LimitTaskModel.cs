@@ -75,7 +75,7 @@ public class LimitTaskModel : AModelBase
             return;
         }
         var serverTaskData = MsgRegister.GetHandle<LimitTaskHandle>().GetTaskData(curTaskId);
-        if (TimeUtility.ConvertRemainTime(serverTaskData.end_time) <= 0)
+        if (serverTaskData == null || TimeUtility.ConvertRemainTime(serverTaskData.end_time) <= 0)
         {
             return;
         }

@@ -45,7 +45,7 @@ public class LimitTaskView : UIWindow
     {
         base.OnBind();
         EventMgr.AddEventListener("S2CGetLimitTaskData", GetLimitTaskData);
-        EventMgr.AddEventListener("S2CGetLimitTaskReward", GetLimitTaskReward);
+        EventMgr.AddEventListener<int>("S2CGetLimitTaskReward", GetLimitTaskReward);
         EventMgr.AddEventListener<System.Type>("PanelClosed", OnClosePanel);
     }
 
@@ -53,7 +53,7 @@ public class LimitTaskView : UIWindow
     {
         base.OnUnbind();
         EventMgr.RemoveEventListener("S2CGetLimitTaskData", GetLimitTaskData);
-        EventMgr.RemoveEventListener("S2CGetLimitTaskReward", GetLimitTaskReward);
+        EventMgr.RemoveEventListener<int>("S2CGetLimitTaskReward", GetLimitTaskReward);
         EventMgr.RemoveEventListener<System.Type>("PanelClosed", OnClosePanel);
     }
 
@@ -162,8 +162,10 @@ public class LimitTaskView : UIWindow
         taskHandle.ActiveGetTaskReward(limitTaskModel.curTaskId);
     }
 
-    public void GetLimitTaskReward()
+    public void GetLimitTaskReward(int taskId)
     {
+        // The video and the reward shown after it are those of the task whose reward came.
+        cfgData = TTimelimitedTaskDataManager.Instance.GetItem(taskId);
         var lovedata = TLoveDataManager.Instance.GetItem(cfgData.LoveId);
         UIFramework.UIManager.Instance.Show<PlayVideoView>(new VideoData()
         {

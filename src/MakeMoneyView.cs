@@ -458,7 +458,7 @@ public class MakeMoneyView : UIWindow
             if (Time.realtimeSinceStartup - lastSendTime < 0.3f)
             {
                 totalMoney += AddCoinnum;
-                ICONnum.text = (StringUtility.ToMoney(_playerModel.GetGold() + AddCoinnum));
+                ICONnum.text = (StringUtility.ToMoney(_playerModel.GetGold() + totalMoney));
                 AddGold();
             }
             else
@@ -541,7 +541,7 @@ public class MakeMoneyView : UIWindow
             if (Time.realtimeSinceStartup - lastSendTime < 0.3f)
             {
                 totalMoney += AddCoinnum;
-                ICONnum.text = (StringUtility.ToMoney(_playerModel.GetGold() + AddCoinnum));
+                ICONnum.text = (StringUtility.ToMoney(_playerModel.GetGold() + totalMoney));
                 AddGold();
             }
             else
@@ -594,6 +594,21 @@ public class MakeMoneyView : UIWindow
             PlayManAnim(Vector2.zero, string.Empty, iconTran);
         }
         IsPlaying = false;
+        SendTotalMoney();
+    }
+
+    /// <summary>
+    /// Sends the coins of the taps kept locally since the last send.
+    /// </summary>
+    private void SendTotalMoney()
+    {
+        if (totalMoney == 0)
+        {
+            return;
+        }
+        NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, totalMoney, ItemMfr.MakeMoney);
+        totalMoney = 0;
+        lastSendTime = Time.realtimeSinceStartup;
     }
 
     public void MoneyChange(int itemId)
@@ -828,6 +843,7 @@ public class MakeMoneyView : UIWindow
         EventMgr.RemoveEventListener("TaskProgressUpdate", RefreshMissionTips);
         EventMgr.RemoveEventListener("S2Cupdateuserincomelvl", ChangeFanbeiMakeMoney);
         EventMgr.RemoveEventListener("SecretaryMoney", GetSecretaryCoinnum);
+        SendTotalMoney();
     }
 
     /// <summary>
@@ -870,7 +886,8 @@ public class MakeMoneyView : UIWindow
                     }
                     else
                     {
-                        MissionTips.SetActive(false);
+                        // The secretaries' tip, if they are missing, stays.
+                        MissionTips.SetActive(nextData.FemaleConfidant != 0 && data.Count < nextData.FemaleConfidant);
                     }
                 }
                 else

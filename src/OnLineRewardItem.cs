@@ -43,7 +43,7 @@ public class OnLineRewardItem : AItemBase
         {
 
             TimeSpan timeSpan = TimeSpan.FromSeconds(timeDuration);
-            timeText.text = string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
+            timeText.text = string.Format("{0:D2}:{1:D2}", (int)timeSpan.TotalMinutes, timeSpan.Seconds);
         }
         online_task onlineTask = onLineRewardModel.onLineData.rewardList.Find(info => info.id == onLineRewardsData.Id);
         lockBtn.SetActive(timeDuration > 0);

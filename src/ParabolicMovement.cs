@@ -33,7 +33,7 @@ public class ParabolicMovement : MonoBehaviour
             return;
         }
         // With totalTime at 0 this branch never runs, so t is never divided by zero; once
-        // totalTime is reached, the object is no longer moved.
+        // totalTime is reached, the object is put on the target point and no longer moved.
         if (elapsedTime < totalTime)
         {
             // 计算当前时间占总时间的比例
@@ -54,6 +54,11 @@ public class ParabolicMovement : MonoBehaviour
 
             // 更新已经过去的时间
             elapsedTime += Time.deltaTime;
+        }
+        else
+        {
+            transform.position = targetPoint;
+            isUpdate = false;
         }
     }
 

@@ -81,6 +81,7 @@ public class PlayerModel : AModelBase
     {
         long emptyNum = 0;
         frdCapInfoDic.TryGetValue(frd_id, out var dataList);
+        dataList ??= new List<frd_cap_info>();
 
         for (int i = 0; i < dataList.Count; i++)
         {
@@ -530,7 +531,7 @@ public class PlayerModel : AModelBase
             }
             return 0;
         }
-        if (needExp < addExp)
+        if (needExp < addExp && GetFrdData().lvl != 150)
         {
             addExp = needExp;
         }
@@ -538,6 +539,7 @@ public class PlayerModel : AModelBase
         SetGold(GetGold() - goldNum);
         totalExp += addExp;
         totalGold += goldNum;
+        sendExpTimer?.Cancel();
         sendExpTimer = Timer.Register(0.5f, () =>
         {
             MsgRegister.GetHandle<PlayerHandler>().ReqAddFrdExp(frdId, totalExp, totalGold);
@@ -546,6 +548,6 @@ public class PlayerModel : AModelBase
             sendExpTimer = null;
         });
 
-        return goodOpinionCfg.AddExp;
+        return addExp;
     }
 }

@@ -57,6 +57,11 @@ public class PrefabManager : MonoBehaviour
 
     private List<PrefabObject> mEffectList = new List<PrefabObject>();
 
+    /// <summary>
+    /// The parent of effects played without one, made by the first such PlayEffct.
+    /// </summary>
+    private GameObject mEffectRoot;
+
 
     private void Awake()
     {
@@ -112,13 +117,16 @@ public class PrefabManager : MonoBehaviour
                 break;
         }
 
-        // Without a parent, this call creates a new "EffectRoot" object that survives scene loads,
-        // and that object becomes the parent.
+        // Without a parent, the "EffectRoot" object, which survives scene loads, becomes the
+        // parent; the first such call creates it.
         if (parent == null)
         {
-            GameObject root = new GameObject("EffectRoot");
-            DontDestroyOnLoad(root);
-            parent = root.transform;
+            if (mEffectRoot == null)
+            {
+                mEffectRoot = new GameObject("EffectRoot");
+                DontDestroyOnLoad(mEffectRoot);
+            }
+            parent = mEffectRoot.transform;
         }
 
         // Init starts an asynchronous load, so the ID is returned before the object exists; back

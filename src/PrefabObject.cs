@@ -74,10 +74,11 @@ public class PrefabObject
         GameObject go = GameObjectPoolManager.Spawn(mResPath);
         if (!go)
         {
-            Handle = YooAssets.LoadAssetAsync<GameObject>(mResPath);
-            await Handle.Task;
+            var handle = Handle = YooAssets.LoadAssetAsync<GameObject>(mResPath);
+            await handle.Task;
             //加载成功 inst
-            if (Handle == null)
+            // A reset, or a reset and a new play, during the load leaves this load behind.
+            if (Handle != handle)
                 return;
             go = Handle.InstantiateSync();
             if (go == null)
@@ -137,9 +138,9 @@ public class PrefabObject
         GameObject go = GameObjectPoolManager.Spawn(mResPath);
         if (!go)
         {
-            Handle = YooAssets.LoadAssetAsync<GameObject>(mResPath);
-            await Handle.Task;
-            if (Handle == null)
+            var handle = Handle = YooAssets.LoadAssetAsync<GameObject>(mResPath);
+            await handle.Task;
+            if (Handle != handle)
                 return;
             go = Handle.InstantiateSync();
             if (go == null)
@@ -154,7 +155,8 @@ public class PrefabObject
         if (mParentTrans == null)
         {
             // With no parent, the object is neither placed nor handed to the callback; ResetRes
-            // clears this effect's fields.
+            // parks it and clears this effect's fields.
+            mEffectObj = go;
             ResetRes();
             return;
         }

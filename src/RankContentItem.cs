@@ -56,11 +56,11 @@ public class RankContentItem : AItemBase
         num.text = StringUtility.ToShaBiCeHuai(long.Parse(data.score));
         ranknum.text = data.rank.ToString();
         var rankInfo = _RankModel.GetGirlFrdData();
+        // With no companion entry whose frd_id equals NeedFrdId, MobaiShow stays hidden.
+        MobaiShow.SetActive(false);
         //设置当前队伍为显示赞和取消赞
         if (data.rank == 1)
         {
-            // If no companion entry has frd_id equal to NeedFrdId, MobaiShow keeps whatever state
-            // it already had.
             for (int i = 0; i < rankInfo.Count; i++)
             {
                 if (rankInfo[i].frd_id == NeedFrdId)
@@ -123,10 +123,8 @@ public class RankContentItem : AItemBase
 
     public void ONMobaiBtn()
     {
+        // The reward view shows when the tribute is granted; RankView then fetches the companion
+        // data again, which hides the marker.
         NetMgr.GetHandler<RankHandler>().S2C_ReqWorshipFrdData(rankType, Rankdata.rank);
-        UIFramework.UIManager.Instance.Show<CongratulationsOnWinningView>();
-        // The marker is hidden locally at once; RankView fetches the companion data again when the
-        // tribute reply event arrives.
-        MobaiShow.SetActive(false);
     }
 }

@@ -87,6 +87,7 @@ public class RankHandler : ATcpHandler
             CommonHelper.ShowPop("请求查看是否膜拜过");
             return;
         }
+        UIFramework.UIManager.Instance.Show<CongratulationsOnWinningView>();
         EventMgr.Dispatch("S2CGetWorshipFrd");
         
     }

@@ -54,7 +54,6 @@ public class RehanDlingContentItem : AItemBase
             NetMgr.GetHandler<RehanDlingHandler>()
                 .Req_FrdCloFragmentData(_playerModel.GetGfId(), ClothingId,
                     SPid, NeedNum, 1, 48, 0);
-            _rehanDlingModel.Setnum(NeedNum);
         }
         else if (NeedNum <= _bagModel.GetItemNum(48) + _bagModel.GetItemNum(SPid))
         {
@@ -76,7 +75,7 @@ public class RehanDlingContentItem : AItemBase
         var clothingInfo = _rehanDlingModel.GetGirlFriendClothingInfo();
 
         var isFind = false;
-        for (int i = 0; i < clothingInfo.Count; i++)
+        for (int i = 0; clothingInfo != null && i < clothingInfo.Count; i++)
         {
             if (clothingInfo[i].clo_id == data.Id)
             {

@@ -58,6 +58,7 @@ public class RehanDlingHandler : ATcpHandler
         }
         ModelRegister.GetModel<RehanDlingModel>().Addcloinfo(resp.frd_id, resp.clo_id, resp.num, resp.status,
             resp.remain_num);
+        ModelRegister.GetModel<RehanDlingModel>().Setsuipiannum(resp.remain_num);
         EventMgr.Dispatch("UseShuiPian");
     }
 

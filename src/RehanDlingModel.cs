@@ -48,6 +48,11 @@ public class RehanDlingModel : AModelBase
                 }
             }
         }
+        else
+        {
+            CloInfo = data;
+            NumOfClothingDebris = 0;
+        }
     }
     public void Setdata(long type, long num, long view)
     {

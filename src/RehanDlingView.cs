@@ -399,7 +399,7 @@ public class RehanDlingView : UIWindow
         var iffalse = false;
         itemList.Clear();
         Probability.Clear();
-        if (PrizeAwardInfo.Count == 0)
+        if (PrizeAwardInfo == null || PrizeAwardInfo.Count == 0)
         {
             SecondTime.SetActive(false);
             FirstTime.SetActive(true);

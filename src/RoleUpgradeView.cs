@@ -79,19 +79,19 @@ public class RoleUpgradeView : UIWindow
                 // First tier, from 1 up to the first entry's UnlockingCondition. For example, with
                 // condition 10 and level 4 the bar starts at 3/10 = 0.3, Schedule is 0.4 and one
                 // level is ChajuSchedule 0.1.
-                if (data.lvl <= roleArry[0].UnlockingCondition)
+                if (data.lvl <= roleArry[i].UnlockingCondition)
                 {
                     lv1.text = "1";
-                    lv2.text = roleArry[0].UnlockingCondition.ToString();
+                    lv2.text = roleArry[i].UnlockingCondition.ToString();
                     if (data.lvl != 0)
-                        Slider.gameObject.GetComponent<Slider>().value = ((float)data.lvl - 1) / roleArry[0].UnlockingCondition;
+                        Slider.gameObject.GetComponent<Slider>().value = ((float)data.lvl - 1) / roleArry[i].UnlockingCondition;
                     else
-                        Slider.gameObject.GetComponent<Slider>().value = (float)1 / roleArry[0].UnlockingCondition;
-                    ChajuSchedule = (float)1 / roleArry[0].UnlockingCondition;
-                    Schedule = (float)data.lvl / roleArry[0].UnlockingCondition;
+                        Slider.gameObject.GetComponent<Slider>().value = (float)1 / roleArry[i].UnlockingCondition;
+                    ChajuSchedule = (float)1 / roleArry[i].UnlockingCondition;
+                    Schedule = (float)data.lvl / roleArry[i].UnlockingCondition;
                     // Reaching the threshold exactly hides the hint; otherwise the hint shows how
                     // many levels remain until the next love video's RoleLv.
-                    if (data.lvl == roleArry[0].UnlockingCondition)
+                    if (data.lvl == roleArry[i].UnlockingCondition)
                     {
                         LoveTipsVideo.gameObject.SetActive(false);
                     }
@@ -116,7 +116,7 @@ public class RoleUpgradeView : UIWindow
                         lv1.text = roleArry[i].UnlockingCondition.ToString();
                         lv2.text = roleArry[i + 1].UnlockingCondition.ToString();
                         if (data.lvl != 0)
-                            Slider.gameObject.GetComponent<Slider>().value = ((float)data.lvl - 1) / roleArry[i + 1].UnlockingCondition;
+                            Slider.gameObject.GetComponent<Slider>().value = ((float)data.lvl - 1 - roleArry[i].UnlockingCondition) / (roleArry[i + 1].UnlockingCondition - roleArry[i].UnlockingCondition);
                         else
                             Slider.gameObject.GetComponent<Slider>().value = (float)1 / roleArry[i + 1].UnlockingCondition;
                         ChajuSchedule = (float)1 / (roleArry[i + 1].UnlockingCondition - roleArry[i].UnlockingCondition);

@@ -55,8 +55,7 @@ public class SecretaryContentItem : AItemBase
             return;
         }
 
-        levelnum = levelnum + 1;
-        NetMgr.GetHandler<SecretaryHandler>().Req_SetSecretarylevel(id, this.levelnum, GoldNum);
+        NetMgr.GetHandler<SecretaryHandler>().Req_SetSecretarylevel(id, this.levelnum + 1, GoldNum);
     }
 
     public void OnUnLockBtn()
@@ -150,6 +149,6 @@ public class SecretaryContentItem : AItemBase
         }
 
         MaxLevelObj.SetActive(isMaxLevel);
-        UpBtn.SetActive(!isMaxLevel && CanShow);
+        UpBtn.SetActive(!isMaxLevel && CanShow && info != null);
     }
 }

@@ -107,9 +107,14 @@ public class ShareView : UIWindow
 
     public void OnshareBtn()
     {
-        SDKMgr.Instance.OnShareAppMessage();
         var time = DateTime.Now;
         string curtime = time.Year.ToString()+"-"+time.Month+"-"+time.Day;
+        // A second tap before the timer below hides the button is today's share again.
+        if (LocalDataMgr.GetStr("ShareTime") == curtime)
+        {
+            return;
+        }
+        SDKMgr.Instance.OnShareAppMessage();
         LocalDataMgr.SetStr("ShareTime", curtime);
         
         this.AttachTimer(1f,() =>

@@ -28,7 +28,7 @@ public class StockModel : AModelBase
 
     public void AddStockInfo(List<stock_market_info> data)
     {
-        this.stock_market_info.Add(data[0]);
+        (this.stock_market_info ??= new List<stock_market_info>()).Add(data[0]);
     }
 
     public void SalleALLStock()

@@ -58,6 +58,9 @@ mLoopListView2.InitListView(0, OnGetItemByRowColumn);
         }
         long levelNum = 0;
         long SaleLocalNum = 0;
+        // The request carries copies, so the model's records keep their bought gold until the server
+        // answers.
+        var saleInfo = new List<stock_market_info>();
         for (int i = 0; i < stock_market_info.Count; i++)
         {
             for (int j = 0; j < stockinfonode.Length; j++)
@@ -70,12 +73,18 @@ mLoopListView2.InitListView(0, OnGetItemByRowColumn);
             }
 
             long SaleNum = Convert.ToInt64(time.TotalSeconds)-stock_market_info[i].buy_time;
-            this.stock_market_info[i].gold += SaleNum * levelNum;
+            saleInfo.Add(new stock_market_info
+            {
+                id = stock_market_info[i].id,
+                gold = stock_market_info[i].gold + SaleNum * levelNum,
+                status = stock_market_info[i].status,
+                buy_time = stock_market_info[i].buy_time,
+            });
             SaleLocalNum += SaleNum * levelNum;
         }
 
 
-        NetMgr.GetHandler<StockHandler>().Req_sellStockMarketData(this.stock_market_info);
+        NetMgr.GetHandler<StockHandler>().Req_sellStockMarketData(saleInfo);
 
 
     }

@@ -70,10 +70,11 @@ public abstract class UIWindow : UIBase
     }
 
     /// <summary>
-    /// Only the presence of a key matters: a present key means a load is running and has not been
-    /// cancelled by a hide.
+    /// A present key means a load is running: its value is the number of the latest show of that
+    /// type, or 0 once a hide has cancelled it.
     /// </summary>
     private readonly Dictionary<System.Type, int> loadingWidgets = new Dictionary<System.Type, int>();
+    private int loadingNumber;
     private async UniTask<UIWidget> CreateWidgetInstance(System.Type widgetType)
     {
         // An existing widget is reused, so each widget type has at most one instance per window.
@@ -92,7 +93,18 @@ public abstract class UIWindow : UIBase
         
         var handle = YooAssets.LoadAssetAsync<GameObject>(panelConfig.assetPath);
         await handle.Task;
+        // A show of the same type that started later may have finished first.
+        if (DicChild.TryGetValue(widgetType, out widget))
+        {
+            handle.Release();
+            return widget;
+        }
         var child = handle.InstantiateSync();
+        if (child == null)
+        {
+            handle.Release();
+            return null;
+        }
         Util.AcceptQuality(child);
         // The handle is not released here, because the instance made from it lives until the
         // window dies.
@@ -112,19 +124,27 @@ public abstract class UIWindow : UIBase
     protected async void ShowWidgetAsync<T>(Transform parentTrans, bool visible = true) where T : UIWidget
     {
         var widgetType = typeof(T);
-        // Add throws if a second show for the same type starts before the first has finished,
-        // because the key already exists.
-        loadingWidgets.Add(widgetType, 1);
+        // A second show for the same type before the first has finished takes the widget over.
+        int number = loadingWidgets[widgetType] = ++loadingNumber;
         var widget = await CreateWidgetInstance(widgetType);
 
-        // A missing key means HideChildWidget ran during the await, so the new widget is hidden
-        // instead of being parented and shown.
-        if (!loadingWidgets.ContainsKey(widgetType))
+        // 0 means HideChildWidget ran during the await, so the new widget is hidden instead of
+        // being parented and shown; another number means a later show of this type owns the
+        // widget, and no key means that show has already finished.
+        if (!loadingWidgets.TryGetValue(widgetType, out var latest) || latest != number)
         {
-            HideChildWidget(widgetType);
+            if (latest == 0 && loadingWidgets.Remove(widgetType))
+            {
+                HideChildWidget(widgetType);
+            }
             return;
         }
         loadingWidgets.Remove(widgetType);
+        // No widget when PanelSetting has no entry for the type or its prefab did not load.
+        if (widget == null)
+        {
+            return;
+        }
         // Passing false keeps the prefab's local layout under the new parent instead of preserving
         // its world position.
         widget.transform.SetParent(parentTrans,false);
@@ -191,11 +211,11 @@ public abstract class UIWindow : UIBase
     
     protected void HideChildWidget(System.Type widgetType)
     {
-        // Removing the marker cancels a pending async show, so ShowWidgetAsync hides the widget
+        // Setting the marker to 0 cancels a pending async show, so ShowWidgetAsync hides the widget
         // when it arrives.
         if (loadingWidgets.ContainsKey(widgetType))
         {
-            loadingWidgets.Remove(widgetType);
+            loadingWidgets[widgetType] = 0;
         }
         if (!DicChild.TryGetValue(widgetType, out var widget))
         {

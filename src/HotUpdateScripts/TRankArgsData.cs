@@ -35,7 +35,7 @@ namespace HotUpdateScripts
         [NinoMember(14)]
         public int last;
 
-        public virtual int Key() { return last; }
+        public virtual int Key() { return Id; }
     }
 
     public class TRankArgsDataManager : TNinoManager<TRankArgsData, TRankArgsDataManager>

@@ -187,6 +187,23 @@ public sealed class GameSession : IDisposable
         return old;
     }
 
+    /// <summary> The exceptions that the game logs while the action runs. </summary>
+    public string[] Exceptions(Action act)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(log));
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString().Split('\n').Where(line => line.StartsWith("[Error]") && line.Contains("Exception")).ToArray();
+    }
+
     /// <summary> The text of the pop-up that the action shows, or null. </summary>
     public string Pop(Action act)
     {

@@ -227,6 +227,14 @@ public class GirlfriendPageTests
         view = OpenWardrobe((1, 0), (2, 0), (3, 0), (4, 0), (5, 0), (6, 0));
         Assert.True(_game.RunUntil(() => Girl.PrizeDraw.Count == 0 && view.Probability.SequenceEqual(new[] { 30, 25, 15, 10, 15, 5 })));
         _game.Click(view.CloseBtn);
+
+        // The wheel opened before its slots have come (138) shows its first spin as the free one.
+        _game.Click(Hall().replacementBtn);
+        Assert.True(_game.RunUntil(() => _game.View<RehanDlingView>() != null));
+        view = _game.View<RehanDlingView>();
+        Assert.Empty(_game.Exceptions(() => _game.Click(view.GetDebrisBtn)));
+        Assert.True(view.TurntablePanel.activeSelf && view.FirstTime.activeSelf);
+        _game.Click(view.CloseBtn);
     }
 
     [Theory]

@@ -108,6 +108,15 @@ public class HallTests : IDisposable
         Assert.Equal("完成心动任务后继续提升", _game.Pop(() => Tap()));
         Assert.Equal(100, _player.GetGold());
     }
+
+    [Fact]
+    public void AtTheLastLevelATapStillBuysHeartForItsGold()
+    {
+        Set(150, 5000, 100);
+        Tap();
+        // No level above to stop at: the tap's 10 heart for 10 gold all count.
+        Assert.True(_game.RunUntil(() => _girl.Exp == 5010 && _account.Gold == 90));
+    }
     #endregion
 
     #region A2 automatic heart
@@ -204,6 +213,11 @@ public class HallTests : IDisposable
         }
         MsgRegister.GetHandle<PlayerHandler>().ReqFrdData(Gf);
         Assert.True(_game.RunUntil(() => _girl.Lvl == 5 && _player.GetFrdData().lvl == 5));
+        // Level 5 lies in the romance tier from 4 to 6 (TLoveVideoData): the bar starts below its half and fills to it.
+        Assert.True(_game.RunUntil(() => _game.View<RoleUpgradeView>() != null));
+        var up = _game.View<RoleUpgradeView>();
+        Assert.Equal(("4", "6"), (up.lv1.text, up.lv2.text));
+        Assert.True(up.Slider.GetComponent<UnityEngine.UI.Slider>().value < up.Schedule);
     }
     #endregion
 

@@ -237,7 +237,7 @@ public class MakeMoneyTests
     }
 
     [Fact]
-    public void TapsWithinAThirdOfASecondOfTheLastSendWaitForTheNextTap()
+    public void TapsWithinAThirdOfASecondOfTheLastSendGoOutOnceTheTapsStopOrTheViewCloses()
     {
         SetMoney(0, 0, 0);
         var view = OpenMakeMoney();
@@ -245,13 +245,13 @@ public class MakeMoneyTests
         _game.Click(view.MakeMoneyBtn);
         _game.Click(view.MakeMoneyBtn);
         Assert.True(_game.RunUntil(() => Server.Gold == 10));
-        _game.Run(0.5f);
-        Assert.Equal(10, Server.Gold);
-        _game.Click(view.MakeMoneyBtn);
-        Assert.True(_game.RunUntil(() => Server.Gold == 40));
+        Assert.True(_game.RunUntil(() => Server.Gold == 30));
         // The gold arrives by the sync_game_currency push, and the label follows it.
-        Assert.True(_game.RunUntil(() => view.ICONnum.text == "40"));
+        Assert.True(_game.RunUntil(() => view.ICONnum.text == "30"));
+        _game.Click(view.MakeMoneyBtn);
+        _game.Click(view.MakeMoneyBtn);
         _game.Click(view.quitBtn);
+        Assert.True(_game.RunUntil(() => Server.Gold == 50));
     }
 
     [Fact]

@@ -218,6 +218,10 @@ public class RewardsRankMiscTests
             SetLevel(5);
             Assert.True(_game.RunUntil(() => Status() == (long)time_task_status.finish && hall.hallViewTR.taskTime.text == "已完成"));
 
+            // At the last level with no task yet, the task is made and finished.
+            Assert.Empty(_game.Exceptions(() => SetLevel(5, a => a.TimeTasks.Clear())));
+            Assert.True(_game.RunUntil(() => Status() == (long)time_task_status.finish && hall.hallViewTR.taskTime.text == "已完成"));
+
             // Past the end time the last level no longer finishes it.
             SetLevel(4, a => a.TimeTasks[1] = new TimeTask { Status = (long)time_task_status.doing, EndTime = ServerLogic.Now - 1 });
             Assert.True(_game.RunUntil(() => hall.hallViewTR.taskTime.text == "已超时"));
@@ -243,7 +247,7 @@ public class RewardsRankMiscTests
         view.RedeemCode.text = "WELCOME";
         _game.Click(view.SureBtn);
         Assert.True(_game.RunUntil(() => _game.View<CongratulationsOnWinningView>() != null && _game.Item(48) == pieces + 25));
-        Assert.Equal("服装碎片：25", _game.View<CongratulationsOnWinningView>().CoinNum.text);
+        Assert.Equal("万能碎片：25", _game.View<CongratulationsOnWinningView>().CoinNum.text);
         _game.Click(_game.View<CongratulationsOnWinningView>().ConsureBtn);
         _game.Click(view.SureBtn);
         Assert.True(_game.RunUntil(() => _game.View<PopView>()?.lb_content.text == "已经兑换过奖励"));

@@ -140,6 +140,34 @@ public class RomanceChatWelfareTests : IDisposable
     }
 
     [Fact]
+    public void AVoiceLineThatGivesHeartKeepsItsRowsHeightWhenTheChatIsShownAgain()
+    {
+        SetGirl(6, 0, g =>
+        {
+            g.ChatShown = new List<long> { 20001, 20002, 20004, 20005, 20006, 20007, 20008 };
+            g.ChatNotRead.Clear();
+        });
+        var voice = TChatDataManager.Instance.GetItem(20008);
+        voice.GetHeartRate = 3;
+        try
+        {
+            var view = OpenChat();
+            float Height() => _game.Row<ChatContentItem>(view.mContentListView, 6).GetComponent<UnityEngine.RectTransform>().sizeDelta.y;
+            Assert.True(_game.RunUntil(() => view.mContentListView.GetShownItemByIndex(6) != null));
+            Assert.Equal("获得心动值+3", _game.Row<ChatContentItem>(view.mContentListView, 6).addHRNum.text);
+            float height = Height();
+            _game.Click(view.backBtn);
+            _game.Click(_game.Row<ChatItem>(view.mChatListView, 0).clickBtn);
+            Assert.True(_game.RunUntil(() => view.mContentListView.GetShownItemByIndex(6) != null));
+            Assert.Equal(height, Height());
+        }
+        finally
+        {
+            voice.GetHeartRate = 0;
+        }
+    }
+
+    [Fact]
     public void AChatFollowsNextIdThroughTheChosenLine()
     {
         SetGirl(6, 0, g =>

@@ -65,7 +65,8 @@ public class SecretaryStockTests : IDisposable
     {
         Start(50, 5000);
         var view = OpenSecretaries();
-        // Each row turns to Lv.1 with its up button once the client has the new list.
+        // Each row turns to Lv.1 with its up button once the client has the new list; none before.
+        Assert.False(_game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UpBtn.activeSelf);
         _game.Click(_game.Row<SecretaryContentItem>(view.mLoopGridView, 0).UnLockBtn);
         Assert.True(_game.RunUntil(() => _game.Row<SecretaryContentItem>(view.mLoopGridView, 0).level.text == "Lv.1" && _account.Secretaries.ContainsKey(1)));
         _game.Click(_game.Row<SecretaryContentItem>(view.mLoopGridView, 1).UnLockBtn);
@@ -144,6 +145,13 @@ public class SecretaryStockTests : IDisposable
         long held = ServerLogic.Now - _account.Stocks[1].BuyTime;
         Assert.InRange(_game.Row<StockContentItem>(view.mLoopListView2, 0).gold, 10000 + 10 * (held - 1), 10000 + 10 * (held + 1));
         Assert.Equal((_game.Row<StockContentItem>(view.mLoopListView2, 0).gold - 10000).ToString(), view.Allpricenum.text);
+        // A sell-all that the server refuses (it holds none) leaves the bought price as it was.
+        Stock stock = _account.Stocks[1];
+        lock (_game.Server.Logic) _account.Stocks.Clear();
+        Assert.Equal("请求售卖股票数据失败", _game.Pop(() => _game.Click(view.AllSalebtn)));
+        _game.Run(1.1f);
+        Assert.Equal(StringUtility.ToMoney(10000), view.BuyOnnum.text);
+        lock (_game.Server.Logic) _account.Stocks[1] = stock;
         _game.Click(_game.Row<StockContentItem>(view.mLoopListView2, 0).SaleStock);
         Assert.True(_game.RunUntil(() => _account.Stocks.Count == 0 && _player.GetGold() >= 10000));
         Assert.InRange(_account.Gold, 10000 + 10 * held, 10000 + 10 * (held + 2));

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         public enum Result
         {
@@ -48,6 +48,13 @@ namespace UnityEngine.Networking
         public bool isNetworkError => result == Result.ConnectionError;
 
         public void SetRequestHeader(string name, string value) => _headers[name] = value;
+
+        // Unity frees the request with its handlers; here the handlers are all it holds.
+        public void Dispose()
+        {
+            downloadHandler = null;
+            uploadHandler = null;
+        }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
