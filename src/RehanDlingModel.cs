@@ -168,6 +168,6 @@ public class RehanDlingModel : AModelBase
         var info = new prize_draw_info();
         info.pd_id = id;
         info.status = status;
-        this.PrizeAwardInfo.Add(info);
+        (this.PrizeAwardInfo ??= new List<prize_draw_info>()).Add(info);
     }
 }

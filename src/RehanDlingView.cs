@@ -243,7 +243,7 @@ public class RehanDlingView : UIWindow
             CommonHelper.ShowPop("正在抽奖中");
             return;
         }
-       if(PrizeAwardInfo.Count==0)
+       if(PrizeAwardInfo == null || PrizeAwardInfo.Count==0)
     {
             SpinTheSpinner();
             return;

@@ -55,7 +55,8 @@ public class SecretaryContentItem : AItemBase
             return;
         }
 
-        NetMgr.GetHandler<SecretaryHandler>().Req_SetSecretarylevel(id, this.levelnum + 1, GoldNum);
+        levelnum = levelnum + 1;
+        NetMgr.GetHandler<SecretaryHandler>().Req_SetSecretarylevel(id, this.levelnum, GoldNum);
     }
 
     public void OnUnLockBtn()
