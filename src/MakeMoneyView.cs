@@ -477,9 +477,7 @@ public class MakeMoneyView : UIWindow
                 }
 
                 totalMoney += AddCoinnum;
-                NetMgr.GetHandler<BagHandler>().ReqAddCoin(1,totalMoney, ItemMfr.MakeMoney);
-                totalMoney = 0;
-                lastSendTime = Time.realtimeSinceStartup;
+                SendTotalMoney();
                 AddGold();
             }
         }
@@ -547,9 +545,7 @@ public class MakeMoneyView : UIWindow
             else
             {
                 totalMoney += AddCoinnum;
-                NetMgr.GetHandler<BagHandler>().ReqAddCoin(1,totalMoney,ItemMfr.MakeMoney);
-                totalMoney = 0;
-                lastSendTime = Time.realtimeSinceStartup;
+                SendTotalMoney();
                 AddGold();
             }
         }
