@@ -81,7 +81,7 @@ public class CommonHelper
 
     public static bool CheckErrorCode(long codeId, bool showPop = true)
     {
-        if (codeId != 100000)
+        if (codeId != (long)ERROR_CODE.SUCCESS)
         {
             if (showPop)
             {
@@ -99,16 +99,16 @@ public class CommonHelper
             }
         }
 
-        return codeId == 100000;
+        return codeId == (long)ERROR_CODE.SUCCESS;
     }
     
     public static bool CheckErrorCodeRank(long codeId, bool showPop = true)
     {
-        if (codeId != 100000)
+        if (codeId != (long)ERROR_CODE.SUCCESS)
         {
             // Works like CheckErrorCode, except that 100017 never shows a pop-up, although it
             // still returns false.
-            if (showPop && codeId != 100017)
+            if (showPop && codeId != (long)ERROR_CODE.RANK_NO_DATA)
             {
                 TErrorCodeMsgData errMsgData = Singleton<TErrorCodeMsgDataManager>.Instance.GetItem((int)codeId);
                 if (errMsgData != null)
@@ -122,7 +122,7 @@ public class CommonHelper
             }
         }
 
-        return codeId == 100000;
+        return codeId == (long)ERROR_CODE.SUCCESS;
     }
 
     #endregion
