@@ -53,7 +53,7 @@ public class RankContentItem : AItemBase
         Rankdata = data;
         rankType = PlayerType;
         // The score arrives as a string and must parse as a long, or long.Parse throws.
-        num.text = StringUtility.ToShaBiCeHuai(long.Parse(data.score));
+        num.text = StringUtility.ToRankScore(long.Parse(data.score));
         ranknum.text = data.rank.ToString();
         var rankInfo = _RankModel.GetGirlFrdData();
         // With no companion entry whose frd_id equals NeedFrdId, MobaiShow stays hidden.

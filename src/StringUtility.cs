@@ -43,7 +43,7 @@ public static class StringUtility
     /// <summary>
     /// 排行榜分数：完整数字，千位分隔
     /// </summary>
-    public static string ToShaBiCeHuai(long num)
+    public static string ToRankScore(long num)
     {
         return num.ToString("N0", CultureInfo.InvariantCulture);
     }
