@@ -162,7 +162,7 @@ public abstract class UIWindow : UIBase
     //拓展方法，可使用节点来显示界面
     protected void ShowWidget<T>(GameObject targetObj, bool visible = true) where T : UIWidget
     {
-        var widget = targetObj.GetOrAddComponent<T>() as UIWidget;
+        var widget = targetObj.GetOrAddComponent<T>();
         var widgetType = typeof(T);
 
         // The create hook runs only the first time this type is registered; later calls only
@@ -191,8 +191,7 @@ public abstract class UIWindow : UIBase
     /// <typeparam name="T"></typeparam>
     protected void HideChildWidget<T>() where T : UIWidget
     {
-        var widgetType = typeof(T);
-        HideChildWidget(widgetType);
+        HideChildWidget(typeof(T));
     }
     
     /// <summary>
