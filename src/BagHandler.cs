@@ -14,9 +14,9 @@ public class BagHandler : ATcpHandler
     {
         for (int i = 0; i < msg.props.Count; i++)
         {
-            int heroId = (int)msg.props[i].id;
+            int itemId = (int)msg.props[i].id;
             long num = long.Parse(msg.props[i].quantity);
-            ModelRegister.GetModel<BagModel>().RefreshItemNum(heroId, num);
+            ModelRegister.GetModel<BagModel>().RefreshItemNum(itemId, num);
         }
     }
     
@@ -40,9 +40,9 @@ public class BagHandler : ATcpHandler
         }
         for (var i = 0; i < ret.props.Count; i++)
         {
-            var heroId = (int)ret.props[i].id;
+            var itemId = (int)ret.props[i].id;
             var num = long.Parse(ret.props[i].quantity);
-            ModelRegister.GetModel<BagModel>().RefreshItemNum(heroId, num);
+            ModelRegister.GetModel<BagModel>().RefreshItemNum(itemId, num);
         }
     }
     
@@ -59,11 +59,11 @@ public class BagHandler : ATcpHandler
             Coinnum = item_count;
         }
         
-        void InitReqAdd(req_add_item.request se)
+        void InitReqAdd(req_add_item.request req)
         {
-            se.item_id = item_id;
-            se.item_count = item_count;
-            se.mfr =(int) mfr;
+            req.item_id = item_id;
+            req.item_count = item_count;
+            req.mfr =(int) mfr;
         }
         NetMgr.Instance.SendTo<req_add_item.request, req_add_item>(InitReqAdd, S2C_AddCoin);
     }
@@ -91,12 +91,12 @@ public class BagHandler : ATcpHandler
     #region 赠送  
     public void ReqSendGift(int frdId, int itemId)
     {
-        void check(req_give_gift_frd_data.request req)
+        void C2S_ReqData(req_give_gift_frd_data.request req)
         {
             req.frd_id = frdId;
             req.item_id = itemId;
         }
-        NetMgr.Instance.SendTo<req_give_gift_frd_data.request, req_give_gift_frd_data>(check, S2C_SendGift);
+        NetMgr.Instance.SendTo<req_give_gift_frd_data.request, req_give_gift_frd_data>(C2S_ReqData, S2C_SendGift);
     }
     public void S2C_SendGift(SprotoTypeBase data)
     {

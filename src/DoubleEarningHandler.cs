@@ -16,12 +16,12 @@ public class DoubleEarningHandler : ATcpHandler
     /// <param name="lvl"></param>
     public void Req_updateuserincomelvl(long lvl)
     {
-        void check(req_update_user_income_lvl.request req)
+        void C2S_ReqData(req_update_user_income_lvl.request req)
         {
             req.lvl = lvl;
         }
 
-        NetMgr.Instance.SendTo<req_update_user_income_lvl.request, req_update_user_income_lvl>(check,
+        NetMgr.Instance.SendTo<req_update_user_income_lvl.request, req_update_user_income_lvl>(C2S_ReqData,
             S2C_updateuserincomelvl);
     }
 
@@ -63,11 +63,11 @@ public class DoubleEarningHandler : ATcpHandler
     #region 修改赚钱广告数据
     public void Req_update_zq_video_watch_count(long videoCount)
     {
-        void check(req_update_zq_video_watch_count.request req)
+        void C2S_ReqData(req_update_zq_video_watch_count.request req)
         {
             req.watch_count = videoCount;
         }
-        NetMgr.Instance.SendTo<req_update_zq_video_watch_count.request, req_update_zq_video_watch_count>(check, S2C_update_zq_video_watch_count);
+        NetMgr.Instance.SendTo<req_update_zq_video_watch_count.request, req_update_zq_video_watch_count>(C2S_ReqData, S2C_update_zq_video_watch_count);
     }
     
     public void S2C_update_zq_video_watch_count(SprotoTypeBase data)
