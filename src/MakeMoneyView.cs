@@ -54,7 +54,7 @@ public class MakeMoneyView : UIWindow
     private const float checkInterval = 0.5f;
     private WaitForSeconds checkIntervalWaitForSeconds = new WaitForSeconds(checkInterval);
     private Coroutine checkClickCoroutine;
-    private Timer IfClickUpEarnMoney;
+    private Timer longPressTimer;
 
     public GameObject TipsMakeMoney;
 
@@ -66,7 +66,7 @@ public class MakeMoneyView : UIWindow
     private Sequence seq;
     private Sequence Textseq;
     public GameObject TXpositin;
-    private Timer MakeMoney2Timer;
+    private Timer upMoneyGuideTimer;
     public string ManplayerName;
     public GameObject UpearlMoneyputon;
     public GameObject UpearlMoneyputonGuide;
@@ -118,7 +118,7 @@ public class MakeMoneyView : UIWindow
         UIUtility.BindUIEvent(upgradeBtn, EventTriggerType.PointerExit, OnPointerExit);
         UIUtility.BindButtonClick(quitBtn, OnquitBtn,"bgm_tongyongdianji");
 
-        this.AttachTimer(1f, VOIDIfNotClickMakeMoney, isLooped: true);
+        this.AttachTimer(1f, IfNotClickMakeMoney, isLooped: true);
         this.AttachTimer(1.6f, DotweenChange, isLooped: true);
     }
     protected override void OnRefresh()
@@ -193,7 +193,7 @@ public class MakeMoneyView : UIWindow
         p.SetItemData(RecordCoinnum, CoinExpression);
     }
 
-    public void VOIDIfNotClickMakeMoney()
+    public void IfNotClickMakeMoney()
     {
         if (Time.realtimeSinceStartup - lastSendTime >= 1f)
             TipsMakeMoney.SetActive(true);
@@ -284,7 +284,7 @@ public class MakeMoneyView : UIWindow
         }
     }
 
-    public void ManChange(string Manname, string Bgnaem)
+    public void ManChange(string Manname, string Bgname)
     {
         IsPlaying = false;
         if (seq != null)
@@ -296,7 +296,7 @@ public class MakeMoneyView : UIWindow
                 Destroy(manposition.transform.GetChild(i).gameObject);
             }
         }
-        SpriteMgr.SetTextureSprite(bg, $"MakeMoneyBg/{Bgnaem}", true);
+        SpriteMgr.SetTextureSprite(bg, $"MakeMoneyBg/{Bgname}", true);
         if (!IsPlaying)
         {
             uiEffectID = -1;
@@ -405,10 +405,10 @@ public class MakeMoneyView : UIWindow
 
     public void OnmakeMoneyBtnClick()
     {
-        if (IfClickUpEarnMoney != null)
+        if (longPressTimer != null)
         {
-            IfClickUpEarnMoney.Cancel();
-            IfClickUpEarnMoney = null;
+            longPressTimer.Cancel();
+            longPressTimer = null;
         }
         if (seq != null)
             seq.Kill();
@@ -767,14 +767,14 @@ public class MakeMoneyView : UIWindow
 
     private void StartLongPress()
     {
-        if (IfClickUpEarnMoney != null)
+        if (longPressTimer != null)
         {
-            IfClickUpEarnMoney.Cancel();
-            IfClickUpEarnMoney = null;
+            longPressTimer.Cancel();
+            longPressTimer = null;
         }
 
         // 延迟开始连续升级，避免误触
-        IfClickUpEarnMoney = this.AttachTimer(0.4f, () =>
+        longPressTimer = this.AttachTimer(0.4f, () =>
         {
             if (isLongPressing)
             {
@@ -788,10 +788,10 @@ public class MakeMoneyView : UIWindow
         isLongPressing = false;
         
         // 停止定时器
-        if (IfClickUpEarnMoney != null)
+        if (longPressTimer != null)
         {
-            IfClickUpEarnMoney.Cancel();
-            IfClickUpEarnMoney = null;
+            longPressTimer.Cancel();
+            longPressTimer = null;
         }
     }
     #endregion
@@ -940,12 +940,12 @@ public class MakeMoneyView : UIWindow
         });
     }
 
-    private void StopMakeMoney2Timer()
+    private void StopUpMoneyGuideTimer()
     {
-        if (MakeMoney2Timer != null )
+        if (upMoneyGuideTimer != null )
         {
-            MakeMoney2Timer.Cancel();
-            MakeMoney2Timer = null;
+            upMoneyGuideTimer.Cancel();
+            upMoneyGuideTimer = null;
         }
     }
 
@@ -959,8 +959,8 @@ public class MakeMoneyView : UIWindow
     // 开启升级引导
     private void StartUpMoneyGuide()
     {
-        StopMakeMoney2Timer();
-        MakeMoney2Timer = this.AttachTimer(5f, () =>
+        StopUpMoneyGuideTimer();
+        upMoneyGuideTimer = this.AttachTimer(5f, () =>
         {
             if (!MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(801))
                 return;
@@ -1001,7 +1001,7 @@ public class MakeMoneyView : UIWindow
     {
         base.OnDied();
         StopLongPress();
-        StopMakeMoney2Timer();
+        StopUpMoneyGuideTimer();
         if(seq != null)
         {
             seq.Kill();
