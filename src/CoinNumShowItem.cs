@@ -27,13 +27,13 @@ public class CoinNumShowItem : MonoBehaviour
     {
         _PlayerModel = ModelRegister.GetModel<PlayerModel>();
 
-        long temp = _PlayerModel.Getincome_lvl() + 1;
-        if(temp == 0)
+        long multiple = _PlayerModel.Getincome_lvl() + 1;
+        if(multiple == 0)
         {
-            temp = 1;
+            multiple = 1;
         }
 
-        delGoldText.text = "+" + StringUtility.ToMoney(goldNum * temp);
+        delGoldText.text = "+" + StringUtility.ToMoney(goldNum * multiple);
 
         this.PlayShowAni(CoinExpression);
     }

@@ -17,7 +17,7 @@ public class ItemSpecialModel : AModelBase
 
     public void GetReward(int specialItem, int itemId, int itemNum, string desc, string icon, long coinNum = 0)
     {
-        bool isNeedLog = true;
+        bool isShowReward = true;
         switch (specialItem)
         {
             case 0:
@@ -37,7 +37,7 @@ public class ItemSpecialModel : AModelBase
             case 2:
                 long gfearnLvl = ModelRegister.GetModel<PlayerModel>().Getearnlvl();
                 if ((Singleton<TMainGameplayDataManager>.Instance.GetAllItem()[Singleton<TMainGameplayDataManager>.Instance.GetItemCount() - 1].Id -
-                    gfearnLvl) < (long)itemNum)
+                    gfearnLvl) < itemNum)
                 {
                     CommonHelper.ShowPop(string.Format("离等级上限不足{0}级，转化为金币奖励", itemNum));
                     NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, coinNum, ItemMfr.MakeMoney);
@@ -53,7 +53,7 @@ public class ItemSpecialModel : AModelBase
                 NetMgr.GetHandler<DoubleEarningHandler>().Req_updateuserincomelvl(userincomelvl);
                 break;
             case 4:
-                List<TItemData> itemDataList = ModelRegister.GetModel<BagModel>().GetItemDatas(4,ModelRegister.GetModel<PlayerModel>().GetGfId());
+                List<TItemData> itemDataList = ModelRegister.GetModel<BagModel>().GetItemDatas(ItemType.Gift,ModelRegister.GetModel<PlayerModel>().GetGfId());
                 NetMgr.GetHandler<BagHandler>().ReqAddCoin(itemDataList[0].Id, itemNum, ItemMfr.SendGift);
                 break;
             case 5:
@@ -89,7 +89,7 @@ public class ItemSpecialModel : AModelBase
                 }
                 else
                 {
-                    isNeedLog = false;
+                    isShowReward = false;
                     ModelRegister.GetModel<MagnifyPictureModel>().SetStringName("InLoveXZ201",data.CoverName,2);
                     UIManager.Instance.Show<MagnifyPictureView>(new MagnifyPictureViewData(){callback = () =>
                     {
@@ -108,7 +108,7 @@ public class ItemSpecialModel : AModelBase
                 break;
         }
 
-        if (isNeedLog)
+        if (isShowReward)
         {
             UIManager.Instance.Show<CongratulationsOnWinningView>(new CongratulationsOnWinningViewData()
             {

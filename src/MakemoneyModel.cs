@@ -39,9 +39,9 @@ public class MakemoneyModel : AModelBase
         return AutoClickTime;
     }
 
-    public void SetIfShowFInger(bool real)
+    public void SetIfShowFInger(bool show)
     {
-        ShowFinger = real;
+        ShowFinger = show;
     }
 
     public bool GetshowFinger()
