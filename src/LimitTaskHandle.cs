@@ -54,7 +54,7 @@ public class LimitTaskHandle : ATcpHandler
         }
         for (int i = 0; i < timeTasks.Count; i++)
         {
-            if (timeTasks[i].status == 1)
+            if (timeTasks[i].status == (long)time_task_status.finish)
             {
                 int taskId = (int)timeTasks[i].task_id;
                 ActiveGetTaskReward(taskId);
@@ -71,7 +71,7 @@ public class LimitTaskHandle : ATcpHandler
         }
         for (int i = 0; i < timeTasks.Count; i++)
         {
-            if (timeTasks[i].status == 1) //任务已完成，未领取
+            if (timeTasks[i].status == (long)time_task_status.finish) //任务已完成，未领取
             {
                 return (int)timeTasks[i].task_id;
             }

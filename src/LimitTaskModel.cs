@@ -43,7 +43,7 @@ public class LimitTaskModel : AModelBase
                 {
                     handle.CompletePreviousTasks();
                     var end_time = TimeUtility.GetUnixTimeSeconds() + taskData[i].Duration * 60;
-                    handle.ReqSetTaskData(taskData[i].Id, 0, end_time);
+                    handle.ReqSetTaskData(taskData[i].Id, (int)time_task_status.doing, end_time);
                 }
 
                 curTaskId = taskData[i].Id;
@@ -80,10 +80,10 @@ public class LimitTaskModel : AModelBase
             return;
         }
 
-        if (serverTaskData.status != 0)
+        if (serverTaskData.status != (long)time_task_status.doing)
         {
             return;
         }
-        handle.ReqSetTaskData(curTaskId, 1, 0);
+        handle.ReqSetTaskData(curTaskId, (int)time_task_status.finish, 0);
     }
 }

@@ -67,8 +67,8 @@ public class LimitTaskView : UIWindow
         StartTaskGuide();
         cfgData = TTimelimitedTaskDataManager.Instance.GetItem(limitTaskModel.curTaskId);
 
-        getBtn.SetActive(curTaskData.status == 1);
-        addTimeBtn.SetActive(curTaskData.status == 0);
+        getBtn.SetActive(curTaskData.status == (long)time_task_status.finish);
+        addTimeBtn.SetActive(curTaskData.status == (long)time_task_status.doing);
 
         taskTips.text = string.Format("{0}分钟内<color=#DA0908>亲密度</color>提升至{1}级可奖励\n<color=#DA0908>日常视频+服装碎片</color>", cfgData.Duration, cfgData.RoleLvEnd);
         pieceNum.text = string.Format("X{0}", cfgData.ItemNum);
@@ -117,8 +117,8 @@ public class LimitTaskView : UIWindow
         if (curTaskData == null)
             return;
 
-        getBtn.SetActive(curTaskData.status == 1);
-        addTimeBtn.SetActive(curTaskData.status == 0);
+        getBtn.SetActive(curTaskData.status == (long)time_task_status.finish);
+        addTimeBtn.SetActive(curTaskData.status == (long)time_task_status.doing);
 
         SetTimer();
     }
@@ -127,7 +127,7 @@ public class LimitTaskView : UIWindow
     {
         StopTimer();
 
-        if (curTaskData.status == 1)
+        if (curTaskData.status == (long)time_task_status.finish)
         {
             timerText.text = "已完成";
         }
