@@ -48,7 +48,7 @@ public class BagHandler : ATcpHandler
     
     public void ReqAddCoin(long item_id,long item_count,ItemMfr mfr)
     {
-        if (item_id != 1)
+        if (item_id != (long)CurrencyId.Gold)
         {
             Clothingtype = item_id;
             Clothingnum = item_count;
@@ -83,7 +83,7 @@ public class BagHandler : ATcpHandler
         }
         
         ModelRegister.GetModel<BagModel>().RefreshItemNum((int)ret.item_id, long.Parse(ret.item_count));
-        if (ret.item_id != 1)
+        if (ret.item_id != (long)CurrencyId.Gold)
         {
             EventMgr.Dispatch("FragmentChange");
         }

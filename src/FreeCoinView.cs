@@ -70,7 +70,7 @@ public class   FreeCoinView:UIWindow
     {
         Debug.Log("成功看完视频");
         _RehanDlingModel.Setdata(1,gold,1);
-        NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, gold, ItemMfr.MakeMoney);
+        NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, gold, ItemMfr.MakeMoney);
         UIFramework.UIManager.Instance.Show<CongratulationsOnWinningView>();
         ChangeFreeCoin();
     }

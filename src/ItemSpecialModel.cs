@@ -21,7 +21,7 @@ public class ItemSpecialModel : AModelBase
         switch (specialItem)
         {
             case 0:
-                if (itemId == 1)
+                if (itemId == (int)CurrencyId.Gold)
                 {
                     NetMgr.GetHandler<BagHandler>().ReqAddCoin(itemId, itemNum, ItemMfr.MakeMoney);
                 }
@@ -40,7 +40,7 @@ public class ItemSpecialModel : AModelBase
                     gfearnLvl) < itemNum)
                 {
                     CommonHelper.ShowPop(string.Format("离等级上限不足{0}级，转化为金币奖励", itemNum));
-                    NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, coinNum, ItemMfr.MakeMoney);
+                    NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, coinNum, ItemMfr.MakeMoney);
                     break;
                 }
 

@@ -602,7 +602,7 @@ public class MakeMoneyView : UIWindow
         {
             return;
         }
-        NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, totalMoney, ItemMfr.MakeMoney);
+        NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, totalMoney, ItemMfr.MakeMoney);
         totalMoney = 0;
         lastSendTime = Time.realtimeSinceStartup;
     }
@@ -910,7 +910,7 @@ public class MakeMoneyView : UIWindow
     // 数值改变
     private void OnCurrencyChanged(int itemId)
     {
-        if (itemId != 1)
+        if (itemId != (int)CurrencyId.Gold)
             return;
         RefreshGoldNum();
         ChangeinfoUpgradeBtn();

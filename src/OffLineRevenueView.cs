@@ -37,7 +37,7 @@ public class OffLineRevenueView : UIWindow
 
     public void OntakeBtn()
     {
-        NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, (coin), ItemMfr.MakeMoney);
+        NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, (coin), ItemMfr.MakeMoney);
         _RehanDlingModel.Setdata(1, (coin), 1);
         UIManager.Instance.Show<CongratulationsOnWinningView>();
     }
@@ -53,7 +53,7 @@ public class OffLineRevenueView : UIWindow
     public void ShowAdSucc()
     {
         Debug.Log("成功看完视频");
-        NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, (coin*2), ItemMfr.MakeMoney);
+        NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, (coin*2), ItemMfr.MakeMoney);
         _RehanDlingModel.Setdata(1, (coin*2), 1);
         UIManager.Instance.Show<CongratulationsOnWinningView>();
     }

@@ -119,7 +119,7 @@ public class ShareView : UIWindow
         
         this.AttachTimer(1f,() =>
         {
-            NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, Coinnum, ItemMfr.MakeMoney);
+            NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, Coinnum, ItemMfr.MakeMoney);
             
             _RehanDlingModel.Setdata(1,Coinnum,1);
             
