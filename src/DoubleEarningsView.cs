@@ -24,7 +24,7 @@ public class  DoubleEarningsView:UIWindow
         _playerModel = ModelRegister.GetModel<PlayerModel>();
         _doubleEarningModel = ModelRegister.GetModel<DoubleEarningModel>();
         UIUtility.BindButtonClick(CloseBtn,OnquitBtn,"bgm_tongyongdianji");
-        UIUtility.BindButtonClick(UpBtn,OnuPbtn,"bgm_tongyongdianji");
+        UIUtility.BindButtonClick(UpBtn,OnUpBtn,"bgm_tongyongdianji");
         UIUtility.BindButtonClick(tenUpBtn,OnTenUpBtn,"bgm_tongyongdianji");
         BeforeLevel = _playerModel.Getincome_lvl();
         ChangeDoubleEarnLvl();
@@ -45,7 +45,7 @@ public class  DoubleEarningsView:UIWindow
        ClosePanel();
     }
 
-    public void OnuPbtn()
+    public void OnUpBtn()
     {
        SDKMgr.Instance.ShowRewardAd(ShowAdSucc,ShowAdFail,"赚钱翻倍",1008);
     }

@@ -28,14 +28,14 @@ public class StockHandler : ATcpHandler
     }
     public void S2C_GetStockMarketInfoData(SprotoTypeBase data)
     {
-        var GetStockinfo = data as req_get_stock_market_info_data.response;
-        if (!CommonHelper.CheckErrorCode(GetStockinfo.error_code))
+        var MarketStockinfo = data as req_get_stock_market_info_data.response;
+        if (!CommonHelper.CheckErrorCode(MarketStockinfo.error_code))
         {
             CommonHelper.ShowPop("请求获取股票数据失败");
             return;
         }
         // The model's whole stock list is set from the reply's info.
-        ModelRegister.GetModel<StockModel>().SetStockinfo(GetStockinfo.info);
+        ModelRegister.GetModel<StockModel>().SetStockinfo(MarketStockinfo.info);
         EventMgr.Dispatch("S2CGetStockinfo");
     }
     public void Req_BuyStockMarketData(long buy_id,long gold)
