@@ -697,8 +697,8 @@ public class HallView : UIWindow
 
     private void AddFrdExp()
     {
-        long addExp = 0;
-        var result = _playerModel.AddFrdExp(ref addExp, showExpPop, false);
+        long goldNum = 0;
+        var result = _playerModel.AddFrdExp(ref goldNum, showExpPop, false);
 
         StartAddTips(result > 0);
 
@@ -736,7 +736,7 @@ public class HallView : UIWindow
             }
         }
 
-        heartItem.SetItemData(result, addExp);
+        heartItem.SetItemData(result, goldNum);
     }
 
     private void AutoAddFrdExp()
@@ -746,8 +746,8 @@ public class HallView : UIWindow
             return;
         }
 
-        long addExp = 0;
-        var result = _playerModel.AddFrdExp(ref addExp, showExpPop, true);
+        long goldNum = 0;
+        var result = _playerModel.AddFrdExp(ref goldNum, showExpPop, true);
 
         StartAddTips(result > 0);
 
@@ -766,7 +766,7 @@ public class HallView : UIWindow
             }
         }
 
-        heartItem.SetItemData(result, addExp);
+        heartItem.SetItemData(result, goldNum);
     }
 
     private void OnAddHeartClick()
