@@ -21,8 +21,8 @@ public class ChatChoseItem : MonoBehaviour {
 
     private void OnItemClick()
     {
-        var isEnd = _chatData.Type == 1 ? 1 : 0;
-        NetMgr.GetHandler<ChatHandler>().ReqShowFriendChat(frdId,_chatData.Id,isEnd);
+        var isRead = _chatData.Type == (int)TChatType.Msg ? 1 : 0;
+        NetMgr.GetHandler<ChatHandler>().ReqShowFriendChat(frdId,_chatData.Id,isRead);
         
         if (_chatData.GetHeartRate > 0)
         {
