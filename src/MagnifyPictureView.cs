@@ -35,19 +35,19 @@ public class MagnifyPictureView : UIWindow
 
     public void SetImage()
     {
-        var (id, img_type, num) = _MagnifyPictureModel.GetStringName();
-        if (id == "1")
+        var (foldername, pictureName, id) = _MagnifyPictureModel.GetStringName();
+        if (foldername == "1")
         {
             CloseBtn.SetActive(false);
             CloseBtnSmall.SetActive(true);
-            SpriteMgr.SetTextureSprite(Photo, img_type);
+            SpriteMgr.SetTextureSprite(Photo, pictureName);
 
         }
         else
         {
             CloseBtn.SetActive(true);
             CloseBtnSmall.SetActive(false);
-            SpriteMgr.SetSprite(Photo, id, img_type);
+            SpriteMgr.SetSprite(Photo, foldername, pictureName);
         }
 
     }
