@@ -272,7 +272,7 @@ public class HallView : UIWindow
         {
             return;
         }
-        if (!ModelRegister.GetModel<SystemOpenModel>().IsOpen(16))
+        if (!ModelRegister.GetModel<SystemOpenModel>().IsOpen(SystOpenConst.LoveGodGift))
         {
             return;
         }

@@ -47,27 +47,27 @@ public class HallViewSysOpen : UIWidget
 
     private void RefreshBtns()
     {
-        hallView.haoGanBtn.SetActive(_systemOpenModel.IsOpen(1));
-        hallView.loveBtn.SetActive(_systemOpenModel.IsOpen(2));
-        hallView.chatMsgBtn.SetActive(_systemOpenModel.IsOpen(3));
-        hallView.replacementBtn.SetActive(_systemOpenModel.IsOpen(4));
-        hallView.giftBtn.SetActive(_systemOpenModel.IsOpen(5));
-        hallView.makeMoneyBtn.SetActive(_systemOpenModel.IsOpen(6));
-        hallView.hallViewTL.SwitchFriend.SetActive(_systemOpenModel.IsOpen(7));
-        hallView.hallViewTL.shareBtn.SetActive(_systemOpenModel.IsOpen(8));
-        hallView.hallViewTL.Commounity.SetActive(_systemOpenModel.IsOpen(9));
-        hallView.hallViewTL.AddGiftBtn.SetActive(_systemOpenModel.IsOpen(10));
-        hallView.hallViewTL.Introduction.SetActive(_systemOpenModel.IsOpen(11));
-        hallView.hallViewTL.feedBack.SetActive(_systemOpenModel.IsOpen(12));
-        hallView.tiShenBtn.SetActive(_systemOpenModel.IsOpen(13));
-        hallView.freeCoinBtn.SetActive(_systemOpenModel.IsOpen(14));
-        hallView.autoBtn.SetActive(_systemOpenModel.IsOpen(15));
-        StartGuide(1);
-        StartGuide(2);
-        StartGuide(3);
-        StartGuide(4);
-        StartGuide(5);
-        StartGuide(6);
+        hallView.haoGanBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.HeartAdd));
+        hallView.loveBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.Love));
+        hallView.chatMsgBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.Chat));
+        hallView.replacementBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.ChangeSuit));
+        hallView.giftBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.Gift));
+        hallView.makeMoneyBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.MakeMoney));
+        hallView.hallViewTL.SwitchFriend.SetActive(_systemOpenModel.IsOpen(SystOpenConst.SwitchGf));
+        hallView.hallViewTL.shareBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.Share));
+        hallView.hallViewTL.Commounity.SetActive(_systemOpenModel.IsOpen(SystOpenConst.Community));
+        hallView.hallViewTL.AddGiftBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.AddGift));
+        hallView.hallViewTL.Introduction.SetActive(_systemOpenModel.IsOpen(SystOpenConst.Introduction));
+        hallView.hallViewTL.feedBack.SetActive(_systemOpenModel.IsOpen(SystOpenConst.FeedBack));
+        hallView.tiShenBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.TiShen));
+        hallView.freeCoinBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.FreeCoin));
+        hallView.autoBtn.SetActive(_systemOpenModel.IsOpen(SystOpenConst.AutoHeart));
+        StartGuide(SystOpenConst.HeartAdd);
+        StartGuide(SystOpenConst.Love);
+        StartGuide(SystOpenConst.Chat);
+        StartGuide(SystOpenConst.ChangeSuit);
+        StartGuide(SystOpenConst.Gift);
+        StartGuide(SystOpenConst.MakeMoney);
         IsLaunchOptionsSync();
         IfShowCommuit();
     }
@@ -91,43 +91,43 @@ public class HallViewSysOpen : UIWidget
 
     private void OnSystemOpen(int openId)
     {
-        if (openId == 7)
+        if (openId == SystOpenConst.SwitchGf)
         {
             hallView.hallViewTL.SwitchFriend.SetActive(true);
         }
-        else if (openId == 8)
+        else if (openId == SystOpenConst.Share)
         {
             hallView.hallViewTL.shareBtn.SetActive(true);
         }
-        else if (openId == 9)
+        else if (openId == SystOpenConst.Community)
         {
             hallView.hallViewTL.Commounity.SetActive(true);
         }
-        else if (openId == 10)
+        else if (openId == SystOpenConst.AddGift)
         {
             hallView.hallViewTL.AddGiftBtn.SetActive(true);
         }
-        else if (openId == 11)
+        else if (openId == SystOpenConst.Introduction)
         {
             hallView.hallViewTL.Introduction.SetActive(true);
         }
-        else if (openId == 12)
+        else if (openId == SystOpenConst.FeedBack)
         {
             hallView.hallViewTL.feedBack.SetActive(true);
         }
-        else if (openId == 13)
+        else if (openId == SystOpenConst.TiShen)
         {
             hallView.tiShenBtn.SetActive(true);
         }
-        else if (openId == 14)
+        else if (openId == SystOpenConst.FreeCoin)
         {
             hallView.freeCoinBtn.SetActive(true);
         }
-        else if (openId == 15)
+        else if (openId == SystOpenConst.AutoHeart)
         {
             hallView.autoBtn.SetActive(true);
         }
-        else if (openId == 16)
+        else if (openId == SystOpenConst.LoveGodGift)
         {
             hallView.AchieveLevelOpenGoldLoveGift();
         }
@@ -152,30 +152,30 @@ public class HallViewSysOpen : UIWidget
             return;
         }
 
-        if (nextOpenId == 1)
+        if (nextOpenId == SystOpenConst.HeartAdd)
         {
             StartShowBtn(nextOpenId, hallView.haoGanBtn);
         }
-        else if (nextOpenId == 2)
+        else if (nextOpenId == SystOpenConst.Love)
         {
             StartShowBtn(nextOpenId, hallView.loveBtn);
         }
-        else if (nextOpenId == 3)
+        else if (nextOpenId == SystOpenConst.Chat)
         {
             if (type == typeof(PlayVideoView))
             {
                 StartShowBtn(nextOpenId, hallView.chatMsgBtn);
             }
         }
-        else if (nextOpenId == 4)
+        else if (nextOpenId == SystOpenConst.ChangeSuit)
         {
             StartShowBtn(nextOpenId, hallView.replacementBtn);
         }
-        else if (nextOpenId == 5)
+        else if (nextOpenId == SystOpenConst.Gift)
         {
             StartShowBtn(nextOpenId, hallView.giftBtn);
         }
-        else if (nextOpenId == 6)
+        else if (nextOpenId == SystOpenConst.MakeMoney)
         {
             StartShowBtn(nextOpenId, hallView.makeMoneyBtn);
         }
@@ -230,7 +230,7 @@ public class HallViewSysOpen : UIWidget
     private void StartGuide(int openId)
     {
         var guideHandler = MsgRegister.GetHandle<GuideHandler>();
-        if (openId == 1)
+        if (openId == SystOpenConst.HeartAdd)
         {
             if (!hallView.haoGanBtn.activeSelf)
             {
@@ -255,7 +255,7 @@ public class HallViewSysOpen : UIWidget
 
             UIManager.Instance.Show<GuideView>(viewData);
         }
-        else if (openId == 2)
+        else if (openId == SystOpenConst.Love)
         {
             if (!hallView.loveBtn.activeSelf)
             {
@@ -279,7 +279,7 @@ public class HallViewSysOpen : UIWidget
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
         }
-        else if (openId == 3)
+        else if (openId == SystOpenConst.Chat)
         {
             if (!hallView.chatMsgBtn.activeSelf)
             {
@@ -302,7 +302,7 @@ public class HallViewSysOpen : UIWidget
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
         }
-        else if (openId == 4)
+        else if (openId == SystOpenConst.ChangeSuit)
         {
             if (!hallView.replacementBtn.activeSelf)
             {
@@ -325,7 +325,7 @@ public class HallViewSysOpen : UIWidget
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
         }
-        else if (openId == 5)
+        else if (openId == SystOpenConst.Gift)
         {
             if (!hallView.giftBtn.activeSelf)
             {
@@ -348,7 +348,7 @@ public class HallViewSysOpen : UIWidget
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
         }
-        else if (openId == 6)
+        else if (openId == SystOpenConst.MakeMoney)
         {
             if (!hallView.makeMoneyBtn.activeSelf)
             {
