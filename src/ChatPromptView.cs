@@ -79,7 +79,7 @@ public class ChatPromptView : UIWindow
 
     private void OnGuideComplete(int guideId)
     {
-        if(guideId != 500) return;
+        if(guideId != GuideConst.Chat1) return;
         ClosePanel();
     }
 

@@ -55,7 +55,7 @@ public class GuideView : UIWindow
 		if (_viewData.createBtn){
 
 
-			if (curGuideId == 601){
+			if (curGuideId == GuideConst.Suite2){
 				createObj = 	UIUtility.CreateChild(_viewData.targetBtn, btnRoot);	
 				btnRectTrans.position = _viewData.targetBtn.transform.position;
 				Finger.transform.position = new Vector3(0.15f,-0.35f,0f);

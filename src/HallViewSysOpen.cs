@@ -237,19 +237,19 @@ public class HallViewSysOpen : UIWidget
                 return;
             }
 
-            var cfg = TGuideDataManager.Instance.GetItem(200);
+            var cfg = TGuideDataManager.Instance.GetItem(GuideConst.HeartMul1);
             if (!guideHandler.CheckGuideComplete(cfg.UnlockingCondition))
             {
                 return;
             }
 
-            if (guideHandler.CheckGuideComplete(200))
+            if (guideHandler.CheckGuideComplete(GuideConst.HeartMul1))
             {
                 return;
             }
 
             var viewData = new GuideViewData();
-            viewData.guideId = 200;
+            viewData.guideId = GuideConst.HeartMul1;
             viewData.targetBtn = hallView.haoGanBtn;
             viewData.createBtn = true;
 
@@ -262,19 +262,19 @@ public class HallViewSysOpen : UIWidget
                 return;
             }
 
-            var cfg = TGuideDataManager.Instance.GetItem(400);
+            var cfg = TGuideDataManager.Instance.GetItem(GuideConst.Love1);
             if (!guideHandler.CheckGuideComplete(cfg.UnlockingCondition))
             {
                 return;
             }
 
-            if (guideHandler.CheckGuideComplete(400))
+            if (guideHandler.CheckGuideComplete(GuideConst.Love1))
             {
                 return;
             }
 
             var viewData = new GuideViewData();
-            viewData.guideId = 400;
+            viewData.guideId = GuideConst.Love1;
             viewData.targetBtn = hallView.loveBtn;
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
@@ -285,19 +285,19 @@ public class HallViewSysOpen : UIWidget
             {
                 return;
             }
-            var cfg = TGuideDataManager.Instance.GetItem(500);
+            var cfg = TGuideDataManager.Instance.GetItem(GuideConst.Chat1);
             if (!guideHandler.CheckGuideComplete(cfg.UnlockingCondition))
             {
                 return;
             }
 
-            if (guideHandler.CheckGuideComplete(500))
+            if (guideHandler.CheckGuideComplete(GuideConst.Chat1))
             {
                 return;
             }
 
             var viewData = new GuideViewData();
-            viewData.guideId = 500;
+            viewData.guideId = GuideConst.Chat1;
             viewData.targetBtn = hallView.chatMsgBtn;
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
@@ -308,19 +308,19 @@ public class HallViewSysOpen : UIWidget
             {
                 return;
             }
-            var cfg = TGuideDataManager.Instance.GetItem(600);
+            var cfg = TGuideDataManager.Instance.GetItem(GuideConst.Suite1);
             if (!guideHandler.CheckGuideComplete(cfg.UnlockingCondition))
             {
                 return;
             }
 
-            if (guideHandler.CheckGuideComplete(600))
+            if (guideHandler.CheckGuideComplete(GuideConst.Suite1))
             {
                 return;
             }
 
             var viewData = new GuideViewData();
-            viewData.guideId = 600;
+            viewData.guideId = GuideConst.Suite1;
             viewData.targetBtn = hallView.replacementBtn;
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
@@ -331,19 +331,19 @@ public class HallViewSysOpen : UIWidget
             {
                 return;
             }
-            var cfg = TGuideDataManager.Instance.GetItem(700);
+            var cfg = TGuideDataManager.Instance.GetItem(GuideConst.Gift1);
             if (!guideHandler.CheckGuideComplete(cfg.UnlockingCondition))
             {
                 return;
             }
 
-            if (guideHandler.CheckGuideComplete(700))
+            if (guideHandler.CheckGuideComplete(GuideConst.Gift1))
             {
                 return;
             }
 
             var viewData = new GuideViewData();
-            viewData.guideId = 700;
+            viewData.guideId = GuideConst.Gift1;
             viewData.targetBtn = hallView.giftBtn;
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);
@@ -354,19 +354,19 @@ public class HallViewSysOpen : UIWidget
             {
                 return;
             }
-            var cfg = TGuideDataManager.Instance.GetItem(800);
+            var cfg = TGuideDataManager.Instance.GetItem(GuideConst.MakeMoney1);
             if (!guideHandler.CheckGuideComplete(cfg.UnlockingCondition))
             {
                 return;
             }
 
-            if (guideHandler.CheckGuideComplete(800))
+            if (guideHandler.CheckGuideComplete(GuideConst.MakeMoney1))
             {
                 return;
             }
 
             var viewData = new GuideViewData();
-            viewData.guideId = 800;
+            viewData.guideId = GuideConst.MakeMoney1;
             viewData.targetBtn = hallView.makeMoneyBtn;
             viewData.createBtn = true;
             UIManager.Instance.Show<GuideView>(viewData);

@@ -209,7 +209,7 @@ public class RehanDlingView : UIWindow
 
     public void OnCloseTurntableBtn()
     {
-        if (!MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(601) && !isCanOff)
+        if (!MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.Suite2) && !isCanOff)
         {
             CommonHelper.ShowPop("请先完成当前新手引导");
         }
@@ -249,7 +249,7 @@ public class RehanDlingView : UIWindow
             return;
         }
     
-        if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(601))
+        if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.Suite2))
         {
             SDKMgr.Instance.ShowRewardAd(ShowLotterySucc, ShowLotteryFail, "换装抽奖", 1019);
             return;
@@ -499,9 +499,9 @@ public class RehanDlingView : UIWindow
     }    
     private void StartPieceGuide()
     {
-        if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(601)) return;
+        if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.Suite2)) return;
         var item = mLoopGridView.GetShownItemByIndex(1).GetComponent<RehanDlingContentItem>();
-        UIManager.Instance.Show<GuideView>(new GuideViewData { guideId = 601, targetBtn = item.UnlockBtn, createBtn = true });
+        UIManager.Instance.Show<GuideView>(new GuideViewData { guideId = GuideConst.Suite2, targetBtn = item.UnlockBtn, createBtn = true });
     }
 
     protected override void OnDied()

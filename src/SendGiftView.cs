@@ -139,7 +139,7 @@ public class SendGiftView : UIWindow
     //任务4-新手引导1（第一件物品点击）
     private void StartGuide()
     {
-        if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(701))
+        if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.Gift2))
         {
             return;
         }
@@ -147,7 +147,7 @@ public class SendGiftView : UIWindow
         SendGiftItem itemBtn = loopListView.GetShownItemByIndex(0).GetComponent<SendGiftItem>();
         UIManager.Instance.Show<GuideView>(new GuideViewData()
         {
-            guideId = 701,
+            guideId = GuideConst.Gift2,
             targetBtn = itemBtn.clickBtn,
             createBtn = true
         });
@@ -155,7 +155,7 @@ public class SendGiftView : UIWindow
     //新手引导1完成后，开始新手引导2
     private void OnGuideComplete(int guideId)
     {
-        if (guideId == 701)
+        if (guideId == GuideConst.Gift2)
         {
             StartCloseGuide();
         }
@@ -165,13 +165,13 @@ public class SendGiftView : UIWindow
     private void StartCloseGuide()
     {
         GuideHandler guideHandler = MsgRegister.GetHandle<GuideHandler>();
-        if (!guideHandler.CheckGuideComplete(701) || guideHandler.CheckGuideComplete(702))
+        if (!guideHandler.CheckGuideComplete(GuideConst.Gift2) || guideHandler.CheckGuideComplete(GuideConst.Gift3))
         {
             return;
         }
         UIManager.Instance.Show<GuideView>(new GuideViewData()
         {
-            guideId = 702,
+            guideId = GuideConst.Gift3,
             targetBtn = closeBtn,
             fullBtn = true,
             btnPos = closeBtn.transform.position
