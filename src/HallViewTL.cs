@@ -148,7 +148,7 @@ public class HallViewTL : UIWidget
 
     private void OnCurrencyChanged(int itemId)
     {
-        if (itemId != 1)
+        if (itemId != (int)CurrencyId.Gold)
         {
             return;
         }

@@ -41,7 +41,7 @@ public class LoveGodGiftView : UIWindow
         long id = 1;
         for (int i = 0; i < item.Length; i++)
         {
-            if (item[i].Type == 5 && _playerModel.GetGfId() == item[i].GFId)
+            if (item[i].Type == (int)ItemType.SuitPiece && _playerModel.GetGfId() == item[i].GFId)
             {
                 id = item[i].Id;
                 break;

@@ -60,7 +60,7 @@ public class PlayerModel : AModelBase
     }
     public void SetCurrencyById(long id, string quality, string change)
     {
-        if (id == 1)
+        if (id == (int)CurrencyId.Gold)
         {
             SetGold(long.Parse(quality));
         }
@@ -392,7 +392,7 @@ public class PlayerModel : AModelBase
     public void SetGold(long gold)
     {
         userData.gold = gold;
-        EventMgr.Dispatch("UpdateCurrencyNum",1);
+        EventMgr.Dispatch("UpdateCurrencyNum",(int)CurrencyId.Gold);
 
     }
 

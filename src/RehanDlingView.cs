@@ -381,7 +381,7 @@ public class RehanDlingView : UIWindow
                     break;
                 }
             }
-                NetMgr.GetHandler<BagHandler>().ReqAddCoin(1, data.Quantity * Costspecie, ItemMfr.Turntable);
+                NetMgr.GetHandler<BagHandler>().ReqAddCoin((int)CurrencyId.Gold, data.Quantity * Costspecie, ItemMfr.Turntable);
         }
         else
         {
