@@ -75,8 +75,7 @@ public class CongratulationsOnWinningView : UIWindow
                 CoinNum.text = "金币：" + tupleA.Item2.ToMoney();
             }
         }
-        var a =Txposition.gameObject.transform.GetComponent<RectTransform>();
-        this.AttachEffect(EffectType.effect, "E2D_com_gongxihuode",parent:a);
+        this.AttachEffect(EffectType.effect, "E2D_com_gongxihuode",parent:Txposition.gameObject.transform.GetComponent<RectTransform>());
     }
 
 

@@ -317,8 +317,7 @@ public class RehanDlingView : UIWindow
             RecordAngle = Sequence * SingleAngle + 720;
         }
 
-        var z = (float) RecordAngle;
-        Bg.transform.DORotate(new Vector3(0, 0, z), 2.5f, RotateMode.FastBeyond360)
+        Bg.transform.DORotate(new Vector3(0, 0, RecordAngle), 2.5f, RotateMode.FastBeyond360)
             .SetEase(Ease.OutExpo);
         var alldata = Singleton<TClothingTurntableDataManager>.Instance.GetAllItem();
         for (int i = 0; i < alldata.Length; i++)
