@@ -51,9 +51,9 @@ public class PlayVideoView : UIWindow
         UIFramework.UIManager.Instance.ShowVideo(false);
         if (ModelRegister.GetModel<PlayerModel>().GetGfId() <= 0)
         {
-            var chooseView = new ChooseGirlFriendViewData();
-            chooseView.showExit = false;
-            UIFramework.UIManager.Instance.Show<ChooseGirlFriendView>(chooseView);
+            var viewData = new ChooseGirlFriendViewData();
+            viewData.showExit = false;
+            UIFramework.UIManager.Instance.Show<ChooseGirlFriendView>(viewData);
         }
     }
 
