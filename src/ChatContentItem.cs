@@ -144,8 +144,7 @@ public class ChatContentItem : AItemBase
 
     private void OnClickVoice()
     {
-        bool isAdPlayed = !isRead;
-        if (isAdPlayed)
+        if (!isRead)
         {
             _chatModel.ReqShowAd(frdId, chatData.Id, chatData.AddCoin, "聊天语音", 1005);
             return;
