@@ -273,8 +273,8 @@ public class RankView : UIWindow
         NeedFrdId = GetNeedFrdId(roleInfoArray);
         PlayerRankInfo = _RankModel.GetAddRank(PlayerType);//此处排序
         // A null list from the model gives zero rows.
-        int roleCount = PlayerRankInfo?.Count ?? 0;
-        mLoopListView2.SetListItemCount(roleCount, false);
+        int rankCount = PlayerRankInfo?.Count ?? 0;
+        mLoopListView2.SetListItemCount(rankCount, false);
         mLoopListView2.RefreshAllShownItem();
         ShowMyInfo();
     }
@@ -310,9 +310,9 @@ public class RankView : UIWindow
 
         // A score of exactly "0" swaps the info text for lockTEXT. The score must still parse as a
         // long for the amount label.
-        var score = myRankInfo.score == "0";
-        lockTEXT.SetActive(score);
-        Myinfotext.SetActive(!score);
+        var isZeroScore = myRankInfo.score == "0";
+        lockTEXT.SetActive(isZeroScore);
+        Myinfotext.SetActive(!isZeroScore);
         Mynum.text = StringUtility.ToMoney(long.Parse(myRankInfo.score));
     }
 
