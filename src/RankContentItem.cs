@@ -125,6 +125,6 @@ public class RankContentItem : AItemBase
     {
         // The reward view shows when the tribute is granted; RankView then fetches the companion
         // data again, which hides the marker.
-        NetMgr.GetHandler<RankHandler>().S2C_ReqWorshipFrdData(rankType, Rankdata.rank);
+        NetMgr.GetHandler<RankHandler>().Req_WorshipFrdData(rankType, Rankdata.rank);
     }
 }

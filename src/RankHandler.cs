@@ -69,7 +69,7 @@ public class RankHandler : ATcpHandler
         EventMgr.Dispatch("S2CGetGirlFrdData");
     }
 
-    public void S2C_ReqWorshipFrdData(long rank_type, long index)
+    public void Req_WorshipFrdData(long rank_type, long index)
     {
         Debug.LogError("==============膜拜中");
         NetMgr.Instance.SendTo<req_worship_frd_data.request, C2SProtocol.req_worship_frd_data>((req) =>
