@@ -317,13 +317,13 @@ public class PlayerInfoView : UIWindow
     }
     public void ChoseImageShow()
     {
-        var HightSpeed = Singleton<TGirlfriendTitleDataManager>.Instance.GetAllItem();
-        for (int i = 0; i < HightSpeed.Length; i++)
+        var alltitle = Singleton<TGirlfriendTitleDataManager>.Instance.GetAllItem();
+        for (int i = 0; i < alltitle.Length; i++)
         {
             TextMeshProUGUI HightLeve = ChartBg.transform.Find("level" + (i + 1).ToString()).GetComponent<TextMeshProUGUI>();
-            ChartBg.transform.Find("name" + (i + 1).ToString()).GetComponent<TextMeshProUGUI>().text = HightSpeed[i].Title;
-            HightLeve.text = HightSpeed[i].HighestGrade.ToString();
-            if (this.LoveLevel <= HightSpeed[i].HighestGrade && this.LoveLevel > HightSpeed[i].LowestGrade)
+            ChartBg.transform.Find("name" + (i + 1).ToString()).GetComponent<TextMeshProUGUI>().text = alltitle[i].Title;
+            HightLeve.text = alltitle[i].HighestGrade.ToString();
+            if (this.LoveLevel <= alltitle[i].HighestGrade && this.LoveLevel > alltitle[i].LowestGrade)
             {
                 ChartBg.transform.Find("item" + (i + 1).ToString()).gameObject.gameObject.SetActive(true);
             }
