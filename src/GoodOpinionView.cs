@@ -113,7 +113,6 @@ public class GoodOpinionView : UIWindow
         upArrow.SetActive(betNum <= 10);
         CheckNextBet();
         MsgRegister.GetHandle<PlayerHandler>().ReqSetGoodOpinionBet(betNum);
-       var a = TxPosition.GetComponent<RectTransform>();
     }
 
     private void CheckNextBet()
