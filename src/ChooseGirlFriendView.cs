@@ -147,16 +147,16 @@ public class ChooseGirlFriendView : UIWindow
             return;
         }
 
-        bool curInfos = false;
+        bool isUnlocked = false;
         List<frd_info> curFrds = _playerModel.GetFrdInfos();
         for (int i = 0; i < curFrds.Count; i++)
         {
             if (curFrds[i].id == curData.Id)
             {
-                curInfos = true;
+                isUnlocked = true;
             }
         }
-        if (curInfos)
+        if (isUnlocked)
         {
             MsgRegister.GetHandle<PlayerHandler>().ReqChangeFrd(curData.Id);
         }
