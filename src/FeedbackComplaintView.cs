@@ -72,37 +72,37 @@ public class FeedbackComplaintView : UIWindow
     private System.Text.StringBuilder _stringBuilder = new System.Text.StringBuilder();
     public  void  OnSubmitBtn()
     {
-       List<string> jsonDatas=new List<string>(4);
+       List<string> typeNames=new List<string>(4);
        if (toggle1.isOn)
        {
-           jsonDatas.Add("虚假宣传");
+           typeNames.Add("虚假宣传");
        }
         if (toggle2.isOn)
         {
-            jsonDatas.Add("数据丢失");
+            typeNames.Add("数据丢失");
         }
         if (toggle3.isOn)
         {
-            jsonDatas.Add("游戏卡死");
+            typeNames.Add("游戏卡死");
         }
         if (toggle4.isOn)
         {
-            jsonDatas.Add("无法看广告");
+            typeNames.Add("无法看广告");
         }
 
-        if (jsonDatas.Count <= 0)
+        if (typeNames.Count <= 0)
         {
             CommonHelper.ShowPop("请选择反馈类型");
             return;
         }
         _stringBuilder.Clear();
-        for (int i = 0; i < jsonDatas.Count; i++)
+        for (int i = 0; i < typeNames.Count; i++)
         {
             if (i != 0)
             {
                 _stringBuilder.Append(",");
             }
-            _stringBuilder.Append(jsonDatas[i]);
+            _stringBuilder.Append(typeNames[i]);
         }
         string  types = _stringBuilder.ToString();
         string  content = TextField.text;
