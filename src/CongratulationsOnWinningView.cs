@@ -47,18 +47,18 @@ public class CongratulationsOnWinningView : UIWindow
         }
         else
         {
-            var tupleA = _rehanDlingModel.Getdata();
-            if (tupleA.Item1 != 1 && tupleA.Item1 != 48)
+            var giftData = _rehanDlingModel.Getdata();
+            if (giftData.Item1 != 1 && giftData.Item1 != 48)
             {
-                CoinNum.text = "服装碎片：" + tupleA.Item2;
+                CoinNum.text = "服装碎片：" + giftData.Item2;
                 SpriteMgr.SetSprite(Icon, "IconItem", "HZ_TB_01");
             }
-            else if (tupleA.Item1 == 48)
+            else if (giftData.Item1 == 48)
             {
-                CoinNum.text = "万能碎片：" + tupleA.Item2;
+                CoinNum.text = "万能碎片：" + giftData.Item2;
                 SpriteMgr.SetSprite(Icon, "IconItem", "HZ_TB_01");
             }
-            else if (tupleA.Item3 == 2)
+            else if (giftData.Item3 == 2)
             {
                 TFreeCoinsData[] tFreeCoinsDatas = TFreeCoinsDataManager.Instance.GetAllItem();
                 for (int i = 0; i < tFreeCoinsDatas.Length; i++)
@@ -66,13 +66,13 @@ public class CongratulationsOnWinningView : UIWindow
                     if (_playerModel.Getearnlvl() >= tFreeCoinsDatas[i].Minlevel &&
                         _playerModel.Getearnlvl() <= tFreeCoinsDatas[i].Maxlevel)
                     {
-                        CoinNum.text = "金币：" + (tupleA.Item2 * long.Parse(tFreeCoinsDatas[i].Amount)).ToMoney();
+                        CoinNum.text = "金币：" + (giftData.Item2 * long.Parse(tFreeCoinsDatas[i].Amount)).ToMoney();
                     }
                 }
             }
             else
             {
-                CoinNum.text = "金币：" + tupleA.Item2.ToMoney();
+                CoinNum.text = "金币：" + giftData.Item2.ToMoney();
             }
         }
         this.AttachEffect(EffectType.effect, "E2D_com_gongxihuode",parent:Txposition.gameObject.transform.GetComponent<RectTransform>());

@@ -1057,13 +1057,13 @@ public class HallView : UIWindow
     #region 聊天小红点出现
     public void IfShowred()
     {
-        bool bl = _chatModel.GetIsRed();
-        if(bl && !chatMsgBtnRed.activeSelf)
+        bool isRed = _chatModel.GetIsRed();
+        if(isRed && !chatMsgBtnRed.activeSelf)
         {
             RedDotweenChange();
         }
-        chatMsgBtnRed.SetActive(bl);
-        if (!bl)
+        chatMsgBtnRed.SetActive(isRed);
+        if (!isRed)
         {
             KillChatRedSeq();
         }

@@ -13,13 +13,13 @@ public class StrategyView : UIWindow
         base.OnCreate();
         UIUtility.BindButtonClick(CloseBtn, onCloseBtn, "bgm_tongyongdianji");
        //UI刷新
-       var tStrategyIndex = Singleton<TStrategyDataManager>.Instance.GetAllItem();
-       for (int i = 0; i < tStrategyIndex.Length; i++)
+       var strategyDatas = Singleton<TStrategyDataManager>.Instance.GetAllItem();
+       for (int i = 0; i < strategyDatas.Length; i++)
        {
-           TextMeshProUGUI title = BG.transform.Find("name"+tStrategyIndex[i].Id).GetComponent<TextMeshProUGUI>();
-           TextMeshProUGUI content = BG.transform.Find("name"+tStrategyIndex[i].Id+"/content").GetComponent<TextMeshProUGUI>();
-           title.text = tStrategyIndex[i].Title;
-           content.text = tStrategyIndex[i].Content;
+           TextMeshProUGUI title = BG.transform.Find("name"+strategyDatas[i].Id).GetComponent<TextMeshProUGUI>();
+           TextMeshProUGUI content = BG.transform.Find("name"+strategyDatas[i].Id+"/content").GetComponent<TextMeshProUGUI>();
+           title.text = strategyDatas[i].Title;
+           content.text = strategyDatas[i].Content;
        }
         
     }
