@@ -197,7 +197,6 @@ public class HallViewTR : UIWidget
                                 {
                                     continue;
                                 }
-                                var guidetext = taskGuideObj.transform.Find("Tasks/TaskItem" + i.ToString() + "/Finger").gameObject;
                                 RectTransform guideImage =taskGuideObj.transform.Find("Tasks/TaskItem" + i.ToString() + "/Finger").gameObject.GetComponent<RectTransform>();
                                 this.AttachEffect(EffectType.effect, "E2D_love_shouzhi", guideImage);
                                 Markt = i;
@@ -307,7 +306,6 @@ public class HallViewTR : UIWidget
                                 {
                                     continue;
                                 }
-                                var guidetext = taskGuideObj.transform.Find("Tasks/TaskItem" + i.ToString() + "/Finger").gameObject;
                                 RectTransform guideImage =taskGuideObj.transform.Find("Tasks/TaskItem" + i.ToString() + "/Finger").gameObject.GetComponent<RectTransform>();
                                 this.AttachEffect(EffectType.effect, "E2D_love_shouzhi", guideImage);
                                 Markt = i;
