@@ -395,7 +395,7 @@ public class RehanDlingView : UIWindow
     
         var id = _PlayerModel.GetGfId();
         var playerlvl = _PlayerModel.Getearnlvl();
-        var iffalse = false;
+        var hasPrizeLeft = false;
         itemList.Clear();
         Probability.Clear();
         if (PrizeAwardInfo == null || PrizeAwardInfo.Count == 0)
@@ -474,7 +474,7 @@ public class RehanDlingView : UIWindow
                 for (int j = 0; j < Probability.Count; j++)
                 {
                     if (Probability[j] != 0)
-                        iffalse = true;
+                        hasPrizeLeft = true;
                 }
               
             
@@ -482,7 +482,7 @@ public class RehanDlingView : UIWindow
            
         }
 
-        if (!iffalse)
+        if (!hasPrizeLeft)
         {
             IfReflashtable = false;
             this.AttachTimer(0.5f,ResetTurntable);
