@@ -178,7 +178,7 @@ public class NetMgr
         if (header.HasSession && _sessions.Remove(header.session, out var pending))
         {
             SprotoTypeBase resp = C2SProtocol.Instance.Protocol.GenResponse(pending.tag, data, offset);
-            if (resp is login.response loginResp && loginResp.error_code == 100000)
+            if (resp is login.response loginResp && loginResp.error_code == (long)ERROR_CODE.SUCCESS)
             {
                 GetHandler<LoginHandler>().loginNum = 0; // 登录成功：重连次数重新计
             }
