@@ -1,4 +1,4 @@
-// Girlfriend pages (issue 5): the profile with its volumes, GM and redeem entry, gifts and the bag, the
+// Girlfriend pages: the profile with its volumes, GM and redeem entry, gifts and the bag, the
 // wardrobe and its prize wheel, and exercise, reached from the hall against the server stand-in.
 using System.Collections.Generic;
 using System.IO;

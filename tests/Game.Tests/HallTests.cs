@@ -1,4 +1,4 @@
-// The hall (issue 4): heart taps, automatic heart, likability, level-up tasks, the top-left panel, the hall videos,
+// The hall: heart taps, automatic heart, likability, level-up tasks, the top-left panel, the hall videos,
 // feature unlocks, guides and choosing a girlfriend, through the hall's buttons, the handlers and the server stand-in.
 using System;
 using System.Collections.Generic;
@@ -85,7 +85,7 @@ public class HallTests : IDisposable
         return view.videoPlayer.clip == null ? null : Path.GetFileNameWithoutExtension(view.videoPlayer.clip.name);
     }
 
-    #region A1 heart taps
+    #region heart taps
     [Fact]
     public void TapsBuyHeartWithGoldAndTheFifthAndTenthOpenTheUpgrades()
     {
@@ -119,12 +119,12 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region A2 automatic heart
+    #region automatic heart
     [Fact]
     public void TheFreeAutoHeartAddsHeartAtItsLevelsInterval()
     {
         Set(2, 100, 1000);
-        _hall.startLoveMask.SetActive(false);    // a romance waiting to start pauses it (A5)
+        _hall.startLoveMask.SetActive(false);    // a romance waiting to start pauses it
         var view = _game.Open<AutoExpView>(_hall.autoBtn);
         _game.Click(view.freeBtn);
         Assert.True(_game.RunUntil(() => _account.AutoExpLvl == 1 && _hall.IntervalTime.text == "间隔2秒"));
@@ -138,7 +138,7 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region A3 likability
+    #region likability
     [Fact]
     public void LikabilityRisesByOneForGoldAndByTenThroughTheFreeButton()
     {
@@ -178,7 +178,7 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region A4 level-up by tasks
+    #region level-up by tasks
     [Fact]
     public void TheLastTaskDoneLevelsTheGirlfriendUpThroughRoleUpgradeView()
     {
@@ -221,7 +221,7 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region A6 top-left panel
+    #region top-left panel
     [Fact]
     public void TopLeftShowsTheGirlfriendAndEachButtonOpensItsView()
     {
@@ -249,7 +249,7 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region A7 hall videos
+    #region hall videos
     [Fact]
     public void TheHallLoopsItsIdleVideosAndFiveTapsOnHerFacePlayAnInteraction()
     {
@@ -272,7 +272,7 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region A8 feature unlocks
+    #region feature unlocks
     [Fact]
     public void LevelTwoOpensItsButtonsAndTheHaoGanButtonFliesIn()
     {
@@ -291,7 +291,7 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region A9 guides
+    #region guides
     [Fact]
     public void TheFirstGuidesShowOverTheirTargetsAndClickThem()
     {
@@ -327,7 +327,7 @@ public class HallTests : IDisposable
     }
     #endregion
 
-    #region B1 choosing a girlfriend
+    #region choosing a girlfriend
     [Fact]
     public void AtHerLevelTheSecondGirlfriendUnlocksAndTheHallTurnsToHer()
     {

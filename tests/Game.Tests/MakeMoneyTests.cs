@@ -1,4 +1,4 @@
-// Make money (issue 7): taps, earning level, auto earning, double earnings, offline revenue, free coins,
+// Make money: taps, earning level, auto earning, double earnings, offline revenue, free coins,
 // love-god gift, share and sidebar gift, each through the views' buttons against the server stand-in.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Romance videos and the gallery (A5, B6), the chat and its banner (B7, B8), the welfare videos (C13): the hall's
+// Romance videos and the gallery, the chat and its banner, the welfare videos: the hall's
 // buttons, the views, InLoveModel / ChatModel / AdvertisingWelfareModel, their handlers and the server stand-in.
 using System;
 using System.Collections.Generic;

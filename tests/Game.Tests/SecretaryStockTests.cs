@@ -1,4 +1,4 @@
-// Secretaries (C4) and the stock market (C5): MakeMoneyView's buttons, the views, the handlers and the server stand-in.
+// Secretaries and the stock market: MakeMoneyView's buttons, the views, the handlers and the server stand-in.
 using System;
 using GameServerStandIn;
 using UIFramework;
