@@ -463,7 +463,7 @@ public class MakeMoneyView : UIWindow
             }
             else
             {
-                if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(900))
+                if (MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.LimitTask))
                 {
                     _makemoneyModel.SetClickMakeMoneyTimes();
                     if (_makemoneyModel.getClickMakeMoneyTimes() == 5)
@@ -927,13 +927,13 @@ public class MakeMoneyView : UIWindow
     // 开启赚钱引导
     private void StartMakeMoneyGuide()
     {
-        if(MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(801))
+        if(MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.MakeMoney2))
         {
             return;
         }
         UIManager.Instance.Show<GuideView>(new GuideViewData
         {
-            guideId = 801,
+            guideId = GuideConst.MakeMoney2,
             targetBtn = MakeMoneyBtn,
             fullBtn = true,
             btnPos = -0.2f*Vector3.up
@@ -951,7 +951,7 @@ public class MakeMoneyView : UIWindow
 
     private void OnGuideComplete(int guideId)
     {
-        if(guideId == 801)
+        if(guideId == GuideConst.MakeMoney2)
         {
             StartUpMoneyGuide();
         }
@@ -962,14 +962,14 @@ public class MakeMoneyView : UIWindow
         StopUpMoneyGuideTimer();
         upMoneyGuideTimer = this.AttachTimer(5f, () =>
         {
-            if (!MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(801))
+            if (!MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.MakeMoney2))
                 return;
             GuideHandler guideHandler = MsgRegister.GetHandle<GuideHandler>();
-            if (guideHandler.CheckGuideComplete(802))
+            if (guideHandler.CheckGuideComplete(GuideConst.MakeMoney3))
                 return;
             UIManager.Instance.Show<GuideView>(new GuideViewData
             {
-                guideId = 802,
+                guideId = GuideConst.MakeMoney3,
                 targetBtn = upgradeBtn,
                 createBtn = true
             });
@@ -979,7 +979,7 @@ public class MakeMoneyView : UIWindow
 
     public void ShowGuideText()
     {
-        if(MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(802))
+        if(MsgRegister.GetHandle<GuideHandler>().CheckGuideComplete(GuideConst.MakeMoney3))
         {
             UpearlMoneyputon.SetActive(true);
             UpearlMoneyputonGuide.SetActive(false);
