@@ -12,12 +12,12 @@ public class InLoveHandler : ATcpHandler
 
     public void ReqClipTimes(long frdId)
     {
-        void check(req_get_clip_times_info_data.request req)
+        void C2S_ReqData(req_get_clip_times_info_data.request req)
         {
             req.frd_id = frdId;
         }
 
-        NetMgr.Instance.SendTo<req_get_clip_times_info_data.request, req_get_clip_times_info_data>(check,
+        NetMgr.Instance.SendTo<req_get_clip_times_info_data.request, req_get_clip_times_info_data>(C2S_ReqData,
             S2C_ClipTimes);
     }
 
@@ -43,14 +43,14 @@ public class InLoveHandler : ATcpHandler
 
     public void ReqUpdateClipTimes(int frdId, int id, int num)
     {
-        void check(req_update_clip_times_data.request req)
+        void C2S_ReqData(req_update_clip_times_data.request req)
         {
             req.frd_id = frdId;
             req.id = id;
             req.num = num;
         }
 
-        NetMgr.Instance.SendTo<req_update_clip_times_data.request, req_update_clip_times_data>(check,
+        NetMgr.Instance.SendTo<req_update_clip_times_data.request, req_update_clip_times_data>(C2S_ReqData,
             S2C_UpdateClipTimes);
     }
 

@@ -44,7 +44,7 @@ public class LoginHandler : ATcpHandler
         else
         {
             isLogin = true;
-            void check(login.request req) 
+            void C2S_ReqData(login.request req) 
             {
                 req.account_type = Boot.Config.GameConfig.ChanalName;
 
@@ -73,7 +73,7 @@ public class LoginHandler : ATcpHandler
                 Debug.Log("=========req.account_type:" + req.account_type);
                 Debug.Log("=========deviceInfo.ChannelId:" + deviceInfo.ChannelId);
             }
-            NetMgr.Instance.SendTo<login.request, login>(check, S2C_RetLogin);
+            NetMgr.Instance.SendTo<login.request, login>(C2S_ReqData, S2C_RetLogin);
 
             if (GameConst.IsFristLogin)
             {
