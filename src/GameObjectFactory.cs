@@ -1,7 +1,7 @@
 /*
  * Keeps one GameObjectPool per asset path and remembers which pool each handed-out object came
  * from, so callers only deal in paths and objects. GetOrCreate and GetOrCreateAsync find or
- * register the pool for a path, take an instance from it and record the object in _pathDict.
+ * register the pool for a path, take an instance from it and record the object in _objectPoolDict.
  * Recycle looks that record up, removes it and returns the object to its pool. initialize should
  * run first, because a pool registered before it gets a null defaultRoot and builds its own root
  * instead. All state is static and shared by every caller.
@@ -32,7 +32,7 @@ public class GameObjectFactory
     /// Maps each handed-out object to its pool; an entry exists only between GetOrCreate and
     /// Recycle.
     /// </summary>
-    private static readonly Dictionary<GameObject, GameObjectPool> _pathDict = new Dictionary<GameObject, GameObjectPool>();
+    private static readonly Dictionary<GameObject, GameObjectPool> _objectPoolDict = new Dictionary<GameObject, GameObjectPool>();
 
     #region 静态方法
 
@@ -153,7 +153,7 @@ public class GameObjectFactory
         go = pool.GetOrCreate();
         // Uses indexer assignment rather than Add, so an object handed out again after recycling
         // just overwrites its entry.
-        _pathDict[go] = pool;
+        _objectPoolDict[go] = pool;
         return go;
     }
 
@@ -174,7 +174,7 @@ public class GameObjectFactory
         // No explicit store is needed here, because RegisterAsync has already put the pool in
         // _poolDict.
         go = pool.GetOrCreate();
-        _pathDict[go] = pool;
+        _objectPoolDict[go] = pool;
         return go;
     }
 
@@ -188,14 +188,14 @@ public class GameObjectFactory
 
         GameObjectPool pool;
         // Objects not taken through GetOrCreate have no entry; they are logged and left untouched.
-        if (!_pathDict.TryGetValue(go, out pool))
+        if (!_objectPoolDict.TryGetValue(go, out pool))
         {
             Debuger.LogError(go.name + "不是通过对象池生成对象，回收失败!!!");
             return;
         }
 
         //从路径字典中删除物体与路径的关系
-        _pathDict.Remove(go);
+        _objectPoolDict.Remove(go);
 
         pool.Recycle(go);
     }
@@ -203,21 +203,21 @@ public class GameObjectFactory
 
     public void RecycleAll()
     {
-        // Keys are copied first because the loop removes entries from _pathDict while iterating.
-        List<GameObject> gameObjects = new List<GameObject>(_pathDict.Keys);
+        // Keys are copied first because the loop removes entries from _objectPoolDict while iterating.
+        List<GameObject> gameObjects = new List<GameObject>(_objectPoolDict.Keys);
 
         for (int i = gameObjects.Count - 1; i >= 0; i--)
         {
             var go = gameObjects[i];
             // Objects already destroyed compare equal to null under Unity and are skipped, so
-            // their entries remain in _pathDict.
+            // their entries remain in _objectPoolDict.
             if (go == null)
             {
                 continue;
             }
 
-            var pool = _pathDict[go];
-            _pathDict.Remove(go);
+            var pool = _objectPoolDict[go];
+            _objectPoolDict.Remove(go);
             pool.Recycle(go);
         }
 
