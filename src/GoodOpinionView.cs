@@ -77,7 +77,7 @@ public class GoodOpinionView : UIWindow
         TGoodOpinionData curData = TGoodOpinionDataManager.Instance.GetItem(curLvl);
         if (curData == null) return;
         lvl.text = $"Lv.{curLvl}";
-        heartCurNum.text = $"+{((float)curData.AddExp / 10f)}";
+        heartCurNum.text = $"+{(curData.AddExp / 10f)}";
         costCurNum.text = $"-{curData.CostGold}";
         TGoodOpinionData  nextData = TGoodOpinionDataManager.Instance.GetItem(curLvl + betNum, false);
         if (nextData == null)
@@ -89,7 +89,7 @@ public class GoodOpinionView : UIWindow
         {
             heartNext.SetActive(true);
             costNext.SetActive(true);
-            heartNextNum.text = $"+{((float)nextData.AddExp / 10f)}";
+            heartNextNum.text = $"+{(nextData.AddExp / 10f)}";
             costNextNum.text = $"-{nextData.CostGold}";
           
         }

@@ -175,7 +175,7 @@ public class HallViewTR : UIWidget
             return;
         }
         taskTime.text = TimeUtility.FormatTime((int)remaining);
-        limitTaskTimer = this.AttachTimer((float)remaining, limitCom, RefreshLimitTaskTime);
+        limitTaskTimer = this.AttachTimer(remaining, limitCom, RefreshLimitTaskTime);
     }
 
     void ChangeFinger()

@@ -530,9 +530,6 @@ public class MakeMoneyView : UIWindow
 
     public void OnmakeMoneyBtnClicktoListen()
     {
-        RectTransform tran1 = MoneyPosition.GetComponent<RectTransform>();
-        RectTransform tran = MaxScree.transform.GetComponent<RectTransform>();
-       
         if (AddCoinnum != 0)
         {
             // 如果短时间内多次请求 本地处理

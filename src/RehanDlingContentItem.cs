@@ -47,8 +47,6 @@ public class RehanDlingContentItem : AItemBase
 
     public void OnUnLockBtn()
     {
-        GuideHandler guideHandle = MsgRegister.GetHandle<GuideHandler>();
-
         if (NeedNum <= _bagModel.GetItemNum(SPid))
         {
             NetMgr.GetHandler<RehanDlingHandler>()

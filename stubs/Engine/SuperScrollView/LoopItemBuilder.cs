@@ -44,7 +44,7 @@ namespace SuperScrollView
                 template = GameObject.CreatePlaceholderPrefab(prefabName);
                 _templates[prefabName] = template;
             }
-            GameObject go = Object.Instantiate(template, _container) as GameObject;
+            GameObject go = Object.Instantiate(template, _container);
             TItem item = go.GetComponent<TItem>();
             if (item == null)
             {

@@ -68,7 +68,7 @@ namespace UnityEngine
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var go = original as GameObject ?? ((Component)original).gameObject;
             var cloneGo = go.CloneHierarchy(parent, worldStays, out var map);
-            return original is GameObject ? cloneGo : (Object)map[original];
+            return original is GameObject ? cloneGo : map[original];
         }
     }
 

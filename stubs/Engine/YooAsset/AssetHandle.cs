@@ -29,7 +29,7 @@ namespace YooAsset
             {
                 return null;
             }
-            return UnityEngine.Object.Instantiate(template) as GameObject;
+            return UnityEngine.Object.Instantiate(template);
         }
 
         internal override void Load()
