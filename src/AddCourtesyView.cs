@@ -48,7 +48,7 @@ public class AddCourtesyView : UIWindow
                 // The flag is written before the coin request, so a later refresh never pays
                 // again.
                 LocalDataMgr.SetInt("AddSidebarEntryAward", 1);
-                NetMgr.GetHandler<BagHandler>().ReqAddCoin((int)CurrencyId.Gold, 10000, ItemMfr.MakeMoney);
+                NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, 10000, ItemMfr.MakeMoney);
                 GetPanle.SetActive(true);
                 CoinNumGet.text = "10000";
             }  

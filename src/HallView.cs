@@ -327,7 +327,7 @@ public class HallView : UIWindow
         long monmey = _secretaryModel.GetSecretaryMoneyAddition();
         if (monmey != 0)
         {
-            NetMgr.GetHandler<BagHandler>().ReqAddCoin((int)CurrencyId.Gold, monmey, ItemMfr.Secretary);
+            NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, monmey, ItemMfr.Secretary);
         }
     }
 

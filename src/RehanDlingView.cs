@@ -380,7 +380,7 @@ public class RehanDlingView : UIWindow
                     break;
                 }
             }
-                NetMgr.GetHandler<BagHandler>().ReqAddCoin((int)CurrencyId.Gold, data.Quantity * Costspecie, ItemMfr.Turntable);
+                NetMgr.GetHandler<BagHandler>().ReqAddCoin((long)CurrencyId.Gold, data.Quantity * Costspecie, ItemMfr.Turntable);
         }
         else
         {
